@@ -1,0 +1,18 @@
+#pragma warning disable 1591
+
+/// <summary>
+/// Record of PacketType.Control; everything else comes from UIntRecord.
+/// </summary>
+public sealed class ControlPacket : UIntRecord
+{
+    public ControlPacket(uint key, Coordinates coordinates, uint value)
+            : base(PacketType.Control, key, coordinates, value)
+    {
+    }
+
+
+    public ControlPacket()
+            : base(PacketType.Control)
+    {
+    }
+}

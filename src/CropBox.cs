@@ -1,0 +1,1287 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+
+public sealed partial class CropBox : Control
+{
+	public CropBox()
+	{
+		this.dragMode = CropBox.DragMode.None;
+		this.contentSize = new Size(640, 480);
+		this.sizeEditable = true;
+		this.positionEditable = true;
+		this.resizeMode = AutoSizeBehavior.GrowAndShrink;
+		this.cropRect = new Rectangle(new Point(0, 0), this.contentSize);
+		this.previousCropRect = Rectangle.Empty;
+		this.symmetric = false;
+		this.gridStep = new Rectangle(1, 1, 1, 1);
+		this.leftSpinner = null;
+		this.topSpinner = null;
+		this.widthSpinner = null;
+		this.heightSpinner = null;
+		this.highlightColor = Color.FromArgb(255, 224, 224, 224);
+		this.cropFillColor = Color.FromArgb(192, 255, 255, 255);
+		this.outlineColor = Color.FromArgb(255, 64, 64, 64);
+		this.SetMaxCropSize(this.contentSize);
+		this.UpdateBackground();
+		this.InitializeComponent();
+		this.DoubleBuffered = true;
+		base.SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.DoubleBuffer, true);
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	public void AddRectChangingListener(CropBox.RectangleChangingHandler handler)
+	{
+		this.rectChanging += handler;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	public void RemoveRectChangingListener(CropBox.RectangleChangingHandler handler)
+	{
+		this.rectChanging -= handler;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	public void AddRectChangedListener(CropBox.RectangleChangedHandler handler)
+	{
+		this.rectChanged += handler;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	public void RemoveRectChangedListener(CropBox.RectangleChangedHandler handler)
+	{
+		this.rectChanged -= handler;
+	}
+
+	public Size GetContentSize()
+	{
+		return this.contentSize;
+	}
+
+	public void SetContentSize(Size value)
+	{
+		this.contentSize = value;
+		Rectangle r = this.cropRect;
+		// Trims the rectangle to the new content size, keeping its origin. Width is recomputed
+		// from the old Left, so it can become negative if Left is already past the new width.
+		bool flag = r.Right > this.contentSize.Width;
+		if (flag)
+		{
+			r.Width = this.contentSize.Width - this.cropRect.Left;
+		}
+		bool flag2 = r.Bottom > this.contentSize.Height;
+		if (flag2)
+		{
+			r.Height = this.contentSize.Height - this.cropRect.Top;
+		}
+		// If the trim leaves it smaller than the minimum, the origin moves back to restore minimum
+		// size while keeping the far edge fixed.
+		bool flag3 = r.Width < this.minCropSize.Width;
+		if (flag3)
+		{
+			r.X = r.Right - this.minCropSize.Width;
+		}
+		bool flag4 = r.Height < this.minCropSize.Height;
+		if (flag4)
+		{
+			r.Y = r.Bottom - this.minCropSize.Height;
+		}
+		// Set before SetMaxCropSize so that call leaves the spinner maxima alone; the maxima are
+		// rewritten just below instead.
+		this.updatingSpinners = true;
+		bool flag5 = this.resizeMode == AutoSizeBehavior.GrowAndShrink;
+		if (flag5)
+		{
+			this.SetMaxCropSize(this.contentSize);
+		}
+		bool flag6 = this.leftSpinner != null;
+		if (flag6)
+		{
+			this.leftSpinner.Minimum = new decimal(0);
+			// Value is lowered before Maximum, since NumericUpDown throws when Maximum is set
+			// below the current Value.
+			this.leftSpinner.Value = Math.Min(this.leftSpinner.Value, (decimal)this.contentSize.Width);
+			this.leftSpinner.Maximum = (decimal)this.contentSize.Width;
+		}
+		bool flag7 = this.topSpinner != null;
+		if (flag7)
+		{
+			this.topSpinner.Minimum = new decimal(0);
+			this.topSpinner.Value = Math.Min(this.topSpinner.Value, (decimal)this.contentSize.Height);
+			this.topSpinner.Maximum = (decimal)this.contentSize.Height;
+		}
+		bool flag8 = this.widthSpinner != null;
+		if (flag8)
+		{
+			this.widthSpinner.Minimum = new decimal(0);
+			this.widthSpinner.Value = Math.Min(this.widthSpinner.Value, (decimal)this.contentSize.Width);
+			this.widthSpinner.Maximum = (decimal)this.contentSize.Width;
+		}
+		bool flag9 = this.heightSpinner != null;
+		if (flag9)
+		{
+			this.heightSpinner.Minimum = new decimal(0);
+			this.heightSpinner.Value = Math.Min(this.heightSpinner.Value, (decimal)this.contentSize.Height);
+			this.heightSpinner.Maximum = (decimal)this.contentSize.Height;
+		}
+		this.updatingSpinners = false;
+		// SetCropRect may reject r, for example when the origin is still outside the content; the
+		// old rectangle then stays.
+		this.SetCropRect(r);
+		this.Invalidate();
+	}
+
+	public Rectangle GetCropRect()
+	{
+		return this.cropRect;
+	}
+
+	public void SetCropRect(Rectangle value)
+	{
+		// Every incoming rectangle is snapped before validation, so position and size are always
+		// multiples of their grid steps. Snapping only rounds down, so a snapped rectangle never
+		// grows past the caller's bounds.
+		int left = CropBox.SnapToGrid(value.Left, this.gridStep.X);
+		int top = CropBox.SnapToGrid(value.Top, this.gridStep.Y);
+		int width = CropBox.SnapToGrid(value.Width, this.gridStep.Width);
+		int height = CropBox.SnapToGrid(value.Height, this.gridStep.Height);
+		value = new Rectangle(left, top, width, height);
+		// An invalid rectangle is silently dropped rather than clamped, and cropRect keeps its old
+		// value. Callers that need the clamped result must clamp first, as the drag code does, or
+		// read cropRect back afterwards, as the spinner handler does.
+		bool flag = !this.cropRect.Equals(value) && value.Left >= 0 && value.Top >= 0 && value.Right <= this.contentSize.Width && value.Bottom <= this.contentSize.Height && value.Width <= this.maxCropSize.Width && value.Height <= this.maxCropSize.Height && value.Width >= this.minCropSize.Width && value.Height >= this.minCropSize.Height;
+		if (flag)
+		{
+			// Spinner writes below raise ValueChanged; this flag makes OnSpinnerValueChanged
+			// ignore them so they do not re-enter SetCropRect with a half-updated rectangle.
+			this.updatingSpinners = true;
+			bool flag2 = this.leftSpinner != null && this.cropRect.Left != value.Left;
+			if (flag2)
+			{
+				this.leftSpinner.Value = (decimal)value.Left;
+			}
+			bool flag3 = this.topSpinner != null && this.cropRect.Top != value.Top;
+			if (flag3)
+			{
+				this.topSpinner.Value = (decimal)value.Top;
+			}
+			bool flag4 = this.widthSpinner != null && this.cropRect.Width != value.Width;
+			if (flag4)
+			{
+				this.widthSpinner.Value = (decimal)value.Width;
+			}
+			bool flag5 = this.heightSpinner != null && this.cropRect.Height != value.Height;
+			if (flag5)
+			{
+				this.heightSpinner.Value = (decimal)value.Height;
+			}
+			this.updatingSpinners = false;
+			this.cropRect = value;
+			// Any accepted change clears the saved rectangle, so double-click after an edit grows
+			// to the largest region again instead of restoring. HandleMouseDoubleClick sets
+			// previousCropRect again after its own call.
+			this.previousCropRect = Rectangle.Empty;
+			// While dragging, only rectChanging fires on each move; rectChanged fires once on
+			// mouse up.
+			bool flag6 = this.dragMode == CropBox.DragMode.None && this.rectChanged != null;
+			if (flag6)
+			{
+				this.rectChanged(this.cropRect);
+			}
+			this.Invalidate();
+		}
+	}
+
+	public Color GetHighlightColor()
+	{
+		return this.highlightColor;
+	}
+
+	public void SetHighlightColor(Color value)
+	{
+		this.highlightColor = value;
+		this.UpdateBackground();
+	}
+
+	public Color GetCropFillColor()
+	{
+		return this.cropFillColor;
+	}
+
+	public void SetCropFillColor(Color value)
+	{
+		this.cropFillColor = value;
+	}
+
+	public Color GetOutlineColor()
+	{
+		return this.outlineColor;
+	}
+
+	public void SetOutlineColor(Color value)
+	{
+		this.outlineColor = value;
+	}
+
+	public bool GetSizeEditable()
+	{
+		return this.sizeEditable;
+	}
+
+	public void SetSizeEditable(bool value)
+	{
+		this.sizeEditable = value;
+		bool flag = this.widthSpinner != null;
+		if (flag)
+		{
+			this.widthSpinner.Enabled = (this.IsEnabledState() && this.sizeEditable);
+		}
+		bool flag2 = this.heightSpinner != null;
+		if (flag2)
+		{
+			this.heightSpinner.Enabled = (this.IsEnabledState() && this.sizeEditable);
+		}
+	}
+
+	public bool GetPositionEditable()
+	{
+		return this.positionEditable;
+	}
+
+	public void SetPositionEditable(bool value)
+	{
+		this.positionEditable = value;
+		bool flag = this.leftSpinner != null;
+		if (flag)
+		{
+			this.leftSpinner.Enabled = (this.IsEnabledState() && this.positionEditable);
+		}
+		bool flag2 = this.topSpinner != null;
+		if (flag2)
+		{
+			this.topSpinner.Enabled = (this.IsEnabledState() && this.positionEditable);
+		}
+	}
+
+	public AutoSizeBehavior GetResizeMode()
+	{
+		return this.resizeMode;
+	}
+
+	public void SetResizeMode(AutoSizeBehavior value)
+	{
+		this.resizeMode = value;
+		AutoSizeBehavior behavior = this.resizeMode;
+		AutoSizeBehavior behavior2 = behavior;
+		if (behavior2 != AutoSizeBehavior.GrowAndShrink)
+		{
+			if (behavior2 != AutoSizeBehavior.ShrinkOnly)
+			{
+				// Only GrowAndShrink and ShrinkOnly are accepted. ShrinkOnly caps the maximum at
+				// the current crop size, so the region can only get smaller from here on;
+				// GrowAndShrink allows up to the whole content.
+				throw new ArgumentException(ResourceStrings.DecodeString(-1422682132) + this.resizeMode.ToString() + ResourceStrings.DecodeString(-1422682118), ResourceStrings.DecodeString(-1422657902));
+			}
+			this.SetMaxCropSize(this.cropRect.Size);
+		}
+		else
+		{
+			this.SetMaxCropSize(this.contentSize);
+		}
+	}
+
+	public Rectangle GetGridStep()
+	{
+		return this.gridStep;
+	}
+
+	public void SetGridStep(Rectangle value)
+	{
+		this.gridStep = value;
+		// Steps below 1 are raised to 1 so SnapToGrid never divides by zero or a negative step.
+		bool flag = this.gridStep.X < 1;
+		if (flag)
+		{
+			this.gridStep.X = 1;
+		}
+		bool flag2 = this.gridStep.Y < 1;
+		if (flag2)
+		{
+			this.gridStep.Y = 1;
+		}
+		bool flag3 = this.gridStep.Width < 1;
+		if (flag3)
+		{
+			this.gridStep.Width = 1;
+		}
+		bool flag4 = this.gridStep.Height < 1;
+		if (flag4)
+		{
+			this.gridStep.Height = 1;
+		}
+		this.UpdateIncrements();
+	}
+
+	public bool IsEnabledState()
+	{
+		return base.Enabled;
+	}
+
+	public void SetEnabledState(bool value)
+	{
+		base.Enabled = value;
+		bool flag = this.leftSpinner != null;
+		if (flag)
+		{
+			this.leftSpinner.Enabled = (value && this.positionEditable);
+		}
+		bool flag2 = this.topSpinner != null;
+		if (flag2)
+		{
+			this.topSpinner.Enabled = (value && this.positionEditable);
+		}
+		bool flag3 = this.widthSpinner != null;
+		if (flag3)
+		{
+			this.widthSpinner.Enabled = (value && this.sizeEditable);
+		}
+		bool flag4 = this.heightSpinner != null;
+		if (flag4)
+		{
+			this.heightSpinner.Enabled = (value && this.sizeEditable);
+		}
+	}
+
+	public void BindSpinners(NumericUpDown left, NumericUpDown top, NumericUpDown width, NumericUpDown height)
+	{
+		this.leftSpinner = left;
+		this.topSpinner = top;
+		this.widthSpinner = width;
+		this.heightSpinner = height;
+		bool flag = this.leftSpinner != null;
+		if (flag)
+		{
+			this.leftSpinner.Minimum = new decimal(0);
+			// Range is set before Value so the assignment fits inside it. The handler is attached
+			// only after Value is set, so binding does not feed back into SetCropRect. Calling
+			// this twice with the same spinner subscribes it twice.
+			this.leftSpinner.Maximum = (decimal)this.contentSize.Width;
+			this.leftSpinner.Value = (decimal)this.cropRect.Left;
+			this.leftSpinner.ValueChanged += this.OnSpinnerValueChanged;
+			this.leftSpinner.Enabled = (this.IsEnabledState() && this.positionEditable);
+		}
+		bool flag2 = this.topSpinner != null;
+		if (flag2)
+		{
+			this.topSpinner.Minimum = new decimal(0);
+			this.topSpinner.Maximum = (decimal)this.contentSize.Height;
+			this.topSpinner.Value = (decimal)this.cropRect.Top;
+			this.topSpinner.ValueChanged += this.OnSpinnerValueChanged;
+			this.topSpinner.Enabled = (this.IsEnabledState() && this.positionEditable);
+		}
+		bool flag3 = this.widthSpinner != null;
+		if (flag3)
+		{
+			this.widthSpinner.Minimum = new decimal(0);
+			// Width and height spinners are capped by the maximum crop size, the position spinners
+			// by the content size.
+			this.widthSpinner.Maximum = (decimal)this.maxCropSize.Width;
+			this.widthSpinner.Value = (decimal)this.cropRect.Width;
+			this.widthSpinner.ValueChanged += this.OnSpinnerValueChanged;
+			this.widthSpinner.Enabled = (this.IsEnabledState() && this.sizeEditable);
+		}
+		bool flag4 = this.heightSpinner != null;
+		if (flag4)
+		{
+			this.heightSpinner.Minimum = new decimal(0);
+			this.heightSpinner.Maximum = (decimal)this.maxCropSize.Height;
+			this.heightSpinner.Value = (decimal)this.cropRect.Height;
+			this.heightSpinner.ValueChanged += this.OnSpinnerValueChanged;
+			this.heightSpinner.Enabled = (this.IsEnabledState() && this.sizeEditable);
+		}
+		this.UpdateIncrements();
+	}
+
+	protected override CreateParams CreateParams
+	{
+		get
+		{
+			CreateParams createParams = base.CreateParams;
+			// Adds WS_EX_TRANSPARENT (0x20) to the window's extended style.
+			createParams.ExStyle |= 32;
+			return createParams;
+		}
+	}
+
+	protected override void OnPaint(PaintEventArgs e)
+	{
+		TextureBrush textureBrush = new TextureBrush(this.backgroundBitmap);
+		textureBrush.WrapMode = WrapMode.Tile;
+		SolidBrush solidBrush = new SolidBrush(this.GetCropFillColor());
+		SolidBrush solidBrush2 = new SolidBrush(this.GetOutlineColor());
+		base.OnPaint(e);
+		// contentBounds and cropBounds are refreshed only here. The hit tests and coordinate
+		// conversions in the mouse handlers use the values from the last paint.
+		this.contentBounds = this.GetContentBounds();
+		e.Graphics.FillRectangle(textureBrush, this.contentBounds);
+		ControlPaint.DrawBorder3D(e.Graphics, this.contentBounds, Border3DStyle.Sunken);
+		this.cropBounds = this.ToDisplayRect(this.cropRect);
+		ControlPaint.DrawBorder3D(e.Graphics, this.cropBounds, Border3DStyle.Raised);
+		Rectangle inner = this.cropBounds;
+		// Fill is drawn one pixel inside the crop bounds so the raised 3D border stays visible.
+		inner.Inflate(-1, -1);
+		e.Graphics.FillRectangle(solidBrush, inner);
+		solidBrush2.Dispose();
+		solidBrush.Dispose();
+		textureBrush.Dispose();
+	}
+
+	private void OnResized(object sender, EventArgs e)
+	{
+		this.Invalidate();
+	}
+
+	private void HandleMouseDown(object sender, MouseEventArgs e)
+	{
+		bool flag = e.Button == MouseButtons.Left;
+		if (flag)
+		{
+			// Corners are tested before edges, because a corner point also lies within the
+			// tolerance of two edges. The body is tested last, so grabbing near an edge resizes
+			// instead of moving.
+			bool flag2 = this.sizeEditable && this.IsOnTopLeft(e.Location);
+			if (flag2)
+			{
+				this.dragMode = CropBox.DragMode.TopLeft;
+			}
+			else
+			{
+				bool flag3 = this.sizeEditable && this.IsOnTopRight(e.Location);
+				if (flag3)
+				{
+					this.dragMode = CropBox.DragMode.TopRight;
+				}
+				else
+				{
+					bool flag4 = this.sizeEditable && this.IsOnBottomRight(e.Location);
+					if (flag4)
+					{
+						this.dragMode = CropBox.DragMode.BottomRight;
+					}
+					else
+					{
+						bool flag5 = this.sizeEditable && this.IsOnBottomLeft(e.Location);
+						if (flag5)
+						{
+							this.dragMode = CropBox.DragMode.BottomLeft;
+						}
+						else
+						{
+							bool flag6 = this.sizeEditable && this.IsOnTopEdge(e.Location);
+							if (flag6)
+							{
+								this.dragMode = CropBox.DragMode.Top;
+							}
+							else
+							{
+								bool flag7 = this.sizeEditable && this.IsOnRightEdge(e.Location);
+								if (flag7)
+								{
+									this.dragMode = CropBox.DragMode.Right;
+								}
+								else
+								{
+									bool flag8 = this.sizeEditable && this.IsOnBottomEdge(e.Location);
+									if (flag8)
+									{
+										this.dragMode = CropBox.DragMode.Bottom;
+									}
+									else
+									{
+										bool flag9 = this.sizeEditable && this.IsOnLeftEdge(e.Location);
+										if (flag9)
+										{
+											this.dragMode = CropBox.DragMode.Left;
+										}
+										else
+										{
+											bool flag10 = this.positionEditable && this.IsInside(e.Location);
+											if (flag10)
+											{
+												this.dragMode = CropBox.DragMode.Move;
+											}
+											else
+											{
+												this.dragMode = CropBox.DragMode.None;
+											}
+										}
+									}
+								}
+							}
+						}
+					}
+				}
+			}
+			// Always called, even for None; it records an offset only for Move.
+			this.BeginDrag(e.Location);
+			bool flag11 = this.dragMode != CropBox.DragMode.None;
+			if (flag11)
+			{
+				// Capture keeps mouse moves coming while the pointer is outside the control, so a
+				// drag can push edges past the visible bounds.
+				base.Capture = true;
+			}
+		}
+	}
+
+	private void HandleMouseMove(object sender, MouseEventArgs e)
+	{
+		bool flag = this.dragMode == CropBox.DragMode.None;
+		if (flag)
+		{
+			// Cursor choice follows the same priority as HandleMouseDown, so the cursor shows what
+			// a press would do.
+			bool flag2 = this.sizeEditable;
+			if (flag2)
+			{
+				bool flag3 = this.IsOnTopLeft(e.Location) || this.IsOnBottomRight(e.Location);
+				if (flag3)
+				{
+					base.Cursor = Cursors.SizeNWSE;
+					return;
+				}
+			}
+			bool flag4 = this.sizeEditable;
+			if (flag4)
+			{
+				bool flag5 = this.IsOnTopRight(e.Location) || this.IsOnBottomLeft(e.Location);
+				if (flag5)
+				{
+					base.Cursor = Cursors.SizeNESW;
+					return;
+				}
+			}
+			bool flag6 = this.sizeEditable;
+			if (flag6)
+			{
+				bool flag7 = this.IsOnTopEdge(e.Location) || this.IsOnBottomEdge(e.Location);
+				if (flag7)
+				{
+					base.Cursor = Cursors.SizeNS;
+					return;
+				}
+			}
+			bool flag8 = this.sizeEditable;
+			if (flag8)
+			{
+				bool flag9 = this.IsOnLeftEdge(e.Location) || this.IsOnRightEdge(e.Location);
+				if (flag9)
+				{
+					base.Cursor = Cursors.SizeWE;
+					return;
+				}
+			}
+			bool flag10 = this.positionEditable && this.IsInside(e.Location);
+			if (flag10)
+			{
+				base.Cursor = Cursors.Hand;
+				return;
+			}
+			base.Cursor = Cursors.Default;
+			return;
+		}
+		else
+		{
+			Point p = this.ToContentPoint(e.Location);
+			CropBox.DragMode mode = this.dragMode;
+			CropBox.DragMode mode2 = mode;
+			if (mode2 != CropBox.DragMode.Move)
+			{
+				// Works on the four edges separately, so a corner drag moves two edges at once.
+				int num = this.cropRect.Top;
+				int num2 = this.cropRect.Bottom;
+				int num3 = this.cropRect.Left;
+				int num4 = this.cropRect.Right;
+				bool flag11 = this.dragMode == CropBox.DragMode.Top || this.dragMode == CropBox.DragMode.TopLeft || this.dragMode == CropBox.DragMode.TopRight;
+				if (flag11)
+				{
+					// Delta is measured from the current edge, so each move applies only the
+					// change since the last accepted rectangle.
+					int y = CropBox.SnapToGrid(p.Y, this.gridStep.Y);
+					int num5 = y - this.cropRect.Top;
+					num += num5;
+					bool flag12 = this.symmetric;
+					// In symmetric mode the opposite edge moves by the same amount the other way,
+					// keeping the centre fixed.
+					if (flag12)
+					{
+						num2 -= num5;
+					}
+				}
+				bool flag13 = this.dragMode == CropBox.DragMode.Bottom || this.dragMode == CropBox.DragMode.BottomLeft || this.dragMode == CropBox.DragMode.BottomRight;
+				if (flag13)
+				{
+					int y = CropBox.SnapToGrid(p.Y, this.gridStep.Y);
+					int num6 = y - this.cropRect.Bottom;
+					num2 += num6;
+					bool flag14 = this.symmetric;
+					if (flag14)
+					{
+						num -= num6;
+					}
+				}
+				bool flag15 = this.dragMode == CropBox.DragMode.Left || this.dragMode == CropBox.DragMode.TopLeft || this.dragMode == CropBox.DragMode.BottomLeft;
+				if (flag15)
+				{
+					int x = CropBox.SnapToGrid(p.X, this.gridStep.X);
+					int num7 = x - this.cropRect.Left;
+					num3 += num7;
+					bool flag16 = this.symmetric;
+					if (flag16)
+					{
+						num4 -= num7;
+					}
+				}
+				bool flag17 = this.dragMode == CropBox.DragMode.Right || this.dragMode == CropBox.DragMode.TopRight || this.dragMode == CropBox.DragMode.BottomRight;
+				if (flag17)
+				{
+					int x = CropBox.SnapToGrid(p.X, this.gridStep.X);
+					int num8 = x - this.cropRect.Right;
+					num4 += num8;
+					bool flag18 = this.symmetric;
+					if (flag18)
+					{
+						num3 -= num8;
+					}
+				}
+				bool flag19 = this.symmetric;
+				if (flag19)
+				{
+					// Symmetric clamping moves the opposite edge by the same amount, e.g. top=-6
+					// and bottom=100 become 0 and 94, to keep the pair balanced. Any excess over
+					// the maximum is split between the two edges, with the odd pixel taken off the
+					// far edge.
+					bool flag20 = num < 0;
+					if (flag20)
+					{
+						num2 += num;
+						num = 0;
+					}
+					bool flag21 = num2 > this.contentSize.Height;
+					if (flag21)
+					{
+						num += num2 - this.contentSize.Height;
+						num2 = this.contentSize.Height;
+					}
+					bool flag22 = num2 - num > this.maxCropSize.Height;
+					if (flag22)
+					{
+						int num9 = num2 - num - this.maxCropSize.Height;
+						num += num9 / 2;
+						num2 -= num9 - num9 / 2;
+					}
+					bool flag23 = num3 < 0;
+					if (flag23)
+					{
+						num4 += num3;
+						num3 = 0;
+					}
+					bool flag24 = num4 > this.contentSize.Width;
+					if (flag24)
+					{
+						num3 += num4 - this.contentSize.Width;
+						num4 = this.contentSize.Width;
+					}
+					bool flag25 = num4 - num3 > this.maxCropSize.Width;
+					if (flag25)
+					{
+						int num10 = num4 - num3 - this.maxCropSize.Width;
+						num3 += num10 / 2;
+						num4 -= num10 - num10 / 2;
+					}
+				}
+				else
+				{
+					// Non-symmetric clamping pins only the offending edge and caps size by moving
+					// the bottom or right edge.
+					bool flag26 = num < 0;
+					if (flag26)
+					{
+						num = 0;
+					}
+					bool flag27 = num2 >= this.contentSize.Height;
+					if (flag27)
+					{
+						num2 = this.contentSize.Height;
+					}
+					bool flag28 = num2 - num >= this.maxCropSize.Height;
+					if (flag28)
+					{
+						num2 = num + this.maxCropSize.Height;
+					}
+					bool flag29 = num3 < 0;
+					if (flag29)
+					{
+						num3 = 0;
+					}
+					bool flag30 = num4 >= this.contentSize.Width;
+					if (flag30)
+					{
+						num4 = this.contentSize.Width;
+					}
+					bool flag31 = num4 - num3 >= this.maxCropSize.Width;
+					if (flag31)
+					{
+						num4 = num3 + this.maxCropSize.Width;
+					}
+				}
+				// Below the minimum size, symmetric mode rebuilds the span around its midpoint.
+				// Otherwise the top or left edge is pulled back from the fixed bottom or right
+				// edge. This can push the origin negative, and SetCropRect then rejects it.
+				bool flag32 = num2 - num < this.minCropSize.Height;
+				if (flag32)
+				{
+					bool flag33 = this.symmetric;
+					if (flag33)
+					{
+						int num11 = (num + num2) / 2;
+						num = num11 - this.minCropSize.Height / 2;
+						num2 = num11 + this.minCropSize.Height / 2;
+					}
+					else
+					{
+						num = num2 - this.minCropSize.Height;
+					}
+				}
+				bool flag34 = num4 - num3 < this.minCropSize.Width;
+				if (flag34)
+				{
+					bool flag35 = this.symmetric;
+					if (flag35)
+					{
+						int num12 = (num3 + num4) / 2;
+						num3 = num12 - this.minCropSize.Width / 2;
+						num4 = num12 + this.minCropSize.Width / 2;
+					}
+					else
+					{
+						num3 = num4 - this.minCropSize.Width;
+					}
+				}
+				this.SetCropRect(new Rectangle(num3, num, num4 - num3, num2 - num));
+			}
+			else
+			{
+				// dragOffset keeps the grab point under the cursor. The four clamps slide the
+				// rectangle back inside without changing its size.
+				Point location = Point.Subtract(p, this.dragOffset);
+				Rectangle rectangle = this.cropRect;
+				rectangle.Location = location;
+				bool flag36 = rectangle.Left < 0;
+				if (flag36)
+				{
+					rectangle.Offset(-rectangle.Left, 0);
+				}
+				bool flag37 = rectangle.Top < 0;
+				if (flag37)
+				{
+					rectangle.Offset(0, -rectangle.Top);
+				}
+				bool flag38 = rectangle.Right > this.contentSize.Width;
+				if (flag38)
+				{
+					rectangle.Offset(this.contentSize.Width - rectangle.Right, 0);
+				}
+				bool flag39 = rectangle.Bottom > this.contentSize.Height;
+				if (flag39)
+				{
+					rectangle.Offset(0, this.contentSize.Height - rectangle.Bottom);
+				}
+				this.SetCropRect(rectangle);
+			}
+			// Fires on every move in a drag, even when SetCropRect rejected the new rectangle and
+			// nothing changed.
+			bool flag40 = this.rectChanging != null;
+			if (flag40)
+			{
+				this.rectChanging(this.cropRect);
+			}
+			return;
+		}
+	}
+
+	private void HandleMouseUp(object sender, MouseEventArgs e)
+	{
+		bool flag = e.Button == MouseButtons.Left && this.dragMode != CropBox.DragMode.None;
+		if (flag)
+		{
+			base.Capture = false;
+			this.dragMode = CropBox.DragMode.None;
+			bool flag2 = this.rectChanged != null;
+			if (flag2)
+			{
+				this.rectChanged(this.cropRect);
+			}
+		}
+	}
+
+	private void HandleMouseDoubleClick(object sender, MouseEventArgs e)
+	{
+		if (e.Button != MouseButtons.Left || !this.sizeEditable)
+		{
+			return;
+		}
+		// Second double-click: restore the rectangle saved by the first one, as long as nothing
+		// else has changed the crop since then.
+		if (!this.previousCropRect.IsEmpty)
+		{
+			this.SetCropRect(this.previousCropRect);
+			this.previousCropRect = Rectangle.Empty;
+			return;
+		}
+		// Largest region keeps the current origin where possible and slides left or up so it fits
+		// inside the content.
+		Rectangle largest = new Rectangle(this.cropRect.Left, this.cropRect.Top, this.maxCropSize.Width, this.maxCropSize.Height);
+		if (largest.X < 0)
+		{
+			largest.X = 0;
+		}
+		if (largest.Right >= this.contentSize.Width)
+		{
+			largest.X -= largest.Right - this.contentSize.Width;
+		}
+		if (largest.Y < 0)
+		{
+			largest.Y = 0;
+		}
+		if (largest.Bottom >= this.contentSize.Height)
+		{
+			largest.Y -= largest.Bottom - this.contentSize.Height;
+		}
+		// Saved after the set, because SetCropRect clears previousCropRect. If the set is
+		// rejected, the saved value still holds the current rectangle.
+		Rectangle saved = this.GetCropRect();
+		this.SetCropRect(largest);
+		this.previousCropRect = saved;
+	}
+
+	private void OnSpinnerValueChanged(object sender, EventArgs e)
+	{
+		// Skips changes made by the control itself. Otherwise it applies the one changed
+		// coordinate through SetCropRect.
+		bool flag = !this.updatingSpinners && typeof(NumericUpDown).IsAssignableFrom(sender.GetType());
+		if (flag)
+		{
+			NumericUpDown numericUpDown = (NumericUpDown)sender;
+			int num = (int)numericUpDown.Value;
+			bool flag2 = numericUpDown == this.leftSpinner;
+			if (flag2)
+			{
+				this.SetCropRect(new Rectangle(num, this.cropRect.Top, this.cropRect.Width, this.cropRect.Height));
+				// If SetCropRect snapped or rejected the value, the spinner is written back to the
+				// actual crop value. updatingSpinners is false here, so this re-enters the
+				// handler, which then finds no difference and stops.
+				bool flag3 = num != this.cropRect.Left;
+				if (flag3)
+				{
+					numericUpDown.Value = (decimal)this.cropRect.Left;
+				}
+			}
+			else
+			{
+				bool flag4 = numericUpDown == this.topSpinner;
+				if (flag4)
+				{
+					this.SetCropRect(new Rectangle(this.cropRect.Left, num, this.cropRect.Width, this.cropRect.Height));
+					bool flag5 = num != this.cropRect.Top;
+					if (flag5)
+					{
+						numericUpDown.Value = (decimal)this.cropRect.Top;
+					}
+				}
+				else
+				{
+					bool flag6 = numericUpDown == this.widthSpinner;
+					if (flag6)
+					{
+						this.SetCropRect(new Rectangle(this.cropRect.Left, this.cropRect.Top, num, this.cropRect.Height));
+						bool flag7 = num != this.cropRect.Width;
+						if (flag7)
+						{
+							numericUpDown.Value = (decimal)this.cropRect.Width;
+						}
+					}
+					else
+					{
+						bool flag8 = numericUpDown == this.heightSpinner;
+						if (flag8)
+						{
+							this.SetCropRect(new Rectangle(this.cropRect.Left, this.cropRect.Top, this.cropRect.Width, num));
+							bool flag9 = num != this.cropRect.Height;
+							if (flag9)
+							{
+								numericUpDown.Value = (decimal)this.cropRect.Height;
+							}
+						}
+					}
+				}
+			}
+		}
+	}
+
+	private Rectangle GetContentBounds()
+	{
+		Point point = new Point(0, 0);
+		Rectangle rectangle = this.Bounds;
+		Rectangle rectangle2 = new Rectangle(point, rectangle.Size);
+		// Fits the content aspect ratio inside the control and letterboxes the rest. For example,
+		// a 160x160 control with 640x480 content gives a height of 120, with 20-pixel bars at top
+		// and bottom. Anchoring to only one side shifts the bars to the opposite side.
+		double num = (double)rectangle2.Width / (double)rectangle2.Height;
+		double num2 = (double)this.contentSize.Width / (double)this.contentSize.Height;
+		bool flag = num < num2;
+		if (flag)
+		{
+			int num3 = (rectangle2.Height - (int)((double)rectangle2.Width / num2)) / 2;
+			rectangle2.Inflate(0, -num3);
+			bool flag2 = (base.Anchor & AnchorStyles.Top) != AnchorStyles.None && (base.Anchor & AnchorStyles.Bottom) == AnchorStyles.None;
+			if (flag2)
+			{
+				rectangle2.Offset(0, -num3);
+			}
+			else
+			{
+				bool flag3 = (base.Anchor & AnchorStyles.Top) == AnchorStyles.None && (base.Anchor & AnchorStyles.Bottom) != AnchorStyles.None;
+				if (flag3)
+				{
+					rectangle2.Offset(0, num3);
+				}
+			}
+		}
+		else
+		{
+			int num4 = (rectangle2.Width - (int)((double)rectangle2.Height * num2)) / 2;
+			rectangle2.Inflate(-num4, 0);
+			bool flag4 = (base.Anchor & AnchorStyles.Left) != AnchorStyles.None && (base.Anchor & AnchorStyles.Right) == AnchorStyles.None;
+			if (flag4)
+			{
+				rectangle2.Offset(-num4, 0);
+			}
+			else
+			{
+				bool flag5 = (base.Anchor & AnchorStyles.Left) == AnchorStyles.None && (base.Anchor & AnchorStyles.Right) != AnchorStyles.None;
+				if (flag5)
+				{
+					rectangle2.Offset(num4, 0);
+				}
+			}
+		}
+		return rectangle2;
+	}
+
+	private Point ToDisplayPoint(Point p)
+	{
+		Point result = default(Point);
+		// Content pixels to screen, with separate x and y scales that truncate toward zero.
+		double num = (double)this.contentBounds.Width / (double)this.contentSize.Width;
+		double num2 = (double)this.contentBounds.Height / (double)this.contentSize.Height;
+		result.X = this.contentBounds.Left + (int)(num * (double)p.X);
+		result.Y = this.contentBounds.Top + (int)(num2 * (double)p.Y);
+		return result;
+	}
+
+	private Size ToDisplaySize(Size si)
+	{
+		Size result = default(Size);
+		// Only the x scale is used for both axes. The two scales are equal only when the letterbox
+		// keeps the exact aspect ratio.
+		double num = (double)this.contentBounds.Width / (double)this.contentSize.Width;
+		result.Width = (int)(num * (double)si.Width);
+		result.Height = (int)(num * (double)si.Height);
+		return result;
+	}
+
+	private Rectangle ToDisplayRect(Rectangle r)
+	{
+		return new Rectangle
+		{
+			Location = this.ToDisplayPoint(r.Location),
+			Size = this.ToDisplaySize(r.Size)
+		};
+	}
+
+	private Point ToContentPoint(Point p)
+	{
+		Point result = default(Point);
+		// Inverse of ToDisplayPoint; the truncation means a round trip can be off by one content
+		// pixel per axis.
+		double num = (double)this.contentSize.Width / (double)this.contentBounds.Width;
+		double num2 = (double)this.contentSize.Height / (double)this.contentBounds.Height;
+		result.X = (int)(num * (double)(p.X - this.contentBounds.Left));
+		result.Y = (int)(num2 * (double)(p.Y - this.contentBounds.Top));
+		return result;
+	}
+
+	private Size ToContentSize(Size si)
+	{
+		Size result = default(Size);
+		double num = (double)this.contentSize.Width / (double)this.contentBounds.Width;
+		double num2 = (double)this.contentSize.Height / (double)this.contentBounds.Height;
+		result.Width = (int)(num * (double)si.Width);
+		result.Height = (int)(num2 * (double)si.Height);
+		return result;
+	}
+
+	private Rectangle ToContentRect(Rectangle r)
+	{
+		return new Rectangle
+		{
+			Location = this.ToContentPoint(r.Location),
+			Size = this.ToContentSize(r.Size)
+		};
+	}
+
+	private bool IsNear(int i, int j)
+	{
+		// Hit tolerance is ±3 screen pixels, independent of zoom.
+		return j - 3 <= i && i <= j + 3;
+	}
+
+	private bool IsOnTopLeft(Point p)
+	{
+		return this.IsNear(p.X, this.cropBounds.Left) && this.IsNear(p.Y, this.cropBounds.Top);
+	}
+
+	private bool IsOnBottomRight(Point p)
+	{
+		return this.IsNear(p.X, this.cropBounds.Right) && this.IsNear(p.Y, this.cropBounds.Bottom);
+	}
+
+	private bool IsOnTopRight(Point p)
+	{
+		return this.IsNear(p.X, this.cropBounds.Right) && this.IsNear(p.Y, this.cropBounds.Top);
+	}
+
+	private bool IsOnBottomLeft(Point p)
+	{
+		return this.IsNear(p.X, this.cropBounds.Left) && this.IsNear(p.Y, this.cropBounds.Bottom);
+	}
+
+	private bool IsOnTopEdge(Point p)
+	{
+		return this.IsNear(p.Y, this.cropBounds.Top) && this.cropBounds.Left <= p.X && p.X <= this.cropBounds.Right;
+	}
+
+	private bool IsOnBottomEdge(Point p)
+	{
+		return this.IsNear(p.Y, this.cropBounds.Bottom) && this.cropBounds.Left <= p.X && p.X <= this.cropBounds.Right;
+	}
+
+	private bool IsOnLeftEdge(Point p)
+	{
+		return this.IsNear(p.X, this.cropBounds.Left) && this.cropBounds.Top <= p.Y && p.Y <= this.cropBounds.Bottom;
+	}
+
+	private bool IsOnRightEdge(Point p)
+	{
+		return this.IsNear(p.X, this.cropBounds.Right) && this.cropBounds.Top <= p.Y && p.Y <= this.cropBounds.Bottom;
+	}
+
+	private bool IsInside(Point p)
+	{
+		return this.cropBounds.Contains(p);
+	}
+
+	private void BeginDrag(Point p)
+	{
+		// Offset is stored in content units so ToContentPoint results can be shifted directly.
+		bool flag = this.dragMode == CropBox.DragMode.Move;
+		if (flag)
+		{
+			Point p2 = this.ToDisplayPoint(this.cropRect.Location);
+			this.dragOffset = new Size(p.X - p2.X, p.Y - p2.Y);
+			this.dragOffset = this.ToContentSize(this.dragOffset);
+		}
+	}
+
+	private unsafe void UpdateBackground()
+	{
+		bool flag = this.backgroundBitmap != null;
+		if (flag)
+		{
+			this.backgroundBitmap.Dispose();
+		}
+		// Copies the palette with full alpha and swaps entry 30 for the highlight color. The
+		// indexed pixels are then copied byte for byte, so each row copy is width bytes, which
+		// assumes one byte per pixel.
+		Bitmap checkerboard = ImageResources2.GetFifthBitmap();
+		ColorPalette palette = checkerboard.Palette;
+		Bitmap bitmap = new Bitmap(checkerboard.Width, checkerboard.Height, checkerboard.PixelFormat);
+		ColorPalette palette2 = bitmap.Palette;
+		for (int i = 0; i < palette.Entries.Length; i++)
+		{
+			bool isHighlight = i == 30;
+			if (isHighlight)
+			{
+				palette2.Entries[i] = this.highlightColor;
+			}
+			else
+			{
+				palette2.Entries[i] = Color.FromArgb(255, palette.Entries[i]);
+			}
+		}
+		bitmap.Palette = palette2;
+		BitmapData bitmapData = checkerboard.LockBits(new Rectangle(0, 0, checkerboard.Width, checkerboard.Height), ImageLockMode.ReadOnly, checkerboard.PixelFormat);
+		BitmapData bitmapData2 = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height), ImageLockMode.WriteOnly, bitmap.PixelFormat);
+		for (int j = 0; j < checkerboard.Height; j++)
+		{
+			for (int k = 0; k < checkerboard.Width; k++)
+			{
+				byte* ptr = (byte*)bitmapData2.Scan0.ToPointer();
+				ptr[bitmapData2.Stride * j + k] = ((byte*)bitmapData.Scan0.ToPointer())[bitmapData.Stride * j + k];
+			}
+		}
+		checkerboard.UnlockBits(bitmapData);
+		bitmap.UnlockBits(bitmapData2);
+		this.backgroundBitmap = bitmap;
+	}
+
+	private void UpdateIncrements()
+	{
+		bool flag = this.leftSpinner != null;
+		if (flag)
+		{
+			this.leftSpinner.Increment = (decimal)this.gridStep.X;
+		}
+		bool flag2 = this.topSpinner != null;
+		if (flag2)
+		{
+			this.topSpinner.Increment = (decimal)this.gridStep.Y;
+		}
+		bool flag3 = this.widthSpinner != null;
+		if (flag3)
+		{
+			this.widthSpinner.Increment = (decimal)this.gridStep.Width;
+		}
+		bool flag4 = this.heightSpinner != null;
+		if (flag4)
+		{
+			this.heightSpinner.Increment = (decimal)this.gridStep.Height;
+		}
+	}
+
+	private void SetMaxCropSize(Size size)
+	{
+		this.maxCropSize = size;
+		// Skipped while SetContentSize is adjusting the spinners itself.
+		bool flag = !this.updatingSpinners && this.widthSpinner != null && this.heightSpinner != null;
+		if (flag)
+		{
+			this.widthSpinner.Maximum = (decimal)this.maxCropSize.Width;
+			this.heightSpinner.Maximum = (decimal)this.maxCropSize.Height;
+		}
+	}
+
+	/// <summary>
+	/// Rounds toward zero to a multiple of b, e.g. a=37, b=8 gives 32; a=-5, b=8 gives 0. A step of
+	/// 1 skips the division and returns a unchanged. b must not be 0; SetGridStep keeps every step
+	/// at least 1.
+	/// </summary>
+	private static int SnapToGrid(int a, int b)
+	{
+		bool flag = b == 1;
+		int result;
+		if (flag)
+		{
+			result = a;
+		}
+		else
+		{
+			result = (int)((double)a / (double)b) * b;
+		}
+		return result;
+	}
+
+	protected override void Dispose(bool disposing)
+	{
+		bool flag = disposing && this.components != null;
+		if (flag)
+		{
+			this.components.Dispose();
+		}
+		base.Dispose(disposing);
+	}
+
+	private void InitializeComponent()
+	{
+		this.SuspendLayout();
+		this.MinimumSize = new Size(40, 30);
+		this.Size = new Size(160, 120);
+		base.MouseMove += this.HandleMouseMove;
+		base.MouseDoubleClick += this.HandleMouseDoubleClick;
+		base.MouseDown += this.HandleMouseDown;
+		base.Resize += this.OnResized;
+		base.MouseUp += this.HandleMouseUp;
+		this.ResumeLayout(false);
+	}
+
+	private readonly Size minCropSize = new Size(4, 4);
+
+	private CropBox.RectangleChangingHandler rectChanging;
+
+	private CropBox.RectangleChangedHandler rectChanged;
+
+	private CropBox.DragMode dragMode;
+
+	private Size contentSize;
+
+	private Rectangle cropRect;
+
+	private Rectangle previousCropRect;
+
+	private Rectangle contentBounds;
+
+	private Rectangle cropBounds;
+
+	private bool sizeEditable;
+
+	private bool positionEditable;
+
+	private AutoSizeBehavior resizeMode;
+
+	private Color highlightColor;
+
+	private Color cropFillColor;
+
+	private Color outlineColor;
+
+	private Size maxCropSize;
+
+	private Size dragOffset;
+
+	private Rectangle gridStep;
+
+	private bool symmetric;
+
+	private Bitmap backgroundBitmap;
+
+	private bool updatingSpinners;
+
+	private NumericUpDown leftSpinner;
+
+	private NumericUpDown topSpinner;
+
+	private NumericUpDown widthSpinner;
+
+	private NumericUpDown heightSpinner;
+
+	private IContainer components;
+
+	public delegate void RectangleChangingHandler(Rectangle rect);
+
+	public delegate void RectangleChangedHandler(Rectangle rect);
+}

@@ -1,0 +1,9 @@
+internal sealed class Utilities
+{
+ /// <summary>
+ /// The constructor is private, so this class cannot be instantiated.
+ /// </summary>
+ private Utilities()
+ {
+ }
+};

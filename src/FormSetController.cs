@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using Microsoft.Win32;
 using AlliedVisionTech.UniControlNet;
+using JalvaNex;
 
 /// <summary>
 /// This class is responsible for setting up one or two graphical user interfaces.

@@ -14,6 +14,7 @@ using System.Windows.Forms;
 using AlliedVisionTech.UniControlNet;
 using AlliedVisionTech.UniFoundationNet;
 using AlliedVisionTech.UniTransformNet;
+using JalvaNex;
 using JalvaNex.RemoteControlInterface;
 using Microsoft.Win32;
 
@@ -102,8 +103,8 @@ public sealed class MainForm : Form
         // the trace is never missing its operating system entry.
         try
         {
-            OsVersionInfo version = OsVersionInfo.GetCurrent();
-            Trace.WriteLine("Operating system: " + version);
+            OsVersionInfo osVersion = OsVersionInfo.GetCurrent();
+            Trace.WriteLine("Operating system: " + osVersion);
         }
         catch (Exception)
         {

@@ -219,15 +219,15 @@ namespace JalvaNex
             {
                 // Controls must be read on their creating thread; when called from elsewhere the
                 // getter is marshalled through Invoke.
-                if (form.GetControl().InvokeRequired)
+                if (form.GetForm().InvokeRequired)
                 {
-                    Delegate d = Delegate.CreateDelegate(typeof(TextGetter), form.GetControl(), ResourceStrings.DecodeString(-1422658106), true);
+                    Delegate d = Delegate.CreateDelegate(typeof(TextGetter), form.GetForm(), ResourceStrings.DecodeString(-1422658106), true);
 
-                    return (string)(form.GetControl().Invoke(d, (object[])null));
+                    return (string)(form.GetForm().Invoke(d, (object[])null));
                 }
                 else
                 {
-                    return form.GetControl().Text;
+                    return form.GetForm().Text;
                 }
             }
 

@@ -63,17 +63,246 @@ namespace AlliedVisionTech.UniFoundationNet
         EBP_UNKNOWN
     }
 
+    /// <summary>The bus a camera sits on; names that stand for one bus share its value.</summary>
     public enum enUniInterfaceType
     {
-        EIT_IIDC_1394 = 0,
+        EIT_IIDC_1394 = 1,
         FireWire = 1,
-        InterfaceDCam = 2,
-        Ethernet = 3,
-        INTERFACE_TYPE_GEV = 4,
-        InterfaceType_GigE = 5,
-        InterfaceType_FrameGrabber = 6,
-        Usb3Vision = 7
+        InterfaceDCam = 1,
+        Ethernet = 2,
+        INTERFACE_TYPE_GEV = 2,
+        InterfaceType_GigE = 2,
+        InterfaceType_FrameGrabber = 3,
+        Usb3Vision = 4
     }
+    /// <summary>
+    /// Camera features. 256 and up follow the bus standard's feature order (brightness 256, auto
+    /// exposure 257, gamma 263, shutter 264, gain 265, trigger 269); 512 and up are the maker's
+    /// own (LUT 515, configuration read 522, HDR 545-548, packet size 555).
+    /// </summary>
+    public enum enUniFeature
+    {
+        uniAutoExposure = 257,
+        FID_HueIsSupported = 261,
+        uniExposure = 264,
+        ENABLE_ANALOG_CONTROLS = 269,
+        IIDC_1394b = 520,
+        USER_SETS_AND_PROFILES = 530,
+        UniCore_UserProfile = 530,
+        FID_HueMat = 531,
+        Histogram = 532,
+        HistogramOverflow = 533,
+        ROIX = 534,
+        ROIY = 535,
+        ROIWIDTH = 536,
+        ROIHEIGHT = 537,
+        GSCHWIDTH = 538,
+        GSCHHEIGHT = 539,
+        HORIZONTALSCANNING = 540,
+        VERTICALSCANNING = 541,
+        SCANNINGDEFAULT = 542,
+        eUF_HeartbeatInterval = 560,
+        FEATURE_GIGE_TIMESTAMPTICKFREQUENCY = 561
+    }
+
+    /// <summary>
+    /// A feature's mode: 0 off, 1 on (manual), 2 one push (auto once, execute), 3 auto
+    /// (continuous); names the program uses for one mode share its value.
+    /// </summary>
+    public enum enUniFeatureState
+    {
+        Off = 0,
+        uniOff = 0,
+        uniFeatureStateNotAvailable = 0,
+        F_FEAT_UNSUPPORTED = 0,
+        FeatureNotImplemented = 0,
+        On = 1,
+        Manual = 1,
+        uniManual = 1,
+        uniFeatureStateManual = 1,
+        F_FEAT_READABLE = 1,
+        FEATURE_STATE_AVAILABLE = 1,
+        OnePush = 2,
+        uniOnePush = 2,
+        ONCE = 2,
+        uniFeatureStateAutoOnce = 2,
+        F_FEAT_ONCE = 2,
+        Auto = 3,
+        uniAuto = 3,
+        uniFeatureStateAutoContinuous = 3,
+        F_FEAT_SET_TO_CONTINUOUS = 3,
+        ReadOnly = 4,
+        BUSY = 5,
+        FS_Readable = 8,
+        FS_Writable = 9
+    }
+
+    public enum enUniCameraInfo
+    {
+        CAMERA_INFO_VENDOR = 0,
+        CAMERA_INFO_MODELNAME = 1,
+        CAMERA_INFO_FIRMWAREVER = 2,
+        CAMERA_INFO_SERIALNUMBER = 3,
+        CAMERA_INFO_MAC = 4,
+        CAMERA_INFO_MACHINEIP = 5
+    }
+
+    /// <summary>Bus speeds: 0-3 the FireWire speeds S100-S800, 100 and up the Ethernet rates.</summary>
+    public enum enUniDataBitRate
+    {
+        S100 = 0,
+        S200 = 1,
+        S400 = 2,
+        S800 = 3,
+        Ethernet10M = 100,
+        Ethernet100M = 101,
+        Ethernet1000M = 102,
+        DataBitRate_Internal = 103,
+        UNKNOWN = 105,
+        DataBitRate_Unknown = 105
+    }
+
+    public enum enUniSaveSettingsMode
+    {
+        ESSM_NORMAL = 0,
+        ALL_FEATURES = 1,
+        ONLY_SELECTED_FEATURES = 2
+    }
+
+    [System.Flags]
+    public enum enUniIPConfigurationMode
+    {
+        PersistentIP = 1,
+        DHCP = 2,
+        StaticIP = 4
+    }
+
+    public enum enUniStopOption
+    {
+        UNINDOO_IMAGE_QUEUE = 1
+    }
+
+    /// <summary>The bus standard's video formats; 7 is the free (scalable) format.</summary>
+    public enum enUniDCamFormat
+    {
+        DCAM_FORMAT7 = 7,
+        EDF_FORMAT7_MODE_7 = 7
+    }
+
+    /// <summary>A free format's mode number, 0-7.</summary>
+    public enum enUniDCamMode
+    {
+        Packetwise = 7
+    }
+
+    public enum enUniModuleInfo
+    {
+        enModuleType_GigE = 1,
+        enModuleType_GigE_MS = 2
+    }
+
+    public enum enInputMode
+    {
+        Digital = 0,
+        Trigger = 1,
+        Shutter = 2
+    }
+
+    public enum enOutputMode
+    {
+        Off = 0,
+        Direct = 1,
+        IntegrationEnable = 2,
+        FrameValid = 3,
+        Busy = 4,
+        FollowInput = 5,
+        Unknown = 255
+    }
+
+    /// <summary>The area of interest: where the image sits on the sensor and its size.</summary>
+    public class AOI
+    {
+        public uint Left;
+        public uint Top;
+        public uint Width;
+        public uint Height;
+
+        public AOI(uint left, uint top, uint width, uint height)
+        {
+            Left = left; Top = top; Width = width; Height = height;
+        }
+
+        public AOI(System.Drawing.Rectangle rectangle)
+            : this((uint)rectangle.X, (uint)rectangle.Y, (uint)rectangle.Width, (uint)rectangle.Height)
+        {
+        }
+    }
+
+    /// <summary>A free format mode: mode number, color code, size and decimation.</summary>
+    public class FreeMode
+    {
+        public uint Mode;
+        public enUniColorCode ColorCode;
+        public uint Width;
+        public uint Height;
+        public uint HorizontalDecimation = 1;
+        public uint VerticalDecimation = 1;
+        public bool IsVirtual;
+
+        public FreeMode(uint mode, enUniColorCode colorCode, uint width, uint height)
+        {
+            Mode = mode; ColorCode = colorCode; Width = width; Height = height;
+        }
+
+        public override bool Equals(object obj)
+        {
+            FreeMode other = obj as FreeMode;
+            return other != null && other.Mode == Mode && other.ColorCode == ColorCode && other.Width == Width
+                && other.Height == Height && other.HorizontalDecimation == HorizontalDecimation
+                && other.VerticalDecimation == VerticalDecimation && other.IsVirtual == IsVirtual;
+        }
+
+        public override int GetHashCode()
+        {
+            return (int)(Mode * 31 + (uint)ColorCode * 7 + Width * 3 + Height);
+        }
+    }
+
+    /// <summary>Trigger setting: on or off, trigger mode number and polarity.</summary>
+    public class TriggerCtrlInfo
+    {
+        public bool Active;
+        public uint Mode;
+        public bool Invert;
+    }
+
+    public class InputCtrlInfo
+    {
+        public enInputMode InputMode;
+        public bool Polarity;
+    }
+
+    public class OutputCtrlInfo
+    {
+        public enOutputMode OutputMode;
+        public bool Polarity;
+        public bool State;
+    }
+
+    /// <summary>An Ethernet camera's IP configuration.</summary>
+    public class IPConfigurationInfo
+    {
+        public enUniIPConfigurationMode ConfigurationMode;
+        public enUniIPConfigurationMode SupportedConfigurationModes;
+        public System.Net.IPAddress IpAddress = System.Net.IPAddress.Any;
+        public System.Net.IPAddress SubnetMask = System.Net.IPAddress.Any;
+        public System.Net.IPAddress DefaultGateway = System.Net.IPAddress.Any;
+    }
+}
+
+namespace AlliedVisionTech.UniTransformNet
+{
+    using AlliedVisionTech.UniFoundationNet;
 
     /// <summary>
     /// How a frame's pixels are laid out in the buffer that GetNativeImageEx fills.
@@ -85,6 +314,20 @@ namespace AlliedVisionTech.UniFoundationNet
         public enUniAlignment Alignment;
         public enUniEndianness Endianness;
         public enUniBayerPattern BayerPattern;
+
+        public UniTransportFormatInfo()
+        {
+        }
+
+        public UniTransportFormatInfo(enUniColorCode colorCode, enUniAlignment alignment, uint bitDepth,
+            enUniEndianness endianness, enUniBayerPattern bayerPattern)
+        {
+            ColorCode = colorCode;
+            Alignment = alignment;
+            BitDepth = bitDepth;
+            Endianness = endianness;
+            BayerPattern = bayerPattern;
+        }
     }
 }
 

@@ -5,10 +5,10 @@ using AlliedVisionTech.UniFoundationNet;
 namespace AlliedVisionTech.UniControlNet
 {
     /// <summary>
-    /// Pixel layouts: 8-bit samples one byte each; "Packed" 12-bit samples two in three bytes
-    /// (high bits of each, then the low nibbles: first pixel's low, second's high); other 12- and
-    /// 16-bit samples one little-endian 16-bit word each, low bits aligned. The whole frame is one
-    /// stream of samples, rows unpadded.
+    /// Pixel layouts: 8-bit samples one byte each; 12-bit samples two in three bytes (high 8 bits
+    /// of the first, the low nibbles: first pixel's low, second's high, then high 8 bits of the
+    /// second); 16-bit samples one little-endian word each, low bits aligned. The whole frame is
+    /// one stream of samples, rows unpadded, as UniTransform.GetBitsPerPixel counts them.
     /// </summary>
     internal static class PixelLayout
     {
@@ -20,7 +20,7 @@ namespace AlliedVisionTech.UniControlNet
                 case enUniColorCode.enUCC_YUV411_8: return 12;
                 case enUniColorCode.enUCC_YUV422_8: return 16;
             }
-            return samples * SampleBits(code);
+            return samples * Depth(code);
         }
 
         /// <summary>Bits of each value.</summary>
@@ -53,24 +53,16 @@ namespace AlliedVisionTech.UniControlNet
             }
         }
 
-        private static uint SampleBits(enUniColorCode code)
-        {
-            uint depth = Depth(code);
-            if (depth == 8 || (depth == 12 && code.ToString().ToUpperInvariant().Contains("PACKED")))
-                return depth;
-            return 16;
-        }
-
         /// <summary>
         /// Renders frame number 'frame' of the scene, seen through the AOI of the free mode, into
         /// buffer; returns the bytes written. The scene is a diagonal ramp for a mono camera and
         /// color bands for a color one, both moving four pixels a frame; raw color codes of a
-        /// color camera sample it through its Bayer pattern.
+        /// color camera sample it through its Bayer pattern. A LUT, if given, maps every value.
         /// </summary>
-        internal static uint Render(byte[] buffer, FreeMode mode, AOI aoi, enUniBayerPattern bayer, long frame)
+        internal static uint Render(byte[] buffer, FreeMode mode, AOI aoi, enUniBayerPattern bayer, long frame, uint[] lut, uint lutMax)
         {
             enUniColorCode code = mode.ColorCode;
-            Writer w = new Writer(buffer, SampleBits(code), Depth(code));
+            Writer w = new Writer(buffer, Depth(code), lut, lutMax);
             uint channels = Channels(code);
             bool color = bayer != enUniBayerPattern.UNDEFINED && bayer != enUniBayerPattern.EBP_UNKNOWN;
             int shift = (int)(frame % 1024) * 4;
@@ -168,22 +160,25 @@ namespace AlliedVisionTech.UniControlNet
         private struct Writer
         {
             private readonly byte[] buffer;
-            private readonly uint sampleBits, depth;
+            private readonly uint depth, lutMax;
+            private readonly uint[] lut;
             private int pos, held;
             private bool holding;
 
-            internal Writer(byte[] buffer, uint sampleBits, uint depth)
+            internal Writer(byte[] buffer, uint depth, uint[] lut, uint lutMax)
             {
-                this.buffer = buffer; this.sampleBits = sampleBits; this.depth = depth;
+                this.buffer = buffer; this.depth = depth; this.lut = lut; this.lutMax = lutMax;
                 pos = 0; held = 0; holding = false;
             }
 
             internal void Put(int value8)
             {
+                if (lut != null)
+                    value8 = (int)(lut[value8 * (lut.Length - 1) / 255] * 255 / lutMax);
                 int v = depth == 8 ? value8 : (value8 << (int)(depth - 8)) | (value8 >> (16 - (int)depth));
-                if (sampleBits == 8)
+                if (depth == 8)
                     buffer[pos++] = (byte)v;
-                else if (sampleBits == 16)
+                else if (depth == 16)
                 {
                     buffer[pos++] = (byte)v;
                     buffer[pos++] = (byte)(v >> 8);

@@ -55,7 +55,6 @@ namespace AlliedVisionTech.UniControlNet
         private uint bytesPerPacket;
         private enUniDataBitRate dataBitRate;
         private TriggerCtrlInfo trigger = new TriggerCtrlInfo();
-        private bool lutActivated;
         private int hueValue;
         private uint currentProfile, profileError;
 
@@ -310,7 +309,8 @@ namespace AlliedVisionTech.UniControlNet
 
         /// <summary>
         /// Keeps the state; a one push on the profile feature loads the profile its value names,
-        /// and on the auto exposure it settles the exposure and returns to manual.
+        /// and on the auto exposure it settles the exposure and returns to manual; the ROI
+        /// features share one state, and auto makes the AOI the whole mode.
         /// </summary>
         public void SetFeatureStatus(enUniFeature feature, enUniFeatureState state)
         {
@@ -333,6 +333,8 @@ namespace AlliedVisionTech.UniControlNet
                         SetAoi(new AOI(0, 0, mode.Width, mode.Height));
                     return;
                 }
+                if (feature == (enUniFeature)515 && state > enUniFeatureState.Auto)
+                    return; // the LUT's two actions run at once and leave its state as it was
                 if (feature == enUniFeature.uniAutoExposure && state == enUniFeatureState.OnePush)
                 {
                     Feature exposure = features[enUniFeature.uniExposure];
@@ -550,15 +552,19 @@ namespace AlliedVisionTech.UniControlNet
         /// <summary>
         /// Selects mode, color code, size and position, and the bytes per packet (0 or below the
         /// unit: the recommended size; uint.MaxValue: keep the current one). Every value comes back
-        /// as it was taken, and the recommended bytes per packet in the last one.
+        /// as it was taken, and the recommended bytes per packet in the last one. Opened read-only,
+        /// only the current mode, size and position are accepted.
         /// </summary>
         public void PrepareFreeGrab(ref uint freeMode, ref enUniColorCode colorCode, ref uint width, ref uint height,
             ref uint dataSize, ref uint posX, ref uint posY, ref uint proposedDataSize)
         {
             lock (sync)
             {
-                CheckOpen(true);
+                CheckOpen();
                 CheckIdle();
+                if (readOnly && (freeMode != mode.Mode || colorCode != mode.ColorCode || width != aoi.Width
+                    || height != aoi.Height || posX != aoi.Left || posY != aoi.Top))
+                    throw Error(UniControlException.AccessDenied);
                 FreeMode found = null;
                 foreach (FreeMode m in freeModes)
                 {
@@ -767,10 +773,11 @@ namespace AlliedVisionTech.UniControlNet
 
         public uint LutMaxValue { get { CheckOpen(); return LutEntries - 1; } }
 
+        /// <summary>Whether the LUT feature is on; images pass through the current LUT while it is.</summary>
         public bool LutActivated
         {
-            get { CheckOpen(); return lutActivated; }
-            set { CheckOpen(true); lutActivated = value; }
+            get { lock (sync) { return GetFeature((enUniFeature)515, false).Status == enUniFeatureState.On; } }
+            set { SetFeatureStatus((enUniFeature)515, value ? enUniFeatureState.On : enUniFeatureState.Off); }
         }
 
         /// <summary>The LUT in use; the same number as the LUT feature's value.</summary>
@@ -858,7 +865,8 @@ namespace AlliedVisionTech.UniControlNet
 
         /// <summary>
         /// Fills the caller's buffer with the oldest announced frame: a test pattern moving from
-        /// frame to frame, in the current color code and AOI, rows unpadded. Waits up to
+        /// frame to frame, in the current color code and AOI, rows unpadded, through the LUT while
+        /// it is on. Waits up to
         /// timeoutMs for a frame. size returns the bytes written.
         /// </summary>
         public void GetNativeImageEx(byte[] buffer, UniTransportFormatInfo formatInfo, ref uint size, uint timeoutMs)
@@ -866,6 +874,7 @@ namespace AlliedVisionTech.UniControlNet
             long frame;
             FreeMode m;
             AOI area;
+            uint[] lut;
             lock (sync)
             {
                 CheckOpen();
@@ -881,12 +890,14 @@ namespace AlliedVisionTech.UniControlNet
                 }
                 m = mode;
                 area = aoi;
+                Feature lutFeature = features[(enUniFeature)515];
+                lut = lutFeature.Status == enUniFeatureState.On ? luts[lutFeature.Value] : null;
                 if ((ulong)buffer.Length < FrameBytes())
                     throw Error(UniControlException.InvalidParameter);
                 frame = pending.Dequeue();
                 framesDelivered++;
             }
-            size = PixelLayout.Render(buffer, m, area, record.Bayer, frame);
+            size = PixelLayout.Render(buffer, m, area, record.Bayer, frame, lut, LutEntries - 1);
             if (formatInfo != null)
             {
                 formatInfo.ColorCode = m.ColorCode;

@@ -524,7 +524,7 @@ namespace AlliedVisionTech.UniControlNet
         public AOI Aoi
         {
             get { CheckOpen(); return new AOI(aoi.Left, aoi.Top, aoi.Width, aoi.Height); }
-            set { lock (sync) { CheckOpen(true); CheckIdle(); SetAoi(value); } }
+            set { lock (sync) { CheckOpen(true); SetAoi(value); } }
         }
 
         /// <summary>Moves the AOI; the position is rounded down to the unit and returned.</summary>
@@ -1037,13 +1037,15 @@ namespace AlliedVisionTech.UniControlNet
             }
         }
 
-        /// <summary>Reads a file SaveSettings wrote (other elements in it are left alone).</summary>
+        /// <summary>
+        /// Reads a file SaveSettings wrote (other elements in it are left alone); a different free
+        /// mode or AOI is only taken while not grabbing.
+        /// </summary>
         public void LoadSettings(string fileName, enUniSaveSettingsMode mode)
         {
             lock (sync)
             {
                 CheckOpen(true);
-                CheckIdle();
                 XmlDocument doc = new XmlDocument();
                 doc.XmlResolver = null;
                 try
@@ -1069,7 +1071,8 @@ namespace AlliedVisionTech.UniControlNet
                     string[] a = geometry.GetAttribute("aoi").Split(',');
                     uint w = uint.Parse(a[2]), h = uint.Parse(a[3]), x = uint.Parse(a[0]), y = uint.Parse(a[1]);
                     uint size = uint.MaxValue, recommended = 0;
-                    PrepareFreeGrab(ref m, ref code, ref w, ref h, ref size, ref x, ref y, ref recommended);
+                    if (m != this.mode.Mode || code != this.mode.ColorCode || w != aoi.Width || h != aoi.Height || x != aoi.Left || y != aoi.Top)
+                        PrepareFreeGrab(ref m, ref code, ref w, ref h, ref size, ref x, ref y, ref recommended);
                 }
                 Dictionary<enUniFeature, uint[]> values = new Dictionary<enUniFeature, uint[]>();
                 foreach (XmlNode node in root.SelectNodes("Feature"))

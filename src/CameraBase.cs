@@ -16,6 +16,7 @@ using System.Reflection;
 using AlliedVisionTech.UniControlNet;
 using AlliedVisionTech.UniFoundationNet;
 using AlliedVisionTech.UniTransformNet;
+using JalvaNex;
 #endregion Using Directives
 
 
@@ -587,7 +588,7 @@ internal abstract class CameraBase : IDisposable
 
         grabContext = new GrabContext();
         grabContext.LoadFromCamera(camera);  // sets the current conditions
-        grabContext.Configure(aoi.Width, aoi.Height, freeModeRes.ColorCode, grabSettings.GetBusMode(), bayerPatternInPractice);
+        grabContext.Configure(aoi.Width, aoi.Height, freeModeRes.ColorCode, grabSettings.GetBufferMode(), bayerPatternInPractice);
 
         if (freeModeChanged != null)
         {
@@ -637,7 +638,7 @@ internal abstract class CameraBase : IDisposable
             AOI AOI = camera.Aoi;
             FreeMode freeModeReq = new FreeMode((uint)dcamMode, clrMode, AOI.Width, AOI.Height);
 
-            if (recorder.GetRecording() && AOI.Width % 8 != 0)
+            if (recorder.IsRecording() && AOI.Width % 8 != 0)
             {
                 if (System.Windows.Forms.MessageBox.Show(
                     ResourceStrings.DecodeString(-1422668872),
@@ -669,8 +670,8 @@ internal abstract class CameraBase : IDisposable
 
                 grabContext = new GrabContext();
                 grabContext.LoadFromCamera(camera);
-                grabContext.Configure(GetImageWidth(), GetImageHeight(), clrMode, grabSettings.GetBusMode(), bayerPatternInPractice);
-                imageBuffer.Configure(GetImageWidth(), GetImageHeight(), clrMode, grabSettings.GetBusMode(), bayerPatternInPractice, camera.HasFeature(enUniFeature.ENABLE_ANALOG_CONTROLS));
+                grabContext.Configure(GetImageWidth(), GetImageHeight(), clrMode, grabSettings.GetBufferMode(), bayerPatternInPractice);
+                imageBuffer.Configure(GetImageWidth(), GetImageHeight(), clrMode, grabSettings.GetBufferMode(), bayerPatternInPractice, camera.HasFeature(enUniFeature.ENABLE_ANALOG_CONTROLS));
 
                 uint curSmartProposedDataSize = GetRequiredBufferSize();
                 if (curSmartProposedDataSize < GetGrabSettings().GetTimeoutMs())
@@ -692,14 +693,14 @@ internal abstract class CameraBase : IDisposable
             }
 
 
-            if (formatValid && recorder.GetRecording())
+            if (formatValid && recorder.IsRecording())
             {
                 // Try to open the file to erase it
                 while (formatValid)
                 {
                     try
                     {
-                        FileStream fileToCreate = File.Open(recorder.GetBaseName(), System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite, System.IO.FileShare.None);
+                        FileStream fileToCreate = File.Open(recorder.GetFilePath(), System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite, System.IO.FileShare.None);
                         fileToCreate.Close();
                     }
                     catch (System.IO.IOException ioEx)
@@ -734,7 +735,7 @@ internal abstract class CameraBase : IDisposable
                 {
                     if (pendingFrames < 0)
                     {
-                        if (recorder.GetRecording())
+                        if (recorder.IsRecording())
                         {
                             recorder.Configure(grabContext.GetColorCode(), grabContext.GetRegion().Size, grabContext.GetPixelFormat(), grabContext.GetBayerPattern(), 
                                                          camera.HasFeature(enUniFeature.ENABLE_ANALOG_CONTROLS));
@@ -785,7 +786,7 @@ internal abstract class CameraBase : IDisposable
             SetAcquisitionState(CaptureMode.Off);
             pendingFrames = 0;
         }
-        if (recorder.GetRecording())
+        if (recorder.IsRecording())
         {
             recorder.Stop();
         }

@@ -1,5 +1,6 @@
 using AlliedVisionTech.UniControlNet;
 using AlliedVisionTech.UniFoundationNet;
+using JalvaNex;
 using System;
 using System.Diagnostics;
 
@@ -44,7 +45,7 @@ internal sealed class FreeRunCamera : CameraBase {
         }
         // The frame time is computed only after any mode preparation, so it reflects the mode that
         // is actually active.
-        grabSettings.SetFrameTime(CalculateFrameTime());
+        grabSettings.SetTimeoutMs(CalculateFrameTime());
         Trace.WriteLine(ResourceStrings.DecodeString(-1422666859) + GetDisplayName() + ResourceStrings.DecodeString(-1422666823));
     }
 

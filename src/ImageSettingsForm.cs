@@ -347,7 +347,7 @@ internal sealed class ImageSettingsForm : Form, IFormControl {
       }
       else if (sourceButton == _multiTriggerButton) {
         startCount=
-          (int) _uniCamX.GetGrabSettings().dli();
+          (int) _uniCamX.GetGrabSettings().GetLineCount();
       }
       else if (sourceButton == _continuouslyButton) {
         startCount= -1;

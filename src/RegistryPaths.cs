@@ -1,5 +1,6 @@
 using System;
 using Microsoft.Win32;
+using JalvaNex;
 
 /// <summary>
 /// This class is for encapsulating the calls for retrieving configuration from the

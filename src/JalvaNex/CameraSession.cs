@@ -30,7 +30,7 @@ namespace JalvaNex
         private const uint InvalidParameterCode = 2281701379u;
 
         private uint mCameraSerialNo;
-        private JalvaNex.CameraBase m_ControlWrapper;
+        private CameraBase m_ControlWrapper;
         private string m_DefSetFilename;
         private Thread m_DialogThread;
         private bool m_DialogResult;
@@ -634,7 +634,7 @@ namespace JalvaNex
 
                 return false;
             }
-            m_ControlWrapper = JalvaNex.CameraBase.CreateCamera(camera);
+            m_ControlWrapper = CameraBase.CreateCamera(camera);
 
             // Shared by all sessions and created once on first use.
             if (m_NotificationCenter == null)

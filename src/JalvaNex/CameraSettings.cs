@@ -28,16 +28,22 @@ namespace JalvaNex
         private uint mBusLoad = 2;
         private uint mExposureTime = 3;
         private uint mGrabTimeout = 1000;
+        private string mLutFilePath;
+        private int mLutColumnIndex;
+        /// <summary>
+        /// The number of frames of a multi grab; 2 is the least the pin settings page allows.
+        /// </summary>
+        private uint mLineCount = 2;
 
         internal CameraSettings()
         { 
         }
 
-        public BufferMode GetBusMode()
+        public BufferMode GetBufferMode()
         {
             return mAoi;
         }
-        internal void SetBusMode(BufferMode value)
+        internal void SetBufferMode(BufferMode value)
         {
             mAoi = value;
         }
@@ -118,6 +124,49 @@ namespace JalvaNex
         internal void SetSlotIndex(int value)
         {
             mSelectedDcamMode = value;
+        }
+
+        /// <summary>
+        /// The CSV file and column last loaded into the camera's LUT.
+        /// </summary>
+        public string GetLutFilePath()
+        {
+            return mLutFilePath;
+        }
+        internal void SetLutFilePath(string value)
+        {
+            mLutFilePath = value;
+        }
+        public int GetLutColumnIndex()
+        {
+            return mLutColumnIndex;
+        }
+        internal void SetLutColumnIndex(int value)
+        {
+            mLutColumnIndex = value;
+        }
+
+        /// <summary>
+        /// Frame count of a multi grab.
+        /// </summary>
+        public uint GetLineCount()
+        {
+            return mLineCount;
+        }
+        internal void SetLineCount(uint value)
+        {
+            mLineCount = value;
+        }
+
+        /// <summary>
+        /// Waits up to the given time until no other thread holds these settings.
+        /// </summary>
+        public void WaitFree(uint timeoutMs)
+        {
+            if (System.Threading.Monitor.TryEnter(this, (int)timeoutMs))
+            {
+                System.Threading.Monitor.Exit(this);
+            }
         }
 
         /// <summary>

@@ -53,7 +53,7 @@ namespace JalvaNex
         /// handler changes wait while a frame is written or saved.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-        internal void AddRecordingChanged(EventHandler handler)
+        internal void AddRecordingChangedHandler(EventHandler handler)
         {
             this.recordingChanged += handler;
         }
@@ -65,7 +65,7 @@ namespace JalvaNex
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-        internal void AddStateChanged(EventHandler handler)
+        internal void AddStateChangedHandler(EventHandler handler)
         {
             this.stateChanged += handler;
         }
@@ -76,7 +76,7 @@ namespace JalvaNex
             this.stateChanged -= handler;
         }
 
-        public bool GetRecording()
+        public bool IsRecording()
         {
             return this.recording;
         }
@@ -119,7 +119,7 @@ namespace JalvaNex
         /// Recording, Full and Saving count as active; Idle and Error do not, so settings can be
         /// changed again after a failure.
         /// </summary>
-        public bool IsActive()
+        public bool IsBusy()
         {
             if (this.state != RecorderState.Idle)
                 return this.state != RecorderState.Error;
@@ -127,7 +127,7 @@ namespace JalvaNex
                 return false;
         }
 
-        public string GetBaseName()
+        public string GetFilePath()
         {
             return this.baseName;
         }
@@ -136,35 +136,35 @@ namespace JalvaNex
         /// Settings are frozen while active because SaveFrames and WriteFrame read them without
         /// copying.
         /// </summary>
-        public void SetBaseName(string value)
+        public void SetFilePath(string value)
         {
-            if (this.IsActive())
+            if (this.IsBusy())
                 throw new InvalidOperationException(ResourceStrings.DecodeString(-1422683665));
             else
                 this.baseName = value;
         }
 
-        public string GetTempDirectory()
+        public string GetFolderPath()
         {
             return this.tempDirectory;
         }
 
-        public void SetTempDirectory(string value)
+        public void SetFolderPath(string value)
         {
-            if (this.IsActive())
+            if (this.IsBusy())
                 throw new InvalidOperationException(ResourceStrings.DecodeString(-1422684136));
             else
                 this.tempDirectory = value;
         }
 
-        public ulong GetMaxFileSize()
+        public ulong GetMaxSize()
         {
             return this.maxFileSize;
         }
 
-        public void SetMaxFileSize(ulong value)
+        public void SetMaxSize(ulong value)
         {
-            if (this.IsActive())
+            if (this.IsBusy())
                 throw new InvalidOperationException(ResourceStrings.DecodeString(-1422684066));
             else
                 this.maxFileSize = value;
@@ -175,7 +175,7 @@ namespace JalvaNex
             return this.progress;
         }
 
-        public Exception GetError()
+        public Exception GetLastError()
         {
             return this.error;
         }
@@ -195,7 +195,7 @@ namespace JalvaNex
         /// </summary>
         public void Start()
         {
-            if (this.IsActive())
+            if (this.IsBusy())
                 return;
             this.startTime = DateTime.Now;
             this.frameCount = 0U;
@@ -229,7 +229,7 @@ namespace JalvaNex
         /// While saving, the cancel flag is set and the save thread is joined so it releases the
         /// file before it is deleted.
         /// </summary>
-        public void Discard()
+        public void Reset()
         {
             Trace.WriteLine(ResourceStrings.DecodeString(-1422683947));
             if (this.state == RecorderState.Saving)

@@ -453,7 +453,7 @@ namespace JalvaNex
 				{
 					// The multi-frame count comes from the grab settings. -1 for continuous and 1
 					// for single are the other frame counts passed to StartGrab.
-					frameCount = (int)mCamera.GetGrabSettings().GetFrameCount();
+					frameCount = (int)mCamera.GetGrabSettings().GetLineCount();
 				}
 				else if(item == continuousCommand)
 				{

@@ -1187,7 +1187,7 @@ internal abstract class CameraBase : IDisposable
     {
         if (imageBuffer != null)
         {
-            object grabSync = imageBuffer.GetResourceLock().dvz();
+            object grabSync = imageBuffer.GetResourceLock().Acquire();
             try
             {
                 if (!imageBuffer.GetIsDisposed())
@@ -1202,7 +1202,7 @@ internal abstract class CameraBase : IDisposable
             }
             finally
             {
-                imageBuffer.GetResourceLock().dwa(grabSync);
+                imageBuffer.GetResourceLock().Release(grabSync);
             }
         }
 

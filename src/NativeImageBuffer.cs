@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using JalvaNex;
 
 //
 // Wraps a native image buffer descriptor. The buffer can be opened by name,

@@ -60,8 +60,8 @@ public class CameraCoreTests : IDisposable
         }
     }
 
-    [Fact]
-    public void RecordingDuringAContinuousGrabIsSavedAsAVideo()
+    /// <summary>Records a continuous grab of at least five frames; gives the video file's bytes.</summary>
+    private static byte[] Record(ulong maxSize)
     {
         string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".avi");
         try
@@ -70,6 +70,7 @@ public class CameraCoreTests : IDisposable
             {
                 FrameRecorder recorder = camera.GetRecorder();
                 recorder.SetFilePath(file);
+                recorder.SetMaxSize(maxSize);
                 recorder.SetRecording(true);
                 camera.StartGrab(-1);
                 WaitFor(() => camera.GetFrameCount() >= 5);
@@ -78,20 +79,32 @@ public class CameraCoreTests : IDisposable
                 WaitFor(() => !recorder.IsBusy());
                 Assert.Equal(RecorderState.Idle, recorder.GetState());
             }
-
-            // An uncompressed AVI: 24-bit frames of 640 x 480, one for each frame grabbed.
-            byte[] avi = File.ReadAllBytes(file);
-            int frames = BitConverter.ToInt32(avi, 48);
-            Assert.Equal("RIFF", System.Text.Encoding.ASCII.GetString(avi, 0, 4));
-            Assert.True(frames >= 5);
-            Assert.Equal(640, BitConverter.ToInt32(avi, 64));
-            Assert.Equal(480, BitConverter.ToInt32(avi, 68));
-            Assert.Equal(224 + frames * (8 + 640 * 480 * 3) + 8 + frames * 16, avi.Length);
+            return File.ReadAllBytes(file);
         }
         finally
         {
             File.Delete(file);
         }
+    }
+
+    [Fact]
+    public void RecordingDuringAContinuousGrabIsSavedAsAVideo()
+    {
+        // An uncompressed AVI: 24-bit frames of 640 x 480, one for each frame grabbed.
+        byte[] avi = Record(524288000L);
+        int frames = BitConverter.ToInt32(avi, 48);
+        Assert.Equal("RIFF", System.Text.Encoding.ASCII.GetString(avi, 0, 4));
+        Assert.True(frames >= 5);
+        Assert.Equal(640, BitConverter.ToInt32(avi, 64));
+        Assert.Equal(480, BitConverter.ToInt32(avi, 68));
+        Assert.Equal(224 + frames * (8 + 640 * 480 * 3) + 8 + frames * 16, avi.Length);
+    }
+
+    [Fact]
+    public void RecordingKeepsTheFramesThatFitItsMaximumSize()
+    {
+        // Two raw Mono8 frames fit; the third makes the recorder full.
+        Assert.Equal(2, BitConverter.ToInt32(Record(2 * 640 * 480), 48));
     }
 
     [Fact]

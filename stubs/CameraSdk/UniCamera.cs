@@ -122,6 +122,8 @@ namespace AlliedVisionTech.UniControlNet
                 AddFeature(enUniFeature.FID_HueIsSupported, 0, 1, 1, enUniFeatureState.FS_Writable, enUniFeatureState.FS_Readable, enUniFeatureState.FS_Writable);
                 AddFeature(enUniFeature.FID_HueMat, 0, 1000, 500, enUniFeatureState.FS_Writable, enUniFeatureState.FS_Readable, enUniFeatureState.FS_Writable);
             }
+            // The program makes IIDC_1394b read-only on every camera it opens for free run.
+            AddFeature(enUniFeature.IIDC_1394b, 0, 1, 1, enUniFeatureState.Manual, enUniFeatureState.Manual, enUniFeatureState.ReadOnly);
             if (ethernet)
             {
                 AddFeature((enUniFeature)522, 0, 0, 0, enUniFeatureState.Off, enUniFeatureState.Off, enUniFeatureState.OnePush);
@@ -132,7 +134,6 @@ namespace AlliedVisionTech.UniControlNet
             }
             else
             {
-                AddFeature(enUniFeature.IIDC_1394b, 0, 1, 1, enUniFeatureState.Manual, enUniFeatureState.Manual, enUniFeatureState.ReadOnly);
                 AddFeature(enUniFeature.ENABLE_ANALOG_CONTROLS, 0, 1, 0, enUniFeatureState.Off, enUniFeatureState.Off, enUniFeatureState.On);
                 for (int f = 545; f <= 547; f++)
                     AddFeature((enUniFeature)f, 0, 63, 32, enUniFeatureState.On, enUniFeatureState.On);

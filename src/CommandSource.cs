@@ -1,15 +1,12 @@
-using System;
-
 /// <summary>
-/// The forms of a camera, combined as flags. A form's name is also the name of its registry key
-/// under the camera key (RegistryPaths.GetFormKeyPath). NoneTab is the settings form's name for
-/// None: no partner form to link to.
+/// The camera's forms, as flags of the forms to show. None and NoneTab both name no form. Each
+/// form's name (ToString) is the name of its registry key under the camera's key.
 /// </summary>
-[Flags]
+[System.Flags]
 public enum CommandSource
 {
     None = 0,
-    NoneTab = None,
+    NoneTab = 0,
     ImageForm = 1,
     SettingsForm = 2
 }

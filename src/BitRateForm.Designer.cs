@@ -131,7 +131,7 @@ sealed partial class BitRateForm
         ctrl_FramePeriod.SetAssociatedLabel(null);
         ctrl_FramePeriod.Location = new System.Drawing.Point(106, 3);
         ctrl_FramePeriod.SetMaximum(16);
-        ctrl_FramePeriod.SetMinimum(3);
+        ctrl_FramePeriod.SetMinimum(2);
         ctrl_FramePeriod.Name = "ctrl_FramePeriod";
         ctrl_FramePeriod.Size = new System.Drawing.Size(231, 42);
         ctrl_FramePeriod.TabIndex = 1;

@@ -32,7 +32,7 @@ internal sealed partial class BitRateForm : StatusFormBase
             cb_BitRate.Enabled = false;
         }
         ccs_UniCamSelection.SetCamera(camera.GetCamera());
-        ReinitPanel(StatusChangeReason.PANEL_NONE);
+        OnStatusChanged(StatusChangeReason.PANEL_NONE);
         // Free-mode updates overwrite the frame period control and recompute the labels; the other
         // parameters are ignored here.
         camera.AddFreeModeHandler(new CameraBase.FreeModeHandler((enUniColorCode colorCode, uint bytesPerFrame, uint width, uint height, uint offsetX, uint offsetY, uint rowInc, uint framePeriod) => {
@@ -44,9 +44,9 @@ internal sealed partial class BitRateForm : StatusFormBase
     }
 
 
-    protected override void ReinitPanel(StatusChangeReason reason)
+    protected override void OnStatusChanged(StatusChangeReason reason)
     {
-        base.ReinitPanel(reason);
+        base.OnStatusChanged(reason);
         // A trigger-only change leaves the editable values alone, so edits in progress are not
         // overwritten.
         if (reason != StatusChangeReason.PANEL_TRIGGER)

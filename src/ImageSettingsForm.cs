@@ -380,20 +380,20 @@ internal sealed class ImageSettingsForm : Form, IFormControl {
 
   private void _OnSaveSettings(
     object sender, EventArgs e) {
-    DeviceSelectionDialog dlg= DeviceSelectionDialog.dig(
+    DeviceSelectionDialog dlg= DeviceSelectionDialog.CreateSaveDialog(
       _uniCamX.GetSettingsFilePath(),
       _uniCamX.GetSaveSettingsMode());
     // note that the user may cancel the dialog to save:
-    if (dlg.afh(this) == DialogResult.OK) {
+    if (dlg.Execute(this) == DialogResult.OK) {
       this.Cursor= Cursors.WaitCursor;
       try {
-        _uniCamX.SaveSettingsFile(dlg.aee(), dlg.dih());
+        _uniCamX.SaveSettingsFile(dlg.GetFileName(), dlg.GetSaveMode());
       }
       catch (UniControlException ex) {
         string message= 
           String.Format(
           "Can not save frame as {0} due to {1}.", 
-          dlg.aee(),
+          dlg.GetFileName(),
           ex.Message);
         MessageBox.Show(
           this,
@@ -707,19 +707,19 @@ internal sealed class ImageSettingsForm : Form, IFormControl {
     this._restartButton.Text = "Restart live capturing";
     this._restartButton.Click += new System.EventHandler(
     delegate(Object sender, EventArgs e) {
-      DeviceSelectionDialog dlg= DeviceSelectionDialog.dif(
+      DeviceSelectionDialog dlg= DeviceSelectionDialog.CreateOpenDialog(
         _uniCamX.GetSettingsFilePath(),
         _uniCamX.GetSaveSettingsMode());
-      if (dlg.afh(this) == DialogResult.OK) {
+      if (dlg.Execute(this) == DialogResult.OK) {
         this.Cursor= Cursors.WaitCursor;
         try {          
-          _uniCamX.LoadSettingsFile(dlg.aee(), dlg.dih());
+          _uniCamX.LoadSettingsFile(dlg.GetFileName(), dlg.GetSaveMode());
         }
         catch (UniControlException ex) {
           string message= 
             String.Format(
             "Can not restart due to {1}.", 
-            dlg.aee(),
+            dlg.GetFileName(),
             ex.Message);
           MessageBox.Show(
             this,

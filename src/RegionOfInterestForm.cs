@@ -47,7 +47,7 @@ internal sealed class RegionOfInterestForm : StatusFormBase
     private UnsignedNumericUpDown vScanValue;
     private System.Windows.Forms.Button vScanButton;
     /// <summary>Tool tip for the controls of this form.</summary>
-    private ConfiguredToolTip toolTip = ToolTipDefaults.CreatePresenter();
+    private ConfiguredToolTip toolTip = ToolTipDefaults.CreateToolTip();
 
     #endregion  //Windows elements
     #endregion //UniCam members
@@ -94,7 +94,7 @@ internal sealed class RegionOfInterestForm : StatusFormBase
             && this.camera.GetCamera().HasFeature(enUniFeature.HORIZONTALSCANNING);
 
         // Fills the controls once from the device; the timer path alone would wait up to a second.
-        this.customUpdated(StatusChangeReason.Connected);
+        this.OnStatusChanged(StatusChangeReason.Connected);
     }
 
     /// <summary>
@@ -181,9 +181,9 @@ internal sealed class RegionOfInterestForm : StatusFormBase
     /// <param name="reason">
     /// This value states by which reason the update is called.
     /// </param>
-    protected override void customUpdated(StatusChangeReason reason)
+    protected override void OnStatusChanged(StatusChangeReason reason)
     {
-        base.customUpdated(reason);
+        base.OnStatusChanged(reason);
         // Settings changes and the connect call always update; timer ticks update only while the
         // camera asks for refreshes.
         if (!((reason != StatusChangeReason.RefreshTick) || this.camera.ShouldRefreshFromCamera()))

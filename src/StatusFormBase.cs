@@ -22,7 +22,11 @@ internal class StatusFormBase : Form
         /// <summary>The camera settings have changed.</summary>
         SettingsChanged,
         /// <summary>The refresh timer has elapsed.</summary>
-        RefreshTick
+        RefreshTick,
+        // The pages name the same three reasons in their own words.
+        Initial = Connected, Initialized = Connected, InitializeAvailableControls = Connected, PANEL_NONE = Connected,
+        Reset = SettingsChanged, FreeModeChanged = SettingsChanged,
+        Refresh = RefreshTick, Periodic = RefreshTick, ApplyValueChange = RefreshTick, PANEL_TRIGGER = RefreshTick
     }
 
     #region UniCam members
@@ -103,7 +107,7 @@ internal class StatusFormBase : Form
     /// <param name = "reason">
     /// This value states by which reason the update is called.
     /// </param>
-    protected virtual void customUpdated(StatusChangeReason reason)
+    protected virtual void OnStatusChanged(StatusChangeReason reason)
     {
     }
 
@@ -149,7 +153,7 @@ internal class StatusFormBase : Form
     {
         // Unlike the acquisition callback, this one is not marshalled, so overrides run on
         // whatever thread raises the settings event.
-        this.customUpdated(StatusChangeReason.SettingsChanged);
+        this.OnStatusChanged(StatusChangeReason.SettingsChanged);
     }
 
     /// <summary>
@@ -159,7 +163,7 @@ internal class StatusFormBase : Form
     /// <param name="e">Argument for the event.</param>
     protected virtual void refreshTimer_Tick(object sender, EventArgs e)
     {
-        this.customUpdated(StatusChangeReason.RefreshTick);
+        this.OnStatusChanged(StatusChangeReason.RefreshTick);
     }
 
     /// <summary>

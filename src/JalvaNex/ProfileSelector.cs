@@ -46,7 +46,7 @@ namespace JalvaNex
             }
             // Runs the initial status update before the selection handler is attached, so setting
             // the current profile does not trigger it.
-            this.__na61770efb30c1a23caef1f34(StatusFormBase.StatusChangeReason.Initial);
+            this.OnStatusChanged(StatusFormBase.StatusChangeReason.Initial);
             this.profileComboBox.SelectedIndexChanged += new EventHandler(this.OnProfileSelectedIndexChanged);
         }
 
@@ -101,9 +101,9 @@ namespace JalvaNex
             this.UpdateEnabled();
         }
 
-        protected override void __na61770efb30c1a23caef1f34(StatusFormBase.StatusChangeReason reason)
+        protected override void OnStatusChanged(StatusFormBase.StatusChangeReason reason)
         {
-            base.__na61770efb30c1a23caef1f34(reason);
+            base.OnStatusChanged(reason);
             // Initial and other reasons always reload the current profile; a plain Refresh does so
             // only when the camera says to refresh from it.
             if (reason != StatusFormBase.StatusChangeReason.Refresh || camera.ShouldRefreshFromCamera())

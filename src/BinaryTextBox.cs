@@ -55,7 +55,7 @@ public sealed class BinaryTextBox : MaskedTextBox
            
 		for (int index = 31; index >= 0; index--)
 		{
-			// Writes '0' for a clear bit and 'A' for a set bit, most significant bit first. A dash
+			// Writes '0' for a clear bit and '1' for a set bit, most significant bit first. A dash
 			// follows every fourth bit, except after the last bit, to match the mask.
 			if ((value & (1 << index)) == 0)
 			{
@@ -63,7 +63,7 @@ public sealed class BinaryTextBox : MaskedTextBox
 			}
 			else
 			{
-				buffer += "A";
+				buffer += "1";
 			}
 			
 			if ((index != 0) && ((index % 4) == 0))

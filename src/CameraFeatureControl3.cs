@@ -135,7 +135,7 @@ public sealed class CameraFeatureControl3 : FeatureStateControl
 
                 // While a bar is being dragged the poll does not overwrite it, so the user's
                 // position is kept.
-                if (!UpperValueBar.IsDragging() && !LowerValueBar.IsDragging())
+                if (!UpperValueBar.IsCurrentlyHandlingMouse() && !LowerValueBar.IsCurrentlyHandlingMouse())
                 {
                     if (UpperValueBar.Visible || LowerValueBar.Visible)
                     {

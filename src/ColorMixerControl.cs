@@ -450,6 +450,8 @@ public class ColorMixerControl : UserControl
     protected override void OnPaint(PaintEventArgs e)
     {
         Graphics g = e.Graphics;
+        g.DrawImage(m_notTransformedImg, m_previewRect);
+        g.DrawImage(m_previewImg256, m_transformedPreviewRect);
         base.OnPaint(e);
     }
 

@@ -473,11 +473,11 @@ internal sealed class RulerControl : RulerBaseControl {
 		}
 		using (graphics) {
 			string text;
-			if (aow()) {
+			if (IsInDesignMode()) {
 				text = "Tick = 0.1ms";
 			} else {
-				PointF pointF = ViewportHelper.__n46d5e54e8b1ff17ee9fdff37(new PointF(ViewportHelper.__nba669c20446d570d2b096aef(), 0f));
-				text = ViewportHelper.__n156a5c0aa55cdc91c9f0b7b8(pointF.X);
+				PointF pointF = ViewportHelper.IdentityPoint(new PointF(ViewportHelper.MaxIndex(), 0f));
+				text = ViewportHelper.ToPlainString(pointF.X);
 			}
 			SizeF sizeF = graphics.MeasureString(text, Font);
 			// The height leaves 20 pixels above the text, because labels are drawn at y = 20 under
@@ -488,18 +488,18 @@ internal sealed class RulerControl : RulerBaseControl {
 	}
 
 	protected override float GetScale() {
-		return ViewportHelper.__n32164a4dc87d065528756368();
+		return ViewportHelper.GetZoomX();
 	}
 
 	protected override void SetScale(float scale) {
-		ViewportHelper.__n8b96d5f4e36757877495629c(scale);
+		ViewportHelper.SetZoomX(scale);
 	}
 
 	protected override void OnPaint(PaintEventArgs e) {
 		Graphics graphics = e.Graphics;
 		// The fixed mode draws ticks every 20 pixels with long ticks and labels every 100 pixels.
 		// A label shows position / 10, so the tick at 300 is labelled 30.
-		if (aow()) {
+		if (IsInDesignMode()) {
 			Pen pen = new Pen(Color.Black);
 			try {
 				Brush brush = new SolidBrush(Color.Black);
@@ -535,9 +535,9 @@ internal sealed class RulerControl : RulerBaseControl {
 			} finally {
 				pen.Dispose();
 			}
-		} else if (chl() != null && chl().__n62e553f63e90156f743444c0() && GetContentWidth() > 0f) {
-			chq(out var tickCount, out var tickSpacing, out var labelSpacing);
-			PointF pointF = ViewportHelper.__na6a68f17bdf44f1ec0b8cf75();
+		} else if (GetDataSource() != null && GetDataSource().HasSeries() && GetContentWidth() > 0f) {
+			GetRulerMetrics(out var tickCount, out var tickSpacing, out var labelSpacing);
+			PointF pointF = ViewportHelper.GetOrigin();
 			// Rounds the viewport's left edge down to a multiple of tickSpacing, so ticks sit on
 			// fixed content positions while scrolling. Example: X = 237, spacing 20 gives 220. The
 			// cast binds before the division.
@@ -547,20 +547,20 @@ internal sealed class RulerControl : RulerBaseControl {
 				Brush brush2 = new SolidBrush(Color.Black);
 				try {
 					for (int i = firstTick; i < firstTick + tickCount * tickSpacing; i += tickSpacing) {
-						PointF point = ViewportHelper.__nd29a0667cb51d5829fb71dd7(new PointF(i, 0f), (SizeF)ClientSize);
+						PointF point = ViewportHelper.DataToCanvasPoint(new PointF(i, 0f), (SizeF)ClientSize);
 						if (i % labelSpacing != 0) {
 							DrawTick(graphics, pen2, point, 10);
 						} else {
 							DrawTick(graphics, pen2, point, 15);
-							string text2 = ViewportHelper.__n156a5c0aa55cdc91c9f0b7b8(i);
+							string text2 = ViewportHelper.ToPlainString(i);
 							DrawTickLabel(graphics, brush2, text2, point);
 						}
 					}
-					PointF pointF2 = ViewportHelper.__na6a68f17bdf44f1ec0b8cf75();
-					// The dotted marker is drawn only when chk falls in the half-open range from
+					PointF pointF2 = ViewportHelper.GetOrigin();
+					// The dotted marker is drawn only when MarkerPosition falls in the half-open range from
 					// the viewport's left edge to that edge plus the content width.
-					if (pointF2.X <= chk && chk < ViewportHelper.__na6a68f17bdf44f1ec0b8cf75().X + ViewportHelper.__n353894b415ed0a2bb3760e00().Width) {
-						PointF pointF3 = ViewportHelper.__nd29a0667cb51d5829fb71dd7(new PointF(chk, 0f), (SizeF)ClientSize);
+					if (pointF2.X <= MarkerPosition && MarkerPosition < ViewportHelper.GetOrigin().X + ViewportHelper.GetViewSize().Width) {
+						PointF pointF3 = ViewportHelper.DataToCanvasPoint(new PointF(MarkerPosition, 0f), (SizeF)ClientSize);
 						pen2.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot;
 						graphics.DrawLine(pen2, pointF3.X, 0f, pointF3.X, ClientSize.Height);
 					}
@@ -604,20 +604,20 @@ internal sealed class RulerControl : RulerBaseControl {
 	}
 
 	protected override float GetContentWidth() {
-		return ViewportHelper.__n353894b415ed0a2bb3760e00().Width;
+		return ViewportHelper.GetViewSize().Width;
 	}
 
 	protected override float CalculateZoomFactor(PointF point) {
 		// A zero or negative X would give a zero or negative factor, so 1 (no zoom) is returned
 		// instead.
 		if (point.X > 0f) {
-			return (float)point.X / (float)chh.X;
+			return (float)point.X / (float)ReferencePoint.X;
 		}
 		return 1f;
 	}
 
 	protected override void ResetScale() {
-		ViewportHelper.__n8b96d5f4e36757877495629c(1f);
+		ViewportHelper.SetZoomX(1f);
 	}
 
 	protected override void Dispose(bool disposing) {

@@ -62,9 +62,9 @@ public sealed partial class ImageProfileControl : UserControl, IImageProfileView
     /// Sets the image format info.
     /// </summary>
     /// <param name="value">The value.</param>
-    public void SetFormatInfo(UniTransportFormatInfo value)
+    public void SetFormat(UniTransportFormatInfo value)
     {
-        // Only a real change triggers a rebuild. The flag makes the next UpdateSeries call reset
+        // Only a real change triggers a rebuild. The flag makes the next SetBuffer call reset
         // the view.
         if (!ImageHelper.AreFormatsEqual(m_format, value))
         {
@@ -88,7 +88,7 @@ public sealed partial class ImageProfileControl : UserControl, IImageProfileView
     /// Sets the preview image transform.
     /// </summary>
     /// <param name="value">The preview image transform.</param>
-    public void SetColorMode(BufferMode value)
+    public void SetBufferMode(BufferMode value)
     {
         if (m_colorCode != value)
         {
@@ -115,7 +115,7 @@ public sealed partial class ImageProfileControl : UserControl, IImageProfileView
     /// </summary>
     /// <param name="value"><c>true</c> if the image data should be processed;
     /// otherwise, <c>false</c>.</param>
-    public void SetRunning(bool value)
+    public void SetContinuous(bool value)
     {
         this.m_streamActive = value;
         // Starting the stream restarts the timer and clears the averages. Stopping it freezes the
@@ -148,7 +148,7 @@ public sealed partial class ImageProfileControl : UserControl, IImageProfileView
     /// </summary>
     /// <param name="imageBuffers">The image buffers.</param>
     /// <param name="bitdepth">the image data bitdepth.</param>
-    public void UpdateSeries(Histogram[] imageBuffers, uint bitdepth)
+    public void SetBuffer(Histogram[] imageBuffers, uint bitdepth)
     {
         this.m_infos = imageBuffers;
         if (HasSeries())
@@ -183,7 +183,7 @@ public sealed partial class ImageProfileControl : UserControl, IImageProfileView
             UpdateHistogramCells();
         }
         // This runs after the new bit depth is applied, so ResetView covers the current vertical
-        // range. m_formatChanged is set by SetFormatInfo and is consumed here on the next data
+        // range. m_formatChanged is set by SetFormat and is consumed here on the next data
         // update.
         if (this.m_formatChanged || this.m_oldColorCode != m_colorCode)
         {
@@ -314,7 +314,7 @@ public sealed partial class ImageProfileControl : UserControl, IImageProfileView
     private void OnbuttonSaveClick(object sender, EventArgs e)
     {
         // The dialog supplies the value delimiter and the line break used in the written text.
-        if (HasSeries() && m_saveFileDialog.ShowDialog(this) == DialogResult.OK)
+        if (HasSeries() && m_saveFileDialog.ShowModal(this) == DialogResult.OK)
         {
             string text = GetBuffersAsText(
                 true, m_saveFileDialog.GetFirstValue(), m_saveFileDialog.GetSecondValue());
@@ -628,9 +628,9 @@ public sealed partial class ImageProfileControl : UserControl, IImageProfileView
                         other = m_tableHistogram.GetControlFromPosition(2, rowNr);
                         other.Text = buffer.GetMean().ToString("f2");
                         other = m_tableHistogram.GetControlFromPosition(3, rowNr);
-                        other.Text = string.Format("{0}   ", buffer.GetMaxValue());
-                        other = m_tableHistogram.GetControlFromPosition(4, rowNr);
                         other.Text = dev.ToString("f2");
+                        other = m_tableHistogram.GetControlFromPosition(4, rowNr);
+                        other.Text = string.Format("{0}   ", buffer.GetMaxValue());
                     }
                 }
             }

@@ -43,25 +43,25 @@ internal sealed class PlotPanel : DesignModeAwareControl
     {
         // Without a defined buffer there is no size to scale the pan step from, so the input is
         // ignored.
-        if (m_pCtrl.IsBufferDefined())
+        if (m_pCtrl.HasSeries())
         {
             // Keys are compared for equality, so a combination such as Ctrl+Shift matches no
             // branch and does nothing.
             if (keys == global::ModifierKeys.None)                
             {
                 PointF boundPoint = new PointF();
-                boundPoint = m_pCtrl.GetBoundPoint();
+                boundPoint = m_pCtrl.GetOrigin();
                 // Each scroll notch moves the bound point by one twentieth of the buffer height,
                 // whatever the scroll magnitude; for a height of 400 that is 20 units.
-                boundPoint.Y += Math.Sign(scroll) * m_pCtrl.GetBufferSize().Height / (float)20;
-                m_pCtrl.SetBoundPoint(boundPoint);
+                boundPoint.Y += Math.Sign(scroll) * m_pCtrl.GetViewSize().Height / (float)20;
+                m_pCtrl.SetOrigin(boundPoint);
             }
             else if (keys == global::ModifierKeys.Shift)
             {
                 PointF boundPoint = new PointF();
-                boundPoint = m_pCtrl.GetBoundPoint();
-                boundPoint.X += Math.Sign(scroll) * m_pCtrl.GetBufferSize().Width / (float)20;
-                m_pCtrl.SetBoundPoint(boundPoint);
+                boundPoint = m_pCtrl.GetOrigin();
+                boundPoint.X += Math.Sign(scroll) * m_pCtrl.GetViewSize().Width / (float)20;
+                m_pCtrl.SetOrigin(boundPoint);
             }
             else if (keys == global::ModifierKeys.Control)
             {
@@ -69,12 +69,12 @@ internal sealed class PlotPanel : DesignModeAwareControl
                 {
                     // Zoom in and zoom out use reciprocal factors (1.1 and 1/1.1), so one step in
                     // and one step out return to the same zoom apart from float rounding.
-                    m_pCtrl.SetZoom(m_pCtrl.GetZoom() * 1.1f);
+                    m_pCtrl.SetZoomX(m_pCtrl.GetZoomX() * 1.1f);
                 }
                 else
                 {
                     // A scroll of zero falls into this branch and zooms out.
-                    m_pCtrl.SetZoom(m_pCtrl.GetZoom() * 0.90909094f);
+                    m_pCtrl.SetZoomX(m_pCtrl.GetZoomX() * 0.90909094f);
                 }
             }
             else if (keys == global::ModifierKeys.Alt)
@@ -83,11 +83,11 @@ internal sealed class PlotPanel : DesignModeAwareControl
                 {
                     // Same reciprocal 1.1 factor as the zoom branch, applied to the step zoom
                     // instead.
-                    m_pCtrl.SetStepZoom(m_pCtrl.GetStepZoom() * 1.1f);
+                    m_pCtrl.SetZoomY(m_pCtrl.GetZoomY() * 1.1f);
                 }
                 else
                 {
-                    m_pCtrl.SetStepZoom(m_pCtrl.GetStepZoom() * 0.90909094f);
+                    m_pCtrl.SetZoomY(m_pCtrl.GetZoomY() * 0.90909094f);
                 }
             }
         }
@@ -116,9 +116,9 @@ internal sealed class PlotPanel : DesignModeAwareControl
         else
         {
 
-            if (m_pCtrl.IsBufferDefined())
+            if (m_pCtrl.HasSeries())
             {                    
-                foreach (Histogram trace in m_pCtrl.GetLinesBuffer())
+                foreach (Histogram trace in m_pCtrl.GetSeries())
                 {
                     if (trace.IsVisible())
                     {
@@ -130,15 +130,15 @@ internal sealed class PlotPanel : DesignModeAwareControl
                             // Each bin index becomes X and its count becomes Y; points go from
                             // virtual space to draw space and then to screen space before drawing.
                             PointF vpoi1 = new PointF(0, (float)trace.GetBin(0));
-                            vpoi1 = m_pCtrl.VirtualPointToDrawPoint(vpoi1);
-                            Point1 = m_pCtrl.DrawPointToScreen(vpoi1, this.ClientSize);
+                            vpoi1 = m_pCtrl.IdentityPoint(vpoi1);
+                            Point1 = m_pCtrl.DataToCanvasPoint(vpoi1, this.ClientSize);
                             // Consecutive bins are joined by segments, so a trace with fewer than
                             // two bins draws nothing.
                             for (uint i = 1; i < trace.GetBinCount(); i++)
                             {
                                 vpoi1 = new PointF((float)i, (float)trace.GetBin(i));
-                                vpoi1 = m_pCtrl.VirtualPointToDrawPoint(vpoi1);
-                                Point2 = m_pCtrl.DrawPointToScreen(vpoi1, this.ClientSize);
+                                vpoi1 = m_pCtrl.IdentityPoint(vpoi1);
+                                Point2 = m_pCtrl.DataToCanvasPoint(vpoi1, this.ClientSize);
                                 g.DrawLine(pen, Point1, Point2);
                                 // The end point of this segment is the start of the next one, so
                                 // each point is transformed only once.

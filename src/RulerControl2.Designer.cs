@@ -28,8 +28,8 @@ internal sealed class RulerControl2 : RulerBaseControl {
             }
             else
             {
-                System.Drawing.PointF valueCoord = ViewportHelper.TransformPoint(new System.Drawing.PointF(0, (float)ViewportHelper.GetMaximum()));
-                s = ViewportHelper.FormatValue(valueCoord.Y);
+                System.Drawing.PointF valueCoord = ViewportHelper.IdentityPoint(new System.Drawing.PointF(0, (float)ViewportHelper.CurrentIndex()));
+                s = ViewportHelper.ToPlainString(valueCoord.Y);
             }
             System.Drawing.SizeF stringSize = grfx.MeasureString(s, this.Font);
             result.Width = System.Math.Max(result.Width, 20 + (int)stringSize.Width);
@@ -74,30 +74,30 @@ internal sealed class RulerControl2 : RulerBaseControl {
             } finally {
                 rulerPen.Dispose();
             }
-        } else if (this.GetDataSource() != null && this.GetDataSource().HasData() && this.GetItemHeight() > 0) {
+        } else if (this.GetDataSource() != null && this.GetDataSource().HasSeries() && this.GetContentWidth() > 0) {
             int rulerInterval, rulerRange, rulerLongIndicatorInterval;
             this.GetRulerMetrics(out rulerRange, out rulerInterval, out rulerLongIndicatorInterval);
-            System.Drawing.PointF winOrg = ViewportHelper.GetWindowOrigin();
+            System.Drawing.PointF winOrg = ViewportHelper.GetOrigin();
             int start = ((int)winOrg.Y / rulerInterval)*rulerInterval;
             System.Drawing.Pen rulerPen = new System.Drawing.Pen(System.Drawing.Color.Black, 1);
             try {
                 System.Drawing.Brush rulerBrush = new System.Drawing.SolidBrush(System.Drawing.Color.Black);
                 try {
                     for (int valueCoord = start;valueCoord < start + rulerRange*rulerInterval;valueCoord += rulerInterval) {
-                        System.Drawing.PointF point = ViewportHelper.ValueToClient(new System.Drawing.PointF(0, valueCoord), this.ClientSize);
+                        System.Drawing.PointF point = ViewportHelper.DataToCanvasPoint(new System.Drawing.PointF(0, valueCoord), this.ClientSize);
                         if ((valueCoord % rulerLongIndicatorInterval) != 0) {
                             DrawTick(grfx, rulerPen, point, 10);
                         } else {
                             DrawTick(grfx, rulerPen, point, 15);
-                            string s = ViewportHelper.FormatValue(valueCoord);
+                            string s = ViewportHelper.ToPlainString(valueCoord);
                             DrawLabel(grfx, rulerBrush, s, point);
                         }
                     }
 
-                    System.Drawing.PointF winOrg2 = ViewportHelper.GetWindowOrigin();
+                    System.Drawing.PointF winOrg2 = ViewportHelper.GetOrigin();
                     if (winOrg2.Y <= MarkerPosition) {
-                        if (MarkerPosition < (ViewportHelper.GetWindowOrigin().Y + ViewportHelper.GetWindowSize().Height)) {
-                            System.Drawing.PointF org = ViewportHelper.ValueToClient(new System.Drawing.PointF(0, MarkerPosition), this.ClientSize);
+                        if (MarkerPosition < (ViewportHelper.GetOrigin().Y + ViewportHelper.GetViewSize().Height)) {
+                            System.Drawing.PointF org = ViewportHelper.DataToCanvasPoint(new System.Drawing.PointF(0, MarkerPosition), this.ClientSize);
                             rulerPen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot;
                             grfx.DrawLine(rulerPen, 0, org.Y, this.ClientSize.Width, org.Y);
                         }
@@ -138,24 +138,24 @@ internal sealed class RulerControl2 : RulerBaseControl {
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    protected override float GetScrollOffset () {
-        return ViewportHelper.GetScale();
+    protected override float GetScale () {
+        return ViewportHelper.GetZoomY();
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    protected override void SetScrollOffset (float value) {
-        ViewportHelper.SetScale(value);
+    protected override void SetScale (float value) {
+        ViewportHelper.SetZoomY(value);
     }
 
-    protected override int GetViewportHeight () {
+    protected override int GetViewWidth () {
         return ClientSize.Height;
     }
 
-    protected override float GetItemHeight () {
-        return ViewportHelper.GetWindowSize().Height;
+    protected override float GetContentWidth () {
+        return ViewportHelper.GetViewSize().Height;
     }
 
-    protected override float GetScaleFactor (System.Drawing.PointF valueCoord) {
+    protected override float CalculateZoomFactor (System.Drawing.PointF valueCoord) {
         if (valueCoord.Y > 0) {
             return valueCoord.Y/ReferencePoint.Y;
         } else {
@@ -163,8 +163,8 @@ internal sealed class RulerControl2 : RulerBaseControl {
         }
     }
 
-    protected override void ResetZoom () {
-        ViewportHelper.SetScale(1);
+    protected override void ResetScale () {
+        ViewportHelper.SetZoomY(1);
     }
 
     protected override void Dispose (bool disposing) {

@@ -162,13 +162,13 @@ internal sealed class SelectionPanel : BasePanel
         // SelectionPanel
         // 
         this.Controls.Add(this.tableLayoutPanel);
-        this.SetTitle("Options");
+        this.SetCaption("Options");
         this.SetResizable(false);
         this.SetDescription("Select the options.");
         this.SetAcceptText("OK");
         this.SetCancelText("Cancel");
         this.SetHint("Choose one entry in each list.");
-        this.SetDefaultResult(DialogResultKind.Accept);
+        this.SetDialogResultKind(DialogResultKind.Accept);
         this.Name = "SelectionPanel";
         this.Padding = new System.Windows.Forms.Padding(10);
         this.Size = new System.Drawing.Size(124, 117);

@@ -52,7 +52,7 @@ partial class TrackBarEditor
         this._tableLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
         this._tableLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
         this._tableLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
-        this._tableLayoutPanel.Controls.Add(this.trackBar, 0, 0);
+        this._tableLayoutPanel.Controls.Add(this.trackBar, 1, 0);
         this._tableLayoutPanel.Controls.Add(this.valueUpDown, 0, 0);
         this._tableLayoutPanel.Controls.Add(this._labelMinValue, 1, 1);
         this._tableLayoutPanel.Controls.Add(this._labelMaxValue, 3, 1);

@@ -23,6 +23,8 @@ public sealed partial class TrackBarEditor : UserControl
     /// </summary>
     protected String Unit;
 
+    private bool handlingMouse;
+
     #endregion
 
     #region Constructors
@@ -30,6 +32,8 @@ public sealed partial class TrackBarEditor : UserControl
     public TrackBarEditor()
     {
         InitializeComponent();
+        trackBar.MouseDown += delegate { handlingMouse = true; };
+        trackBar.MouseUp += delegate { handlingMouse = false; };
     }
 
     #endregion
@@ -146,6 +150,14 @@ public sealed partial class TrackBarEditor : UserControl
         AssociatedLabel = label;
         if (AssociatedLabel != null)
             AssociatedLabel.Enabled = this.IsControlEnabled();
+    }
+
+    /// <summary>
+    /// True while a mouse button is held on the track bar, that is while the user drags it.
+    /// </summary>
+    public bool IsCurrentlyHandlingMouse()
+    {
+        return handlingMouse;
     }
 
     public bool IsControlEnabled()

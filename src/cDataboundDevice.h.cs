@@ -47,10 +47,10 @@ public sealed class DrawingForm : System.Windows.Forms.Form
   // 
   // displayWindow
   // 
-  this.displayWindow.SetRunning(false);
-  this.displayWindow.SetColorMode(BufferMode.E_DBM_NONE);
+  this.displayWindow.SetContinuous(false);
+  this.displayWindow.SetBufferMode(BufferMode.E_DBM_NONE);
   this.displayWindow.Dock = System.Windows.Forms.DockStyle.Fill;
-  this.displayWindow.SetFormatInfo(null);
+  this.displayWindow.SetFormat(null);
   this.displayWindow.Location = new System.Drawing.Point(0, 0);
   this.displayWindow.MinimumSize = new System.Drawing.Size(362, 399);
   this.displayWindow.Name = "displayWindow";

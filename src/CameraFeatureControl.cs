@@ -9,7 +9,7 @@ using AlliedVisionTech.UniFoundationNet;
 /// Connects the feature control to a camera feature and polls it with a timer so changes made by
 /// automatic modes show up.
 /// </summary>
-public sealed class CameraFeatureControl : EventHandlers
+public sealed class CameraFeatureControl : FeatureControl
 {
     protected enUniFeature feature;
     protected UniCamera camera;
@@ -130,7 +130,7 @@ public sealed class CameraFeatureControl : EventHandlers
         base.ApplyValue(value);
     }
 
-    protected override void ApplyStatus(enUniFeatureState state)
+    protected override void OnStatusRequested(enUniFeatureState state)
     {
         if (GetControlEnabled())
         {
@@ -144,14 +144,14 @@ public sealed class CameraFeatureControl : EventHandlers
         }
     }
 
-    protected override void OnStatusApplied(enUniFeatureState state)
+    protected override void OnStatusChanged(enUniFeatureState state)
     {
         // Writes the control's state back to the camera if the two differ.
         if (camera.GetFeatureStatus(feature) != GetFeatureState())
         {
             camera.SetFeatureStatus(feature, GetFeatureState());
         }
-        base.OnStatusApplied(state);
+        base.OnStatusChanged(state);
     }
 
     private void UpdateVisibility()

@@ -57,35 +57,35 @@ public sealed class CameraFeatureControl2 : gt
 
 		if (FeatureAvailable())
 		{
-			ckm(true);
-			cko(m_camera.HasFeatureStatus(ifeature, c_state_static));
-			ckq(m_camera.HasFeatureStatus(ifeature, c_state_read_only));
+			SetControlEnabled(true);
+			SetAutoCheckBoxEnabled(m_camera.HasFeatureStatus(ifeature, c_state_static));
+			SetManualCheckBoxEnabled(m_camera.HasFeatureStatus(ifeature, c_state_read_only));
 			// The explicit-update flag needs both the read-write and explicit-update statuses.
-			ckk(m_camera.HasFeatureStatus(ifeature, c_state_read_write) &&
+			SetOffCheckBoxEnabled(m_camera.HasFeatureStatus(ifeature, c_state_read_write) &&
 				m_camera.HasFeatureStatus(ifeature, c_state_explicit_update));
 			// Catch user input at the UI widget and forward it to the camera
-			cir(new gt.gu(OnFirstValueChanged));
-			cit(new gt.gu(OnSecondValueChanged));
-			civ(new gt.gu(OnThirdValueChanged));
-			cix(new gt.gu(OnFourthValueChanged));
+			AddBar1ValueChangedHandler(new gt.IntValueChangedHandler(OnFirstValueChanged));
+			AddBar2ValueChangedHandler(new gt.IntValueChangedHandler(OnSecondValueChanged));
+			AddBar3ValueChangedHandler(new gt.IntValueChangedHandler(OnThirdValueChanged));
+			AddBar4ValueChangedHandler(new gt.IntValueChangedHandler(OnFourthValueChanged));
 		}
 		else
 		{
 			// Without all four features the widgets are reset to a 0..100 range with value 0.
-			ckm(false);
-			cid.Checked = false;
-			cjc(0);
-			cjk(100);
-			cjs(0);
-			cje(0);
-			cjm(100);
-			cju(0);
-			cjg(0);
-			cjo(100);
-			cjw(0);
-			cji(0);
-			cjq(100);
-			cjy(0);
+			SetControlEnabled(false);
+			OffCheckBox.Checked = false;
+			SetBar1Minimum(0);
+			SetBar1Maximum(100);
+			SetBar1Value(0);
+			SetBar2Minimum(0);
+			SetBar2Maximum(100);
+			SetBar2Value(0);
+			SetBar3Minimum(0);
+			SetBar3Maximum(100);
+			SetBar3Value(0);
+			SetBar4Minimum(0);
+			SetBar4Maximum(100);
+			SetBar4Value(0);
 		}
 
 		AdjustWidgetsVisibility();
@@ -94,23 +94,23 @@ public sealed class CameraFeatureControl2 : gt
 	{
 		if (FeatureAvailable())
 		{
-			cjc((int)m_camera.GetFeatureMin(c_hdr_selector_0));
-			cjk((int)m_camera.GetFeatureMax(c_hdr_selector_0));
-			cjs((int)m_camera.GetFeatureValue(c_hdr_selector_0));
+			SetBar1Minimum((int)m_camera.GetFeatureMin(c_hdr_selector_0));
+			SetBar1Maximum((int)m_camera.GetFeatureMax(c_hdr_selector_0));
+			SetBar1Value((int)m_camera.GetFeatureValue(c_hdr_selector_0));
 			
-			cje((int)m_camera.GetFeatureMin(c_hdr_selector_1));
-			cjm((int)m_camera.GetFeatureMax(c_hdr_selector_1));
-			cju((int)m_camera.GetFeatureValue(c_hdr_selector_1));
+			SetBar2Minimum((int)m_camera.GetFeatureMin(c_hdr_selector_1));
+			SetBar2Maximum((int)m_camera.GetFeatureMax(c_hdr_selector_1));
+			SetBar2Value((int)m_camera.GetFeatureValue(c_hdr_selector_1));
 
-			cjg((int)m_camera.GetFeatureMin(c_hdr_selector_2));
-			cjo((int)m_camera.GetFeatureMax(c_hdr_selector_2));
-			cjw((int)m_camera.GetFeatureValue(c_hdr_selector_2));
+			SetBar3Minimum((int)m_camera.GetFeatureMin(c_hdr_selector_2));
+			SetBar3Maximum((int)m_camera.GetFeatureMax(c_hdr_selector_2));
+			SetBar3Value((int)m_camera.GetFeatureValue(c_hdr_selector_2));
 
-			cji((int)m_camera.GetFeatureMin(c_hdr_selector_3));
-			cjq((int)m_camera.GetFeatureMax(c_hdr_selector_3));
-			cjy((int)m_camera.GetFeatureValue(c_hdr_selector_3));
+			SetBar4Minimum((int)m_camera.GetFeatureMin(c_hdr_selector_3));
+			SetBar4Maximum((int)m_camera.GetFeatureMax(c_hdr_selector_3));
+			SetBar4Value((int)m_camera.GetFeatureValue(c_hdr_selector_3));
 
-			cja(m_camera.GetFeatureStatus(ifeature));
+			SetFeatureState(m_camera.GetFeatureStatus(ifeature));
 		}
 	}
 
@@ -125,7 +125,7 @@ public sealed class CameraFeatureControl2 : gt
 			return;
 		}
 
-		if (!ckl())
+		if (!GetControlEnabled())
 		{
 			return;
 		}
@@ -135,7 +135,7 @@ public sealed class CameraFeatureControl2 : gt
 			return;
 		}
 
-		if (c_state_read_write != ciz())
+		if (c_state_read_write != GetFeatureState())
 		{
 			return;
 		}
@@ -150,7 +150,7 @@ public sealed class CameraFeatureControl2 : gt
 			return;
 		}
 
-		if (!ckl())
+		if (!GetControlEnabled())
 		{
 			return;
 		}
@@ -160,7 +160,7 @@ public sealed class CameraFeatureControl2 : gt
 			return;
 		}
 
-		if (c_state_read_write != ciz())
+		if (c_state_read_write != GetFeatureState())
 		{
 			return;
 		}
@@ -174,7 +174,7 @@ public sealed class CameraFeatureControl2 : gt
 			return;
 		}
 
-		if (!ckl())
+		if (!GetControlEnabled())
 		{
 			return;
 		}
@@ -184,7 +184,7 @@ public sealed class CameraFeatureControl2 : gt
 			return;
 		}
 
-		if (c_state_read_write != ciz())
+		if (c_state_read_write != GetFeatureState())
 		{
 			return;
 		}
@@ -198,7 +198,7 @@ public sealed class CameraFeatureControl2 : gt
 			return;
 		}
 
-		if (!ckl())
+		if (!GetControlEnabled())
 		{
 			return;
 		}
@@ -208,7 +208,7 @@ public sealed class CameraFeatureControl2 : gt
 			return;
 		}
 
-		if (c_state_read_write != ciz())
+		if (c_state_read_write != GetFeatureState())
 		{
 			return;
 		}
@@ -216,17 +216,17 @@ public sealed class CameraFeatureControl2 : gt
 		m_camera.SetFeatureValue(c_hdr_selector_3, (uint)i32value);
 	}
 
-	protected override void __n863d60fafca8aa25c7785bd3(AlliedVisionTech.UniFoundationNet.enUniFeatureState state)
+	protected override void RequestFeatureState(AlliedVisionTech.UniFoundationNet.enUniFeatureState state)
 	{
-		if (ckl())
+		if (GetControlEnabled())
 		{
 			m_camera.SetFeatureStatus(ifeature, state);
 			// A read-only or static status is kept on display, so it is not overwritten by the
 			// requested state.
-			if (ciz() != c_state_read_only &&
-				ciz() != c_state_static)
+			if (GetFeatureState() != c_state_read_only &&
+				GetFeatureState() != c_state_static)
 			{
-				cja(state);
+				SetFeatureState(state);
 			}
 		}
 	}
@@ -234,9 +234,9 @@ public sealed class CameraFeatureControl2 : gt
 	protected override void ApplyStatusCore(AlliedVisionTech.UniFoundationNet.enUniFeatureState istate)
 	{
 		// The status is written only when it differs, to avoid a redundant camera call.
-		if (m_camera.GetFeatureStatus(ifeature) != ciz())
+		if (m_camera.GetFeatureStatus(ifeature) != GetFeatureState())
 		{
-			m_camera.SetFeatureStatus(ifeature, ciz());
+			m_camera.SetFeatureStatus(ifeature, GetFeatureState());
 		}
 		base.ApplyStatusCore(istate);
 	}
@@ -251,13 +251,13 @@ public sealed class CameraFeatureControl2 : gt
 	void AdjustWidgetsVisibility()
 	{
 		// When read-only, a widget shows only if its matching flag holds.
-		cid.Visible = (!isReadOnly || (ckl() && ckj()));
-		cih.Visible = (!isReadOnly || ckl());
-		cig.Visible = (!isReadOnly || ckl());
-		cii.Visible = (!isReadOnly || ckl());
-		cij.Visible = (!isReadOnly || ckl());
-		cic.Visible = (!isReadOnly || (ckl() && ckp()));
-		cie.Visible = (!isReadOnly || (ckl() && ckn()));
+		OffCheckBox.Visible = (!isReadOnly || (GetControlEnabled() && GetOffCheckBoxEnabled()));
+		Bar1ValueBar.Visible = (!isReadOnly || GetControlEnabled());
+		Bar2ValueBar.Visible = (!isReadOnly || GetControlEnabled());
+		Bar3ValueBar.Visible = (!isReadOnly || GetControlEnabled());
+		Bar4ValueBar.Visible = (!isReadOnly || GetControlEnabled());
+		ManualCheckBox.Visible = (!isReadOnly || (GetControlEnabled() && GetManualCheckBoxEnabled()));
+		AutoCheckBox.Visible = (!isReadOnly || (GetControlEnabled() && GetAutoCheckBoxEnabled()));
 	}
 
 	protected override void Dispose(bool disposing)
@@ -280,24 +280,24 @@ public sealed class CameraFeatureControl2 : gt
 		m_timer.Enabled = true;
 		m_timer.Tick += (System.Object object_sender, System.EventArgs event_args) =>
 		{
-			if ((null != m_camera) && ckl())
+			if ((null != m_camera) && GetControlEnabled())
 			{
 				try
 				{
-					if (ciz() == c_state_static ||
-						ciz() == c_state_read_only)
+					if (GetFeatureState() == c_state_static ||
+						GetFeatureState() == c_state_read_only)
 					{
-						cja(m_camera.GetFeatureStatus(ifeature));
+						SetFeatureState(m_camera.GetFeatureStatus(ifeature));
 					}
 
-					if (false == cih.lu() && false == cig.lu() && false == cii.lu() && false == cij.lu())
+					if (false == Bar1ValueBar.IsCurrentlyHandlingMouse() && false == Bar2ValueBar.IsCurrentlyHandlingMouse() && false == Bar3ValueBar.IsCurrentlyHandlingMouse() && false == Bar4ValueBar.IsCurrentlyHandlingMouse())
 					{
-						if (cih.Visible || cig.Visible || cii.Visible || cij.Visible)
+						if (Bar1ValueBar.Visible || Bar2ValueBar.Visible || Bar3ValueBar.Visible || Bar4ValueBar.Visible)
 						{
-							cjs((int)m_camera.GetFeatureValue(c_hdr_selector_0));
-							cju((int)m_camera.GetFeatureValue(c_hdr_selector_1));
-							cjw((int)m_camera.GetFeatureValue(c_hdr_selector_2));
-							cjy((int)m_camera.GetFeatureValue(c_hdr_selector_3));
+							SetBar1Value((int)m_camera.GetFeatureValue(c_hdr_selector_0));
+							SetBar2Value((int)m_camera.GetFeatureValue(c_hdr_selector_1));
+							SetBar3Value((int)m_camera.GetFeatureValue(c_hdr_selector_2));
+							SetBar4Value((int)m_camera.GetFeatureValue(c_hdr_selector_3));
 						}
 					}
 				}

@@ -59,9 +59,9 @@ public sealed class CameraFeatureControl3 : FeatureStateControl
         {
             SetControlEnabled(true);
 
-            // The manual box is enabled by OnePush support, not by a separate manual state.
-            SetManualCheckBoxEnabled(camera.HasFeatureStatus(enUniFeature.Histogram, enUniFeatureState.OnePush));
-            SetAutoCheckBoxEnabled(camera.HasFeatureStatus(enUniFeature.Histogram, enUniFeatureState.Auto));
+            // The Cont. box follows Auto support and the Once box OnePush support.
+            SetManualCheckBoxEnabled(camera.HasFeatureStatus(enUniFeature.Histogram, enUniFeatureState.Auto));
+            SetAutoCheckBoxEnabled(camera.HasFeatureStatus(enUniFeature.Histogram, enUniFeatureState.OnePush));
             
             // Off needs both On and Off support, because switching off and back on uses both
             // states.

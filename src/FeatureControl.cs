@@ -224,10 +224,18 @@ public class FeatureControl : System.Windows.Forms.UserControl
             }
 
             // Raised on every change, whether it came from the user or from code.
-            if (eventModifierChange != null)
-            {
-                eventModifierChange(this, value);
-            }
+            ApplyValue(value);
+        }
+    }
+
+    /// <summary>
+    /// Hands a changed value on to its listeners; subclasses write it to the camera first.
+    /// </summary>
+    protected virtual void ApplyValue(int value)
+    {
+        if (eventModifierChange != null)
+        {
+            eventModifierChange(this, value);
         }
     }
 

@@ -66,11 +66,11 @@ public sealed class HueFeatureControl : FeatureControlBase {
 			Enabled = true;
 
 			// Check if the custom setting check box should be enabled
-			SetStatusEnabled(camera.HasFeatureStatus(UniFoundationNet.enUniFeature.FID_HueIsSupported, UniFoundationNet.enUniFeatureState.FS_Readable) && camera.HasFeatureStatus(UniFoundationNet.enUniFeature.FID_HueIsSupported, UniFoundationNet.enUniFeatureState.FS_Writable) && camera.HasFeatureStatus(UniFoundationNet.enUniFeature.FID_HueMat, UniFoundationNet.enUniFeatureState.FS_Readable) && camera.HasFeatureStatus(UniFoundationNet.enUniFeature.FID_HueMat, UniFoundationNet.enUniFeatureState.FS_Writable));
+			SetEnableCheckBoxEnabled(camera.HasFeatureStatus(UniFoundationNet.enUniFeature.FID_HueIsSupported, UniFoundationNet.enUniFeatureState.FS_Readable) && camera.HasFeatureStatus(UniFoundationNet.enUniFeature.FID_HueIsSupported, UniFoundationNet.enUniFeatureState.FS_Writable) && camera.HasFeatureStatus(UniFoundationNet.enUniFeature.FID_HueMat, UniFoundationNet.enUniFeatureState.FS_Readable) && camera.HasFeatureStatus(UniFoundationNet.enUniFeature.FID_HueMat, UniFoundationNet.enUniFeatureState.FS_Writable));
 		} else {
 			Enabled = false;
-			SetStatusEnabled(false);
-			SetStatusChecked(false);
+			SetEnableCheckBoxEnabled(false);
+			SetEnableCheckBoxChecked(false);
 		}
 		UpdateFromCamera();
 	}
@@ -79,36 +79,36 @@ public sealed class HueFeatureControl : FeatureControlBase {
 	public void UpdateFromCamera() {
 		if (isSupported) {
 			// Read custom mode
-			if (IsStatusEnabled()) {
+			if (GetEnableCheckBoxEnabled()) {
 				// The check box is set only when both features report the same readable state, so
 				// the two are treated as one setting.
-				SetStatusChecked(camera.GetFeatureStatus(UniFoundationNet.enUniFeature.FID_HueIsSupported) == UniFoundationNet.enUniFeatureState.FS_Readable && camera.GetFeatureStatus(UniFoundationNet.enUniFeature.FID_HueMat) == UniFoundationNet.enUniFeatureState.FS_Readable);
+				SetEnableCheckBoxChecked(camera.GetFeatureStatus(UniFoundationNet.enUniFeature.FID_HueIsSupported) == UniFoundationNet.enUniFeatureState.FS_Readable && camera.GetFeatureStatus(UniFoundationNet.enUniFeature.FID_HueMat) == UniFoundationNet.enUniFeatureState.FS_Readable);
 			} else {
 				// When the status cannot be changed, the custom setting is shown as always on.
-				SetStatusChecked(true);
+				SetEnableCheckBoxChecked(true);
 			}
 
 			// Read hue value
-			SetValue(camera.HueValue);
+			SetHue(camera.HueValue);
 
 			// Read hue material
 			UInt32 material = camera.GetFeatureValue(UniFoundationNet.enUniFeature.FID_HueMat);
 			// The camera's material value is scaled into the slider's 0 to 200 range before
 			// display.
-			SetSecondValue(MaterialToSlider(material));
+			SetSaturation(MaterialToSlider(material));
 		} else {
 			// Set default values
-			SetValue(0);
+			SetHue(0);
 			// 100 is the middle of the 0 to 200 slider range.
-			SetSecondValue(100);
-			SetStatusChecked(false);
+			SetSaturation(100);
+			SetEnableCheckBoxChecked(false);
 		}
 	}
 
 	/// <summary>Applies the UI change of "Use custom setting"</summary>
 	protected override void ApplyFeatureStatus() {
 		// The same state goes to both features, so hue value and material always switch together.
-		UniFoundationNet.enUniFeatureState state = IsStatusChecked() ? UniFoundationNet.enUniFeatureState.FS_Readable : UniFoundationNet.enUniFeatureState.FS_Writable;
+		UniFoundationNet.enUniFeatureState state = GetEnableCheckBoxChecked() ? UniFoundationNet.enUniFeatureState.FS_Readable : UniFoundationNet.enUniFeatureState.FS_Writable;
 
 		if (isSupported) {
 			camera.SetFeatureStatus(UniFoundationNet.enUniFeature.FID_HueIsSupported, state);
@@ -121,10 +121,10 @@ public sealed class HueFeatureControl : FeatureControlBase {
 	/// <summary>Applies the Hue value</summary>
 	protected override void ApplyHue() {
 		if (isSupported) {
-			camera.HueValue = GetValue();
+			camera.HueValue = GetHue();
 			// The value is read back after writing, so the display shows what the camera accepted
 			// rather than what was typed.
-			SetValue(camera.HueValue);
+			SetHue(camera.HueValue);
 		}
 
 		base.ApplyHue();
@@ -134,7 +134,7 @@ public sealed class HueFeatureControl : FeatureControlBase {
 	protected override void ApplyFeatureValue() {
 		if (isSupported) {
 			//	Converts the [0,200] displayed range into the camera's range
-			camera.SetFeatureValue(UniFoundationNet.enUniFeature.FID_HueMat, SliderToMaterial(GetSecondValue()));
+			camera.SetFeatureValue(UniFoundationNet.enUniFeature.FID_HueMat, SliderToMaterial(GetSaturation()));
 		}
 
 		base.ApplyFeatureValue();

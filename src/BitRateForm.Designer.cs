@@ -281,25 +281,25 @@ sealed partial class BitRateForm
         // 
         // ccs_UniCamSelection
         // 
-        ccs_UniCamSelection.SetCameraSelectionEnabled(true);
+        ccs_UniCamSelection.SetFirstToggleEnabled(true);
         ccs_UniCamSelection.SetWritable(true);
         tlp_MainPanel.SetColumnSpan(ccs_UniCamSelection, 3);
         ccs_UniCamSelection.Dock = System.Windows.Forms.DockStyle.Top;
         ccs_UniCamSelection.SetFeature(AlliedVisionTech.UniFoundationNet.enUniFeature.eUF_HeartbeatInterval);
         ccs_UniCamSelection.SetCompact(false);
-        ccs_UniCamSelection.SetAssociatedLabel(null);
+        ccs_UniCamSelection.SetLabel(null);
         ccs_UniCamSelection.Location = new System.Drawing.Point(106, 131);
-        ccs_UniCamSelection.SetMaximum(100000);
-        ccs_UniCamSelection.SetMinimum(0);
+        ccs_UniCamSelection.SetRangeEnd(100000);
+        ccs_UniCamSelection.SetRangeStart(0);
         ccs_UniCamSelection.MinimumSize = new System.Drawing.Size(350, 37);
         ccs_UniCamSelection.Name = "ccs_HeartbeatInterval";
-        ccs_UniCamSelection.SetShowLabel(true);
-        ccs_UniCamSelection.SetShowUnit(true);
+        ccs_UniCamSelection.SetSecondToggleEnabled(true);
+        ccs_UniCamSelection.SetModeEnabled(true);
         ccs_UniCamSelection.Size = new System.Drawing.Size(407, 46);
         ccs_UniCamSelection.SetFeatureState(default(AlliedVisionTech.UniFoundationNet.enUniFeatureState));
         ccs_UniCamSelection.TabIndex = 6;
         ccs_UniCamSelection.SetValue(0);
-        ccs_UniCamSelection.AddValueChangedHandler(new EventHandlers.FeatureValueHandler(cb_EnableLimitationDiv_SelectionChanged));
+        ccs_UniCamSelection.AddValueChanged(new FeatureControl.ValueChangedHandler(cb_EnableLimitationDiv_SelectionChanged));
         // 
         // _errorProvider
         // 

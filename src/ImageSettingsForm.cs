@@ -5,6 +5,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 using Microsoft.Win32;
+using JalvaNex;
 
 using AlliedVisionTech.UniControlNet;
 

@@ -2,13 +2,11 @@ using System.Windows.Forms;
 using AlliedVisionTech.UniFoundationNet;
 
 /// <summary>
-/// Settings page for the camera's shutter: one row for the shutter feature, bound to the camera
+/// Settings page for the camera's shutter: one row for the shutter (exposure time) feature, bound to the camera
 /// and re-read from it on status changes like the rows of FeaturePanel.
 /// </summary>
 internal sealed class ShutterView : StatusFormBase
 {
-    private const enUniFeature ShutterFeature = (enUniFeature)264;
-
     private CameraFeatureControl shutterControl;
     private Label labelShutter;
 
@@ -50,7 +48,7 @@ internal sealed class ShutterView : StatusFormBase
         this.shutterControl.SetFirstToggleEnabled(true);
         this.shutterControl.SetWritable(true);
         this.shutterControl.Dock = System.Windows.Forms.DockStyle.Top;
-        this.shutterControl.SetFeature(ShutterFeature);
+        this.shutterControl.SetFeature(enUniFeature.uniExposure);
         this.shutterControl.SetCompact(false);
         this.shutterControl.SetLabel(this.labelShutter);
         this.shutterControl.SetRangeEnd(100000);

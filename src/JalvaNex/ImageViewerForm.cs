@@ -31,7 +31,7 @@ namespace JalvaNex
 		private CameraBase mCamera;
 		private ImagePreviewForm mPreviewForm;
 		private DrawingForm mDrawingForm;
-		private RecordingOptions mImageInfo = new RecordingOptions();
+		private HistogramHelper.RecordingOptions mImageInfo = new HistogramHelper.RecordingOptions();
 
 		private bool mFormLoaded = false;
 		private bool mIsShown = true;
@@ -1168,10 +1168,10 @@ namespace JalvaNex
 			{
 				// Copies the current frame into mImageInfo, then passes its format, buffer mode
 				// and buffer to the canvas in that order, using the format from the camera.
-				mCamera.ProcessImage(new CameraBase.ImageProcessHandler(ImageInfoProvider.CopyImageData), mImageInfo);
+				mCamera.ProcessImage(new CameraBase.ImageProcessHandler(HistogramHelper.BuildHistograms), mImageInfo);
 				mDrawingForm.GetDrawingCanvas().SetFormat(mCamera.GetTransportFormat());
-				mDrawingForm.GetDrawingCanvas().SetBufferMode(mImageInfo.BufferMode);
-				mDrawingForm.GetDrawingCanvas().SetBuffer(mImageInfo.Buffer, mImageInfo.BufferSize);
+				mDrawingForm.GetDrawingCanvas().SetBufferMode(mImageInfo.DemosaicingMethod);
+				mDrawingForm.GetDrawingCanvas().SetBuffer(mImageInfo.Histograms, mImageInfo.PeakCount);
 			}
 		}
 
@@ -1941,16 +1941,16 @@ namespace JalvaNex
 			// 
 			// commandBinder
 			// 
-			this.commandBinder.GetCommands().Add(this.newWindowCommand);
-			this.commandBinder.GetCommands().Add(this.settingsCommand);
-			this.commandBinder.GetCommands().Add(this.continuousCommand);
-			this.commandBinder.GetCommands().Add(this.multiCommand);
-			this.commandBinder.GetCommands().Add(this.singleCommand);
-			this.commandBinder.GetCommands().Add(this.stopCommand);
-			this.commandBinder.GetCommands().Add(this.loadSettingsCommand);
-			this.commandBinder.GetCommands().Add(this.saveSettingsCommand);
-			this.commandBinder.GetCommands().Add(this.saveImageCommand);
-			this.commandBinder.GetCommands().Add(this.recordCommand);
+			this.commandBinder.GetCommands().AddEntry(this.newWindowCommand);
+			this.commandBinder.GetCommands().AddEntry(this.settingsCommand);
+			this.commandBinder.GetCommands().AddEntry(this.continuousCommand);
+			this.commandBinder.GetCommands().AddEntry(this.multiCommand);
+			this.commandBinder.GetCommands().AddEntry(this.singleCommand);
+			this.commandBinder.GetCommands().AddEntry(this.stopCommand);
+			this.commandBinder.GetCommands().AddEntry(this.loadSettingsCommand);
+			this.commandBinder.GetCommands().AddEntry(this.saveSettingsCommand);
+			this.commandBinder.GetCommands().AddEntry(this.saveImageCommand);
+			this.commandBinder.GetCommands().AddEntry(this.recordCommand);
 			// 
 			// newWindowCommand
 			// 

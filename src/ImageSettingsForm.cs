@@ -200,7 +200,7 @@ internal sealed class ImageSettingsForm : Form, IFormControl {
   /// Returns whether this form is closed.
   /// </summary>
   public bool GetIsClosed() {
-    // Reflects only the Shown and FormClosed events. Hide2 hides the window without setting this
+    // Reflects only the Shown and FormClosed events. HideForm hides the window without setting this
     // flag, so a hidden form still reports itself as open.
     return _isHidden;
   }
@@ -254,22 +254,35 @@ internal sealed class ImageSettingsForm : Form, IFormControl {
   /// <summary>
   /// Opens this form.
   /// </summary>
-  void IFormControl.Show2() {
+  void IFormControl.StartUp() {
     base.Show();
   }
 
   /// <summary>
   /// Hides this form.
   /// </summary>
-  void IFormControl.Hide2() {
+  void IFormControl.HideForm() {
     this.Hide();
   }
 
   /// <summary>
   /// Closes this form.
   /// </summary>
-  void IFormControl.Close2() {
-    Close();
+  void IFormControl.CloseForm() {
+    Close_Invoked();
+  }
+
+  /// <summary>
+  /// The camera left the bus: the form stays open with its controls disabled.
+  /// </summary>
+  void IFormControl.CameraDetached() {
+    if (InvokeRequired) {
+      BeginInvoke(new MethodInvoker(((IFormControl) this).CameraDetached));
+      return;
+    }
+    foreach (Control control in Controls) {
+      control.Enabled= false;
+    }
   }
 
   #endregion methods

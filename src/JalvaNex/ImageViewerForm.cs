@@ -148,19 +148,42 @@ namespace JalvaNex
 		
 		public delegate void CloseHandler();
 
-		void IFormControl.Show2()
+		void IFormControl.StartUp()
 		{
 			base.Show();
 		}
 
-		void IFormControl.Hide2()
+		void IFormControl.HideForm()
 		{
 			this.Hide();
 		}
 
-		void IFormControl.Close2()
+		void IFormControl.CloseForm()
 		{
-			Close();
+			CloseInvoked();
+		}
+
+		DialogResult IFormControl.ShowAsDialog() { return ShowModal(); }
+		Form IFormControl.GetForm() { return Window; }
+		CommandSource IFormControl.GetViewKind() { return ViewKind; }
+		void IFormControl.SetToolStripVisible(CommandSource partner, bool visible) { SetGroupRegistrationType(partner, visible); }
+		bool IFormControl.GetIsClosed() { return IsShown; }
+		bool IFormControl.GetIsAvailable() { return IsDetachedClosed; }
+		void IFormControl.AddImageHandler(FormRequestHandler handler) { SettingsRequested += handler; }
+		void IFormControl.RemoveImageHandler(FormRequestHandler handler) { SettingsRequested -= handler; }
+
+		/// <summary>
+		/// The camera left the bus: the form stays open with its controls disabled.
+		/// </summary>
+		void IFormControl.CameraDetached()
+		{
+			if (this.InvokeRequired)
+			{
+				this.BeginInvoke(new MethodInvoker(((IFormControl)this).CameraDetached));
+				return;
+			}
+			foreach (Control control in this.Controls)
+				control.Enabled = false;
 		}
 		#endregion
 		

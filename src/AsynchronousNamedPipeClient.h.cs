@@ -37,8 +37,9 @@ internal sealed class PipeConnection : IDisposable
  [DllImport("kernel32.dll", SetLastError = true)]
  static extern SafeFileHandle CreateNamedPipe(string lpName, uint dwOpenMode, uint dwPipeMode, uint nMaxInstances, uint nOutBufferSize, uint nInBufferSize, uint nDefaultTimeOut, IntPtr lpSecurityAttributes);
 
+ // Takes the raw handle: a SafeFileHandle argument would hold off Stop's Close until a client came.
  [DllImport("kernel32.dll", SetLastError = true)]
- static extern int ConnectNamedPipe(SafeFileHandle hNamedPipe, IntPtr lpOverlapped);
+ static extern int ConnectNamedPipe(IntPtr hNamedPipe, IntPtr lpOverlapped);
 
  public PipeConnection(string sPipeName) : this(sPipeName, "")
  {
@@ -123,7 +124,7 @@ internal sealed class PipeConnection : IDisposable
       throw new Exception("Failed to create outbound pipe instance--" + Marshal.GetLastWin32Error() + "--.");
 
      // This call blocks until a client process connects to the pipe
-     int result = ConnectNamedPipe(handle, IntPtr.Zero);
+     int result = ConnectNamedPipe(handle.DangerousGetHandle(), IntPtr.Zero);
      if (result == 0)
       throw new Exception("Failed to create outbound pipe instance--" + GetLastError() + "--.");
 

@@ -1,0 +1,9 @@
+/// <summary>
+/// Reply to setting the image layout; it carries only the base item's fields.
+/// </summary>
+public sealed class AoiSetResponse : ExtendedItem
+{
+	public AoiSetResponse(uint id, Coordinates pid, uint cameraId) : base(PacketType.AoiSet, id, pid, cameraId, 0u)
+	{
+	}
+}

@@ -1,5 +1,7 @@
 using System;
 using System.Drawing;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using AlliedVisionTech.UniControlNet;
@@ -35,6 +37,43 @@ public class PagesTests : IDisposable
         return (T)page.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
     }
 
+    /// <summary>Runs the action on the next modal dialog once its message loop is idle.</summary>
+    private static void WhenModal(Action<Form> action)
+    {
+        EventHandler idle = null;
+        idle = delegate
+        {
+            foreach (Form open in Application.OpenForms)
+            {
+                if (open.Modal)
+                {
+                    Application.Idle -= idle;
+                    action(open);
+                    return;
+                }
+            }
+        };
+        Application.Idle += idle;
+    }
+
+    private static void ClickOk(Form dialog)
+    {
+        foreach (Control control in FormTabSwitcherTests.Descendants(dialog))
+        {
+            if (control is Button && ((Button)control).DialogResult == DialogResult.OK)
+                ((Button)control).PerformClick();
+        }
+    }
+
+    private void GrabOneFrame()
+    {
+        camera.StartGrab(1);
+        for (DateTime end = DateTime.Now.AddSeconds(10); camera.GetAcquisitionState() != CaptureMode.Off && DateTime.Now < end; )
+            Application.DoEvents();
+        Assert.Equal(CaptureMode.Off, camera.GetAcquisitionState());
+        camera.ClearImageBuffer();
+    }
+
     private static T Show<T>(T page) where T : Form
     {
         page.Show();
@@ -56,6 +95,139 @@ public class PagesTests : IDisposable
             Field<NumericUpDown>(page, "m_WidthField").Value = 160;
             Assert.Equal(160u, camera.GetCamera().Aoi.Width);
             Assert.Equal(160, camera.GetImageWidth());
+        }
+    }
+
+    [Fact]
+    public void PinPageSetsTheTriggerItsInputPinAndTogglesADirectOutput()
+    {
+        using (PinSettingsForm page = Show(new PinSettingsForm(camera)))
+        {
+            Field<ComboBox>(page, "triggerListBox").SelectedIndex = 2;
+            Assert.True(camera.GetCamera().Trigger.Active);
+            Assert.Equal(1u, camera.GetCamera().Trigger.Mode);
+
+            Field<ComboBox>(page, "triggerIoLineComboBox").SelectedIndex = 1;
+            Assert.Equal((enInputMode)2, camera.GetCamera().InputPin[1].InputMode);
+            Assert.Equal((enInputMode)0, camera.GetCamera().InputPin[0].InputMode);
+
+            // Output 2 is in direct mode: a click on its button flips its state.
+            bool state = camera.GetCamera().OutputPin[1].State;
+            DataGridView grid = Field<DataGridView>(page, "ioDgvio");
+            typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(grid, new object[] { new DataGridViewCellEventArgs(Field<DataGridViewColumn>(page, "ToggleCol").DisplayIndex, 1) });
+            Assert.Equal(!state, camera.GetCamera().OutputPin[1].State);
+
+            Field<ComboBox>(page, "triggerListBox").SelectedIndex = 0;
+            Assert.False(camera.GetCamera().Trigger.Active);
+        }
+    }
+
+    [Fact]
+    public void RoiPageSwitchesTheAutoFunctionRegionOnAndSetsItAndTheScanValues()
+    {
+        using (RegionOfInterestForm page = Show(new RegionOfInterestForm(camera)))
+        {
+            Field<CheckBox>(page, "roiEnableCheckBox").Checked = true;
+            Assert.Equal(enUniFeatureState.Manual, camera.GetCamera().GetFeatureStatus(enUniFeature.ROIWIDTH));
+
+            Field<NumericUpDown>(page, "roiWidth").Value = 200;
+            Field<NumericUpDown>(page, "roiX").Value = 100;
+            Assert.Equal(200u, camera.GetCamera().GetFeatureValue(enUniFeature.ROIWIDTH));
+            Assert.Equal(100u, camera.GetCamera().GetFeatureValue(enUniFeature.ROIX));
+
+            // Horizontal scanning may not pass vertical: both are written together.
+            Field<NumericUpDown>(page, "vScanValue").Value = 3;
+            Field<NumericUpDown>(page, "hScanValue").Value = 4;
+            Assert.Equal(3u, camera.GetCamera().GetFeatureValue(enUniFeature.HORIZONTALSCANNING));
+            Assert.Equal(3u, camera.GetCamera().GetFeatureValue(enUniFeature.VERTICALSCANNING));
+
+            Field<CheckBox>(page, "roiEnableCheckBox").Checked = false;
+            Assert.Equal(enUniFeatureState.Off, camera.GetCamera().GetFeatureStatus(enUniFeature.ROIWIDTH));
+        }
+    }
+
+    [Fact]
+    public void LutPageSwitchesGammaOnAndLoadsALutFromTheChosenCsvColumnIntoTheImage()
+    {
+        string file = Path.GetTempFileName();
+        try
+        {
+            // Column B maps every grey value to black.
+            File.WriteAllLines(file, Enumerable.Range(0, 1024).Select(i => i + ",0"));
+            using (LutSettingsPanel page = Show(new LutSettingsPanel(camera)))
+            {
+                Field<RadioButton>(page, "radioGamma").PerformClick();
+                Assert.Equal(enUniFeatureState.On, camera.GetCamera().GetFeatureStatus((enUniFeature)263));
+                Field<TrackBarEditor>(page, "gammaTrackBar").SetValue(2);
+                Assert.Equal(2u, camera.GetCamera().GetFeatureValue((enUniFeature)263));
+
+                Field<RadioButton>(page, "radioLut").PerformClick();
+                Assert.Equal(enUniFeatureState.Off, camera.GetCamera().GetFeatureStatus((enUniFeature)263));
+                Field<NumericUpDown>(page, "lutIndexUpDown").Value = 1;
+                camera.GetGrabSettings().SetLutFilePath(file);
+                WhenModal(dialog =>
+                {
+                    FormTabSwitcherTests.Descendants(dialog).OfType<ComboBox>().Single().SelectedIndex = 1;
+                    ClickOk(dialog);
+                });
+                Field<Button>(page, "loadCsvButton").PerformClick();
+                Assert.Equal(1, camera.GetGrabSettings().GetLutColumnIndex());
+
+                GrabOneFrame();
+                Assert.DoesNotContain(camera.GetImageBytes(), b => b != 0);
+
+                Field<RadioButton>(page, "radioOff").PerformClick();
+                Assert.False(camera.GetCamera().LutActivated);
+            }
+        }
+        finally
+        {
+            File.Delete(file);
+        }
+    }
+
+    [Fact]
+    public void RegisterPageWritesAndReadsARegisterChosenByNameAndKeepsAHistory()
+    {
+        using (RegisterEditorForm page = Show(new RegisterEditorForm(camera)))
+        {
+            // 0xF1000280 is named in the camera's register map.
+            Field<ComboBox>(page, "registerComboBox").SelectedItem = camera.GetUserProfileName(0xF1000280u);
+            Assert.Equal((decimal)0xF1000280u, Field<NumericUpDown>(page, "addressUpDown").Value);
+
+            Field<NumericUpDown>(page, "hexUpDown").Text = "A5";
+            Assert.Equal(165m, Field<NumericUpDown>(page, "decimalUpDown").Value);
+            Field<Button>(page, "writeButton").PerformClick();
+            Assert.Equal(165u, camera.GetCamera().GetRegister(0xF1000280u));
+
+            camera.GetCamera().SetRegister(0xF1000280u, 7u);
+            Field<Button>(page, "readButton").PerformClick();
+            Assert.Equal(7m, Field<NumericUpDown>(page, "decimalUpDown").Value);
+            DataGridView history = Field<DataGridView>(page, "historyGrid");
+            Assert.Equal(2, history.Rows.Count - (history.AllowUserToAddRows ? 1 : 0));
+        }
+    }
+
+    [Fact]
+    public void ProfilePageSavesLoadsAndSetsTheDefaultProfile()
+    {
+        const enUniFeature brightness = (enUniFeature)256;
+        using (ProfileSelector page = Show(new ProfileSelector(camera)))
+        {
+            Field<ComboBox>(page, "profileComboBox").SelectedIndex = 2;
+            camera.GetCamera().SetFeatureValue(brightness, 100u);
+            Field<Button>(page, "saveButton").PerformClick();
+            Assert.Equal(2u, camera.GetCamera().UserProfile_Current);
+
+            camera.GetCamera().SetFeatureValue(brightness, 50u);
+            Field<Button>(page, "loadButton").PerformClick();
+            Assert.Equal(100u, camera.GetCamera().GetFeatureValue(brightness));
+
+            Field<ComboBox>(page, "profileComboBox").SelectedIndex = 0;
+            Field<Button>(page, "setDefaultButton").PerformClick();
+            Assert.Equal(0u, camera.GetCamera().GetFeatureValue(enUniFeature.USER_SETS_AND_PROFILES));
+            Assert.Equal(16u, camera.GetCamera().GetFeatureValue(brightness));
         }
     }
 }

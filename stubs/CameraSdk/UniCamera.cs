@@ -183,7 +183,7 @@ namespace AlliedVisionTech.UniControlNet
                 CheckOpen();
                 if (record.Mac.Length < 8)
                     return string.Empty;
-                return "02:00:00" + record.Mac.Substring(8);
+                return ("02:00:00" + record.Mac.Substring(8)).Replace(':', '-');
             }
         }
 

@@ -150,22 +150,25 @@ namespace AlliedVisionTech.UniControlNet
             }
         }
 
-        /// <summary>Keeps a new configuration; the mode must be one the camera supports.</summary>
+        /// <summary>
+        /// Keeps a new configuration; the mode must be one the camera supports. An address not
+        /// given keeps the current one.
+        /// </summary>
         public static void SetIPConfiguration(uint serialNumber, IPConfigurationInfo config)
         {
             lock (sync)
             {
                 IPConfigurationInfo current = FindIPConfiguration(serialNumber);
-                if (config == null || config.IpAddress == null || config.SubnetMask == null || config.DefaultGateway == null
+                if (config == null
                     || (config.ConfigurationMode & current.SupportedConfigurationModes) != config.ConfigurationMode
                     || config.ConfigurationMode == 0)
                 {
                     throw new UniControlException(serialNumber, UniControlException.InvalidParameter);
                 }
                 current.ConfigurationMode = config.ConfigurationMode;
-                current.IpAddress = config.IpAddress;
-                current.SubnetMask = config.SubnetMask;
-                current.DefaultGateway = config.DefaultGateway;
+                current.IpAddress = config.IpAddress ?? current.IpAddress;
+                current.SubnetMask = config.SubnetMask ?? current.SubnetMask;
+                current.DefaultGateway = config.DefaultGateway ?? current.DefaultGateway;
             }
         }
 

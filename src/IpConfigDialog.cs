@@ -358,7 +358,9 @@ public sealed class IpConfigDialog : Form
 
         if (mFixedIPBox.Enabled == false)
         {
-            foreach (Control ctl in mFixedIPBox.Controls)
+            // Mono's ErrorProvider adds a control beside each control it is asked about, so the
+            // loops walk a copy of the list.
+            foreach (Control ctl in new System.Collections.ArrayList(mFixedIPBox.Controls))
             {
                 mErrorProvider.SetError(ctl, String.Empty);
             }
@@ -375,7 +377,7 @@ public sealed class IpConfigDialog : Form
             return false;
         }
 
-        foreach (Control childControl in control.Controls)
+        foreach (Control childControl in new System.Collections.ArrayList(control.Controls))
         {
             if (AreAllControlsValid(childControl) == false)
             {

@@ -26,6 +26,7 @@ internal sealed class PipeConnection : IDisposable
  private SafeFileHandle handle;
  private Thread listenerThread;
  private bool running;
+ private bool stopping;
  private Session idExtra;
  #endregion
 
@@ -117,8 +118,13 @@ internal sealed class PipeConnection : IDisposable
     Trace.WriteLine(GetType().Name + "(" + GetHashCode() + ")." + System.Reflection.MethodBase.GetCurrentMethod().Name + ":" + Thread.CurrentThread.Name + "(" + AppDomain.GetCurrentThreadId() + "): Enter");
     while (true)
     {
-     // Create the pipe
-     handle = CreateNamedPipe(pipeName, 0x40000000 | 0x00000003, 0, 255, 1024 * 4, 1024 * 4, 0, IntPtr.Zero);
+     // Create the pipe, unless Stop has begun: it closes only the instance that exists.
+     lock (this)
+     {
+      if (stopping)
+       break;
+      handle = CreateNamedPipe(pipeName, 0x40000000 | 0x00000003, 0, 255, 1024 * 4, 1024 * 4, 0, IntPtr.Zero);
+     }
 
      if (handle.IsInvalid)
       throw new Exception("Failed to create outbound pipe instance--" + Marshal.GetLastWin32Error() + "--.");
@@ -136,8 +142,7 @@ internal sealed class PipeConnection : IDisposable
       if ((DateTime.Now - idExtra.LastHeartbeat).TotalMilliseconds > 2000)
       {
        Trace.WriteLine(GetType().Name + "(" + GetHashCode() + ")." + System.Reflection.MethodBase.GetCurrentMethod().Name + ":" + "Already have connection and " + 2000 + "ms elapsed since last ping received. Closing...");
-       // Stop joins the listener thread, and this code runs on that thread.
-       Stop();
+       Close();
       }
       else
       {
@@ -202,8 +207,12 @@ internal sealed class PipeConnection : IDisposable
  {
   Close();
 
-  if (handle != null && !handle.IsClosed)
-   handle.Close();
+  lock (this)
+  {
+   stopping = true;
+   if (handle != null && !handle.IsClosed)
+    handle.Close();
+  }
 
   if (listenerThread != null)
   {
@@ -217,6 +226,7 @@ internal sealed class PipeConnection : IDisposable
    }
    listenerThread = null;
   }
+  stopping = false;
   running = false;
  }
 

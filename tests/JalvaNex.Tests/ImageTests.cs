@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using AlliedVisionTech.UniFoundationNet;
+using AlliedVisionTech.UniTransformNet;
 using MiviRio;
 using Xunit;
 

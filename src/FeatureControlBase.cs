@@ -59,21 +59,21 @@ public class FeatureControlBase : UserControl
 		updating = false;
 	}
 
-	public void SetValueMinimum(float value)
+	public void SetValueMinimum(int value)
 	{
 		updating = true;
-		hueBar.SetMinimum((int)Math.Round(value));
+		hueBar.SetMinimum(value);
 		updating = false;
 	}
 
-	public void SetValueMaximum(float value)
+	public void SetValueMaximum(int value)
 	{
 		updating = true;
-		hueBar.SetMaximum((int)Math.Round(value));
+		hueBar.SetMaximum(value);
 		updating = false;
 	}
 
-	public float GetHue()
+	public int GetHue()
 	{
 		return hueBar.GetValue();
 	}

@@ -6,11 +6,28 @@ using AlliedVisionTech.UniFoundationNet;
 using Xunit;
 
 /// <summary>Feature rows on a simulated camera: sliders, Once and Auto reach the camera.</summary>
-public class FeatureControlTests
+public class FeatureControlTests : IDisposable
 {
     private const enUniFeature Gain = (enUniFeature)265;
 
-    internal static UniCamera OpenCamera(uint serial)
+    private UniCamera opened;
+
+    // Other test classes open the simulated cameras themselves, so each test closes its own.
+    public void Dispose()
+    {
+        if (opened != null)
+        {
+            opened.Close();
+        }
+    }
+
+    private UniCamera OpenCamera(uint serial)
+    {
+        opened = Open(serial);
+        return opened;
+    }
+
+    internal static UniCamera Open(uint serial)
     {
         UniControl.Init();
         foreach (UniCamera camera in UniControl.GetCameras())
@@ -122,6 +139,30 @@ public class FeatureControlTests
         Assert.Equal((enUniFeatureState)3, camera.GetFeatureStatus((enUniFeature)548));
         Slide(bars[2], 10);
         Assert.Equal(40u, camera.GetFeatureValue((enUniFeature)547));
+    }
+
+    [Fact]
+    public void HistogramRowWritesBothBarsWhenOnAndOnceAndContSetTheStatus()
+    {
+        UniCamera camera = OpenCamera(10001);
+        camera.SetFeatureStatus(enUniFeature.Histogram, enUniFeatureState.On);
+        CameraFeatureControl3 control = new CameraFeatureControl3();
+        control.SetIsAvailable(true);
+        control.SetCamera(camera);
+
+        // The lower bar comes first in the layout.
+        List<TrackBarEditor> bars = Find<TrackBarEditor>(control);
+        Slide(bars[1], 20);
+        Slide(bars[0], 7);
+        Assert.Equal(20u, camera.GetFeatureValue(enUniFeature.Histogram));
+        Assert.Equal(7u, camera.GetFeatureValue(enUniFeature.HistogramOverflow));
+
+        Click(Button(control, "Once"));
+        Assert.Equal(enUniFeatureState.OnePush, camera.GetFeatureStatus(enUniFeature.Histogram));
+        camera.SetFeatureStatus(enUniFeature.Histogram, enUniFeatureState.On);
+        control.RefreshFromCamera();
+        Click(Button(control, "Cont."));
+        Assert.Equal(enUniFeatureState.Auto, camera.GetFeatureStatus(enUniFeature.Histogram));
     }
 
     [Fact]

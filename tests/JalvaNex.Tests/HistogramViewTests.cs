@@ -1,0 +1,115 @@
+using System;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using AlliedVisionTech.UniFoundationNet;
+using AlliedVisionTech.UniTransformNet;
+using Xunit;
+
+/// <summary>The histogram window: series, statistics table, zoom and pan, rulers, Copy.</summary>
+public class HistogramViewTests
+{
+    // A shown window with a mono histogram of 1024 bins: samples 10, 10, 20, 20 and a peak of 400.
+    private static ImageProfileControl Show(out Form form)
+    {
+        form = new Form();
+        form.Size = new Size(600, 700);
+        ImageProfileControl view = new ImageProfileControl();
+        view.Dock = DockStyle.Fill;
+        form.Controls.Add(view);
+        form.Show();
+        Application.DoEvents();
+        ((CheckBox)view.Controls.Find("m_checkBoxShowStats", true)[0]).Checked = true;
+
+        Histogram histogram = new Histogram();
+        histogram.SetBinCount(1024);
+        histogram.SetLabel("Frame Intensity");
+        histogram.Reset();
+        foreach (uint sample in new uint[] { 10, 10, 20, 20 })
+        {
+            histogram.AddSample(sample);
+        }
+        histogram.SetSampleCount(4);
+        histogram.ComputeMean();
+        view.SetFormat(new UniTransportFormatInfo { ColorCode = enUniColorCode.enUCC_Mono8, BitDepth = 8 });
+        view.SetBufferMode(BufferMode.E_DBM_NONE);
+        view.SetBuffer(new Histogram[] { histogram }, 400);
+        Application.DoEvents();
+        return view;
+    }
+
+    private static Point CentreOf(Control control, Control root)
+    {
+        Point p = new Point(control.Width / 2, control.Height / 2);
+        for (Control c = control; c != root; c = c.Parent)
+        {
+            p.Offset(c.Location);
+        }
+        return p;
+    }
+
+    private static void Wheel(ImageProfileControl view, string target, int delta)
+    {
+        Point p = CentreOf(view.Controls.Find(target, true)[0], view);
+        CropBoxTests.Raise(view, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, p.X, p.Y, delta));
+    }
+
+    private static void Key(ImageProfileControl view, int message, int key)
+    {
+        Message msg = Message.Create(IntPtr.Zero, message, (IntPtr)key, IntPtr.Zero);
+        typeof(ImageProfileControl).GetMethod("ProcessKeyPreview", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { msg });
+    }
+
+    [Fact]
+    public void NewSeriesShowsTheWholeRangeAndTheStatisticsUnderTheirHeaders()
+    {
+        Form form;
+        ImageProfileControl view = Show(out form);
+        Assert.Equal(new PointF(0, 0), view.GetOrigin());
+        Assert.Equal(new SizeF(1023, 400), view.GetViewSize());
+
+        TableLayoutPanel table = (TableLayoutPanel)view.Controls.Find("m_tableHistogram", true)[0];
+        string[] cells = new string[5];
+        for (int column = 0; column < 5; column++)
+        {
+            cells[column] = table.GetControlFromPosition(column, 1).Text.Trim();
+        }
+        Assert.Equal(new[] { "Frame Intensity", "10", 15.0.ToString("f2"), 5.0.ToString("f2"), "20" }, cells);
+        Assert.Equal("Deviation", table.GetControlFromPosition(3, 0).Text);
+
+        // Copy puts a header and one tab-separated row a bin on the clipboard.
+        ((Button)view.Controls.Find("m_buttonCopy", true)[0]).PerformClick();
+        string[] rows = Clipboard.GetText().Split(new[] { "\r\n" }, StringSplitOptions.None);
+        Assert.Equal(1025, rows.Length);
+        Assert.Equal("X\tFrame Intensity", rows[0]);
+        Assert.Equal("10\t2", rows[11]);
+        form.Close();
+    }
+
+    [Fact]
+    public void WheelPansAndZoomsThePlotAndARulerDoubleClickShowsAllAgain()
+    {
+        Form form;
+        ImageProfileControl view = Show(out form);
+        view.SetZoomY(2);
+        Assert.Equal(200f, view.GetViewSize().Height);
+
+        // Plain wheel pans up by a twentieth of the visible height.
+        Wheel(view, "m_imageCanvas", 120);
+        Assert.Equal(10f, view.GetOrigin().Y);
+
+        // Control and wheel zooms the bins in by 1.1.
+        Key(view, 0x100, 0x11);
+        Wheel(view, "m_imageCanvas", 120);
+        Key(view, 0x101, 0x11);
+        Assert.Equal(1.1f, view.GetZoomX(), 3);
+
+        // The wheel over the bin ruler zooms that axis; a double-click there shows all bins.
+        Wheel(view, "m_imageCanvasResize", 120);
+        Assert.Equal(1.21f, view.GetZoomX(), 3);
+        Control ruler = view.Controls.Find("m_imageCanvasResize", true)[0];
+        CropBoxTests.Raise(ruler, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
+        Assert.Equal(1023f, view.GetViewSize().Width);
+        form.Close();
+    }
+}

@@ -83,6 +83,29 @@ public class HistogramViewTests
         Assert.Equal(1025, rows.Length);
         Assert.Equal("X\tFrame Intensity", rows[0]);
         Assert.Equal("10\t2", rows[11]);
+
+        // Save asks for the file in the options dialog and writes the same table with its choices.
+        string path = System.IO.Path.GetTempFileName();
+        object dialog = typeof(ImageProfileControl).GetField("m_saveFileDialog", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+        dialog.GetType().GetMethod("SetFilePath").Invoke(dialog, new object[] { path });
+        Timer accept = new Timer();
+        accept.Interval = 50;
+        accept.Tick += delegate
+        {
+            foreach (Form open in Application.OpenForms)
+            {
+                if (open.Modal)
+                {
+                    accept.Stop();
+                    ((Button)open.AcceptButton).PerformClick();
+                    break;
+                }
+            }
+        };
+        accept.Start();
+        ((Button)view.Controls.Find("m_buttonSave", true)[0]).PerformClick();
+        Assert.StartsWith("XoptionAFrame Intensitychoice10optionA0choice1", System.IO.File.ReadAllText(path));
+        System.IO.File.Delete(path);
         form.Close();
     }
 

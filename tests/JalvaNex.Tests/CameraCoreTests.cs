@@ -26,7 +26,14 @@ public class CameraCoreTests : IDisposable
     public void Dispose()
     {
         form.Dispose();
-        RegistryPaths.GetUserRoot().DeleteSubKeyTree(RegistryPaths.GetBaseKeyPath(), false);
+        try
+        {
+            RegistryPaths.GetUserRoot().DeleteSubKeyTree(RegistryPaths.GetBaseKeyPath(), false);
+        }
+        catch (DirectoryNotFoundException)
+        {
+            // Mono keeps a new key in memory until it is flushed: nothing on disk to delete.
+        }
         CameraSession.SetTraceSink(previousSink);
     }
 

@@ -6,7 +6,7 @@ namespace AlliedVisionTech.UniControlNet
 {
     /// <summary>
     /// Pixel layouts: 8-bit samples one byte each; 12-bit samples two in three bytes (high 8 bits
-    /// of the first, the low nibbles: first pixel's low, second's high, then high 8 bits of the
+    /// of the first, the low nibbles: first pixel's high, second's low, then high 8 bits of the
     /// second); 16-bit samples one little-endian word each, low bits aligned. The whole frame is
     /// one stream of samples, rows unpadded, as UniTransform.GetBitsPerPixel counts them.
     /// </summary>
@@ -191,7 +191,7 @@ namespace AlliedVisionTech.UniControlNet
                 else
                 {
                     buffer[pos++] = (byte)(held >> 4);
-                    buffer[pos++] = (byte)((held & 15) | ((v & 15) << 4));
+                    buffer[pos++] = (byte)(((held & 15) << 4) | (v & 15));
                     buffer[pos++] = (byte)(v >> 4);
                     holding = false;
                 }
@@ -202,7 +202,7 @@ namespace AlliedVisionTech.UniControlNet
                 if (holding)
                 {
                     buffer[pos++] = (byte)(held >> 4);
-                    buffer[pos++] = (byte)(held & 15);
+                    buffer[pos++] = (byte)((held & 15) << 4);
                     holding = false;
                 }
                 return (uint)pos;

@@ -9,8 +9,8 @@ using Xunit;
 
 public class RemoteControlTests
 {
-    // PipeConnection opens \\.\pipe\_<name>; on this machine the pipe stand-in makes it a socket in /tmp.
-    private const string PipePath = "/tmp/_-1422658879";
+    // PipeConnection opens \\.\pipe\_<name>; on this machine the pipe stand-in makes it a socket in the temp folder.
+    private static readonly string PipePath = Path.Combine(Path.GetTempPath(), "_-1422658879");
 
     [Fact]
     public void ClientGetsTheCameraListSendsARequestAndGetsTheReply()

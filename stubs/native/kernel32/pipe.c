@@ -1,6 +1,6 @@
 /* Stand-in for kernel32.dll under Mono: the calls the program imports, one file per group. */
 /* pipe.c: CreateNamedPipe and ConnectNamedPipe. The named pipe \\.\pipe\NAME is a Unix domain socket
-   at /tmp/NAME, where a client on this machine connects. Mono's FileStream takes only descriptors
+   at $TMPDIR/NAME (/tmp/NAME without TMPDIR), where a client on this machine connects. Mono's FileStream takes only descriptors
    Mono has opened itself, so the handle is one Mono opens on /dev/null, with the listening socket
    and then the accepted connection put in its place. */
 #define _GNU_SOURCE
@@ -8,6 +8,7 @@
 #include <poll.h>
 #include <stdint.h>
 #include <stdio.h>
+#include <stdlib.h>
 #include <string.h>
 #include <sys/socket.h>
 #include <sys/stat.h>
@@ -54,11 +55,11 @@ intptr_t CreateNamedPipe(const char *name, uint32_t openMode, uint32_t pipeMode,
 	uint32_t outBufferSize, uint32_t inBufferSize, uint32_t defaultTimeOut, void *securityAttributes)
 {
 	struct sockaddr_un address = { AF_UNIX };
-	const char *last = strrchr(name, '\\');
+	const char *last = strrchr(name, '\\'), *folder = getenv("TMPDIR") ? getenv("TMPDIR") : "/tmp";
 	struct stat status;
 	int fd = socket(AF_UNIX, SOCK_STREAM | SOCK_CLOEXEC, 0), handle = -1, error;
 
-	snprintf(address.sun_path, sizeof address.sun_path, "/tmp/%s", last ? last + 1 : name);
+	snprintf(address.sun_path, sizeof address.sun_path, "%s/%s", folder, last ? last + 1 : name);
 	unlink(address.sun_path);
 	if (fd >= 0 && bind(fd, (struct sockaddr *)&address, sizeof address) == 0 && listen(fd, maxInstances) == 0)
 		handle = mono_descriptor();

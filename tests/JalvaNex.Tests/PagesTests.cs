@@ -230,4 +230,43 @@ public class PagesTests : IDisposable
             Assert.Equal(16u, camera.GetCamera().GetFeatureValue(brightness));
         }
     }
+
+    [Fact]
+    public void FeaturePageWritesGainAndBrightnessAndRunsAutoAndOnce()
+    {
+        const enUniFeature gain = (enUniFeature)265, brightness = (enUniFeature)256;
+        camera.GetCamera().SetFeatureStatus(gain, enUniFeatureState.Manual);
+        camera.GetCamera().SetFeatureStatus(enUniFeature.uniAutoExposure, enUniFeatureState.Manual);
+        using (FeaturePanel page = Show(new FeaturePanel(camera)))
+        {
+            CameraFeatureControl gainRow = Field<CameraFeatureControl>(page, "gainControl");
+            FeatureControlTests.Slide(FeatureControlTests.Find<TrackBarEditor>(gainRow)[0], 300);
+            Assert.Equal(300u, camera.GetCamera().GetFeatureValue(gain));
+            FeatureControlTests.Slide(FeatureControlTests.Find<TrackBarEditor>(Field<CameraFeatureControl>(page, "brightnessControl"))[0], 100);
+            Assert.Equal(100u, camera.GetCamera().GetFeatureValue(brightness));
+
+            FeatureControlTests.Click(Field<CheckBox>(gainRow, "secondToggle"));
+            Assert.Equal(enUniFeatureState.Auto, camera.GetCamera().GetFeatureStatus(gain));
+
+            // Once on the exposure row lets the camera settle the exposure from the auto exposure target.
+            FeatureControlTests.Click(Field<CheckBox>(Field<CameraFeatureControl4>(page, "primaryFeatureControl"), "firstToggle"));
+            Assert.Equal(camera.GetCamera().GetFeatureValue(enUniFeature.uniAutoExposure) * 40, camera.GetCamera().GetFeatureValue(enUniFeature.uniExposure));
+        }
+    }
+
+    [Fact]
+    public void BitRatePageOpensWithTheDefaultBufferCountAndWritesBufferCountAndFramePeriod()
+    {
+        using (BitRateForm page = Show(new BitRateForm(camera)))
+        {
+            Assert.Equal(2, Field<TrackBarEditor>(page, "ctrl_FramePeriod").GetValue());
+            Field<TrackBarEditor>(page, "ctrl_FramePeriod").SetValue(5);
+            Assert.Equal(5u, camera.GetGrabSettings().GetBufferCount());
+
+            Field<TrackBarEditor>(page, "upDown_FramePeriod").SetValue(500);
+            Assert.Equal(500u, camera.GetGrabSettings().GetTimeoutMs());
+            // A period of 500 thousandths halves the 1 Gbit/s of a non-GigE camera.
+            Assert.Equal(500f.ToString("F1"), Field<Label>(page, "label_SrcBitRate").Text);
+        }
+    }
 }

@@ -20,8 +20,14 @@ public class PagesTests : IDisposable
     {
         UniControl.Init();
         form.Show();
-        camera = CameraBase.CreateCamera(Array.Find(UniControl.GetCameras(), c => c.SerialNumber == 10001));
-        camera.SetAcquiring(false);
+        camera = Open(10001);
+    }
+
+    private static CameraBase Open(uint serial)
+    {
+        CameraBase opened = CameraBase.CreateCamera(Array.Find(UniControl.GetCameras(), c => c.SerialNumber == serial));
+        opened.SetAcquiring(false);
+        return opened;
     }
 
     public void Dispose()
@@ -65,12 +71,13 @@ public class PagesTests : IDisposable
         }
     }
 
-    private void GrabOneFrame()
+    private static void GrabOneFrame(CameraBase camera)
     {
         camera.StartGrab(1);
         for (DateTime end = DateTime.Now.AddSeconds(10); camera.GetAcquisitionState() != CaptureMode.Off && DateTime.Now < end; )
             Application.DoEvents();
         Assert.Equal(CaptureMode.Off, camera.GetAcquisitionState());
+        Application.DoEvents();
         camera.ClearImageBuffer();
     }
 
@@ -174,7 +181,7 @@ public class PagesTests : IDisposable
                 Field<Button>(page, "loadCsvButton").PerformClick();
                 Assert.Equal(1, camera.GetGrabSettings().GetLutColumnIndex());
 
-                GrabOneFrame();
+                GrabOneFrame(camera);
                 Assert.DoesNotContain(camera.GetImageBytes(), b => b != 0);
 
                 Field<RadioButton>(page, "radioOff").PerformClick();
@@ -267,6 +274,46 @@ public class PagesTests : IDisposable
             Assert.Equal(500u, camera.GetGrabSettings().GetTimeoutMs());
             // A period of 500 thousandths halves the 1 Gbit/s of a non-GigE camera.
             Assert.Equal(500f.ToString("F1"), Field<Label>(page, "label_SrcBitRate").Text);
+        }
+    }
+
+    [Fact]
+    public void InfoPageShowsTheCameraAndTheTransferStatisticsOfAGrab()
+    {
+        using (CameraBase gige = Open(10002))
+        using (CameraInfoForm page = Show(new CameraInfoForm(gige)))
+        {
+            Assert.Equal("SIM-G125C", Field<Label>(page, "modelValueLabel").Text);
+            Assert.Equal("10002", Field<Label>(page, "serialValueLabel").Text);
+
+            GrabOneFrame(gige);
+            Assert.NotEqual(0u, gige.GetLastImageSize());
+            Assert.Equal(gige.GetLastImageSize().ToString(ResourceStrings.DecodeString(-1422687513), System.Globalization.CultureInfo.InvariantCulture),
+                Field<Label>(page, "imageSizeValueLabel").Text);
+        }
+    }
+
+    [Fact]
+    public void ColourPageSetsBayerFilterPatternAndHueAndPreviewsTheCorrection()
+    {
+        using (CameraBase color = Open(10002))
+        {
+            // The page has no entry for the settings' default pattern (EBP_UNKNOWN); -1 is its "None".
+            color.GetGrabSettings().SetBayerPattern((enUniBayerPattern)(-1));
+            using (ColorCorrectionPanel2 page = Show(new ColorCorrectionPanel2(color)))
+            {
+                Field<ComboBox>(page, "comboBoxBayerFilter").SelectedIndex = 1;
+                Assert.Equal(BufferMode.E_DBM_2X2, color.GetGrabSettings().GetBufferMode());
+                Field<ComboBox>(page, "comboBoxBayerPattern").SelectedIndex = 1;
+                Assert.Equal((enUniBayerPattern)0, color.GetGrabSettings().GetBayerPattern());
+
+                PictureBox corrected = Field<PictureBox>(page, "pictureBoxCorrected");
+                Image gray = corrected.Image;
+                HueFeatureControl hue = Field<HueFeatureControl>(page, "hueControl");
+                FeatureControlTests.Click(FeatureControlTests.Find<CheckBox>(hue).Single(box => box.Text == "Use custom setting"));
+                Assert.Equal(enUniFeatureState.FS_Readable, color.GetCamera().GetFeatureStatus(enUniFeature.FID_HueIsSupported));
+                Assert.NotSame(gray, corrected.Image);
+            }
         }
     }
 }

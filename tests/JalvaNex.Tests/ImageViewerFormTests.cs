@@ -43,11 +43,18 @@ public class ImageViewerFormTests : IDisposable
         form = new ImageViewerForm(camera);
         form.Show();
         Application.DoEvents();
+        // A message box no test expects is cancelled, so the test fails instead of waiting.
+        OnDialog(f => f.GetType().Name == "MessageBoxForm", f => f.DialogResult = DialogResult.Cancel);
     }
 
     private T Item<T>(string name)
     {
-        return (T)typeof(ImageViewerForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        return Item<T>(form, name);
+    }
+
+    private static T Item<T>(Form owner, string name)
+    {
+        return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
     }
 
     private void Click(string name)
@@ -227,7 +234,7 @@ public class ImageViewerFormTests : IDisposable
         Grab("singleImageToolStripButton");
         // The first frame shows the image unscaled in the centre.
         Assert.True(Item<ToolStripMenuItem>("fileMenuViewModeCenterMenuEntry").Checked);
-        Assert.Equal(new Size(640, 480), Item<PictureBox>("pictureBox").Size);
+        Assert.Equal(PictureBoxSizeMode.CenterImage, Item<PictureBox>("pictureBox").SizeMode);
 
         Click("fileMenuViewModeStretchMenuEntry");
         Assert.Equal(PictureBoxSizeMode.StretchImage, Item<PictureBox>("pictureBox").SizeMode);
@@ -276,6 +283,34 @@ public class ImageViewerFormTests : IDisposable
         form.Show();
         Application.DoEvents();
         Assert.Single(Application.OpenForms.OfType<DrawingForm>());
+    }
+
+    [Fact]
+    public void CameraSettingsAreSavedToAFileAndLoadedBack()
+    {
+        string file = TempFile(".xml");
+        try
+        {
+            Open(10001);
+            uint exposure = camera.GetCamera().GetFeatureValue(enUniFeature.uniExposure);
+            OnDialog(f => f is DeviceSelectionDialog, f =>
+            {
+                Item<TextBox>(f, "fileTextBox").Text = file;
+                Item<Button>(f, "okButton").PerformClick();
+            });
+            Click("saveSettingsToolStripButton");
+            Assert.True(File.Exists(file));
+
+            camera.GetCamera().SetFeatureValue(enUniFeature.uniExposure, exposure + 100);
+            OnDialog(f => f is DeviceSelectionDialog, f => Item<Button>(f, "okButton").PerformClick());
+            Click("loadSettingsToolStripButton");
+            Assert.Equal(exposure, camera.GetCamera().GetFeatureValue(enUniFeature.uniExposure));
+            Assert.Equal(file, camera.GetSettingsFilePath());
+        }
+        finally
+        {
+            File.Delete(file);
+        }
     }
 
     [Fact]

@@ -183,6 +183,8 @@ public class ImageViewerFormTests : IDisposable
         }
         finally
         {
+            // The simulated camera keeps its mode: the other tests expect Mono8.
+            camera.StartFreeGrab(new FreeMode(0, enUniColorCode.enUCC_Mono8, 640, 480), new Rectangle(0, 0, 640, 480));
             File.Delete(file);
         }
     }
@@ -271,8 +273,13 @@ public class ImageViewerFormTests : IDisposable
     {
         Open(10001);
         Click("drawingFormMenuItem");
-        Assert.Single(Application.OpenForms.OfType<DrawingForm>());
+        DrawingForm histogram = Application.OpenForms.OfType<DrawingForm>().Single();
         Assert.False(Item<ToolStripMenuItem>("drawingFormMenuItem").Enabled);
+        // Each frame's histogram goes to the window: one series of 256 bins for a Mono8 frame.
+        Grab("singleImageToolStripButton");
+        Histogram series = histogram.GetDrawingCanvas().GetSeries().Single();
+        Assert.Equal(256u, series.GetBinCount());
+        Assert.True(series.GetPeakCount() > 0);
 
         // Closing the image window closes the histogram and remembers it was open.
         form.Close();

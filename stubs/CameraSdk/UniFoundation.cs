@@ -61,7 +61,8 @@ namespace AlliedVisionTech.UniFoundationNet
         GBRG_GreenBlueRow_RedGreenRow,
         GRBG_RedGreenRow_GreenBlueRow,
         BGGR_BlueGreenRow_GreenRedRow,
-        EBP_UNKNOWN
+        // The settings' unset pattern; the colour page reads it as -1, its "None".
+        EBP_UNKNOWN = -1
     }
 
     /// <summary>The bus a camera sits on; names that stand for one bus share its value.</summary>

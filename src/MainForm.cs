@@ -123,7 +123,7 @@ public sealed class MainForm : Form
         InitializeComponent();
 
         // initialize UniControl
-        UniControl.Init();
+        AlliedVisionTech.UniControlNet.UniControl.Init();
 
         // Without a registry base key, `_settings` keeps its defaults, such as a maximum log
         // length of 1048576 characters.
@@ -171,7 +171,7 @@ public sealed class MainForm : Form
         {
             // If turning on detection of externally controlled cameras fails, the service menu
             // entry is disabled instead of aborting startup.
-            UniControl.DetectExternallyControlledCameras = true;
+            AlliedVisionTech.UniControlNet.UniControl.DetectExternallyControlledCameras = true;
         }
         catch (UniControlException)
         {
@@ -182,7 +182,7 @@ public sealed class MainForm : Form
         this.treeView.Nodes.Add("(no camera detected)");
      
         // attach to hot-plugging events
-        UniControl.OnNodeListChanged += new UniControl.OnNodelistChangeHandler(this.UniCamLiteNodeChange);
+        AlliedVisionTech.UniControlNet.UniControl.OnNodeListChanged += new AlliedVisionTech.UniControlNet.UniControl.OnNodelistChangeHandler(this.UniCamLiteNodeChange);
 
         this.treeView.ExpandAll();
         UpdateUserInterface();
@@ -231,7 +231,7 @@ public sealed class MainForm : Form
         }
 
         // release UniControl
-        UniControl.Release();
+        AlliedVisionTech.UniControlNet.UniControl.Release();
         
         base.Dispose(disposing);
     }
@@ -276,11 +276,11 @@ public sealed class MainForm : Form
                 // vanishes while the dialog is modal. `_editIPId` records which camera that is.
                 _editIP = new IpConfigDialog();
                 _editIPId = camInfo.GetSerialNumber();
-                _editIP.SetConfiguration(UniControl.GetIPConfiguration(camInfo.GetSerialNumber()));
+                _editIP.SetConfiguration(AlliedVisionTech.UniControlNet.UniControl.GetIPConfiguration(camInfo.GetSerialNumber()));
                 _editIP.SetTitlePrefix(selectedNode.Text);
                 if (_editIP.ShowDialog() == DialogResult.OK)
                 {
-                    UniControl.SetIPConfiguration(camInfo.GetSerialNumber(), _editIP.GetConfiguration());
+                    AlliedVisionTech.UniControlNet.UniControl.SetIPConfiguration(camInfo.GetSerialNumber(), _editIP.GetConfiguration());
                 }
             }
             catch (UniControlException ex)
@@ -307,8 +307,8 @@ public sealed class MainForm : Form
     // detect/stop detecting externally controlled cameras
     private void MenuItemServiceActivateExternalControlClick(object sender, EventArgs e)
     {
-        bool state = !UniControl.DetectExternallyControlledCameras;
-        UniControl.DetectExternallyControlledCameras = state;
+        bool state = !AlliedVisionTech.UniControlNet.UniControl.DetectExternallyControlledCameras;
+        AlliedVisionTech.UniControlNet.UniControl.DetectExternallyControlledCameras = state;
         WriteLog(DateTime.Now,
             "Waiting for Remote Control Interface or Remote Control Client to " +
             (state ? "connect" : "disconnect") + "...");
@@ -444,7 +444,7 @@ public sealed class MainForm : Form
         // and return.
         if (InvokeRequired)
         {
-            BeginInvoke(new UniControl.OnNodelistChangeHandler(UniCamLiteNodeChange));
+            BeginInvoke(new AlliedVisionTech.UniControlNet.UniControl.OnNodelistChangeHandler(UniCamLiteNodeChange));
             return;
         }
 
@@ -458,8 +458,8 @@ public sealed class MainForm : Form
                 treeView.Nodes.RemoveAt(0);
             }
 
-            UniControl.ListAllCameras = true;
-            UniCamera[] cameras = UniControl.GetCameras();
+            AlliedVisionTech.UniControlNet.UniControl.ListAllCameras = true;
+            UniCamera[] cameras = AlliedVisionTech.UniControlNet.UniControl.GetCameras();
             if (cameras == null)
             {
                 // A null camera list is treated as empty, so every shown camera gets marked as
@@ -500,7 +500,7 @@ public sealed class MainForm : Form
                             // Reading the IP configuration can fail for an unreachable Ethernet
                             // camera. Such a camera is dropped from this pass; for a reachable one
                             // the error propagates to the per-camera catch below.
-                            IPConfigurationInfo ipConfig = UniControl.GetIPConfiguration(cameras[i].SerialNumber);
+                            IPConfigurationInfo ipConfig = AlliedVisionTech.UniControlNet.UniControl.GetIPConfiguration(cameras[i].SerialNumber);
                             ipAddress = ipConfig.IpAddress.ToString();
 
                             // camera must not use an address of this host
@@ -1288,7 +1288,7 @@ public sealed class MainForm : Form
         try
         {
             // set menu item
-            menuItemServiceExternalControl.Checked = UniControl.DetectExternallyControlledCameras;
+            menuItemServiceExternalControl.Checked = AlliedVisionTech.UniControlNet.UniControl.DetectExternallyControlledCameras;
             menuItemServiceExternalControl.Enabled = true;
         }
         catch (UniControlException)

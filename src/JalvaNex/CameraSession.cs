@@ -617,7 +617,7 @@ namespace JalvaNex
         {
             UniCamera camera = null;
 
-            UniCamera[] camList = UniControl.GetCameras();
+            UniCamera[] camList = AlliedVisionTech.UniControlNet.UniControl.GetCameras();
 
             foreach (UniCamera cam in camList)
             {

@@ -94,7 +94,7 @@ public class RemoteControlTests
         return frame.ToArray();
     }
 
-    private static Socket Connect()
+    internal static Socket Connect()
     {
         for (int attempt = 0; ; attempt++)
         {
@@ -112,7 +112,7 @@ public class RemoteControlTests
         }
     }
 
-    private static BinaryReader ReadFrame(Stream stream, ref int heartbeats)
+    internal static BinaryReader ReadFrame(Stream stream, ref int heartbeats)
     {
         while (true)
         {
@@ -135,7 +135,7 @@ public class RemoteControlTests
         return bytes;
     }
 
-    private static void WriteFrame(Stream stream, IMessage message)
+    internal static void WriteFrame(Stream stream, IMessage message)
     {
         MemoryStream body = new MemoryStream();
         message.Serialize(new BinaryWriter(body));

@@ -200,9 +200,16 @@ public class MainFormTests : IClassFixture<MainWindow>
         Assert.Equal(Color.LawnGreen, w.Node(10005).BackColor);
         Assert.Contains("Camera SIM-NEW", w.Log);
 
+        // Opened, then unplugged: its form stays, with nothing left to work.
+        w.Select(10005);
+        w.Click("menuItemFileOpenSDK");
         w.WriteCameras(w.Cameras);
         w.WaitFor(() => w.Node(10005).BackColor == Color.Red);
         Assert.Contains("disappeared", w.Log);
+        ImageViewerForm viewer = w.OpenForms().OfType<ImageViewerForm>().Single();
+        w.WaitFor(() => viewer.Controls.Cast<Control>().All(c => !c.Enabled));
+        w.Ui(() => viewer.Close());
+        w.WaitFor(() => !w.IsOpen(10005));
         // Its timer, made short.
         w.Ui(() => ((System.Windows.Forms.Timer)w.Node(10005).Tag.GetType().GetMethod("GetBlinkTimer").Invoke(w.Node(10005).Tag, null)).Interval = 10);
         w.WaitFor(() => w.Node(10005) == null);
@@ -241,14 +248,20 @@ public class MainFormTests : IClassFixture<MainWindow>
         w.Select(10001);
         w.Ui(() => Raise(tree, "OnDoubleClick", EventArgs.Empty));
         Assert.True(w.IsOpen(10001));
-        Assert.Contains(w.OpenForms(), f => f is ImageViewerForm && f.Visible);
+        ImageViewerForm viewer = w.OpenForms().OfType<ImageViewerForm>().Single();
+        Assert.True(viewer.Visible);
+        // The image form's settings button brings up the settings form.
+        w.Ui(() => MainWindow.Private<ToolStripButton>(viewer, "SettingsToolStripButton").PerformClick());
+        Assert.True(w.OpenForms().OfType<ImageSettingsForm>().Single().Visible);
 
         w.Ui(() => Raise(tree, "OnKeyPress", new KeyPressEventArgs('\r')));
         w.WaitFor(() => !w.IsOpen(10001));
         Assert.DoesNotContain(w.OpenForms(), f => f is ImageViewerForm || f is ImageSettingsForm);
 
+        // Both forms come back, as they were when the camera closed.
         w.Click("menuItemFileOpenSDK");
         Assert.True(w.IsOpen(10001));
+        Assert.True(w.OpenForms().OfType<ImageSettingsForm>().Single().Visible);
         w.Click("contextMenuItemFileCloseSDK");
         w.WaitFor(() => !w.IsOpen(10001));
 

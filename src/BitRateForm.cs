@@ -36,7 +36,9 @@ internal sealed partial class BitRateForm : StatusFormBase
         // Free-mode updates overwrite the frame period control and recompute the labels; the other
         // parameters are ignored here.
         camera.AddFreeModeHandler(new CameraBase.FreeModeHandler((enUniColorCode colorCode, uint bytesPerFrame, uint width, uint height, uint offsetX, uint offsetY, uint rowInc, uint framePeriod) => {
-            upDown_FramePeriod.SetValue((int)framePeriod);
+            // The camera hands on its bytes per packet: the frame period is their share of the
+            // packet the bit rate allows, in thousandths, as FreeRunCamera computes it.
+            upDown_FramePeriod.SetValue((int)(framePeriod / (float)FreeRunCamera.BitRateDivisors[(int)camera.GetCamera().DataBitRate] * 1000f));
             UpdateDataRateLabels();
             return;
         }));

@@ -262,7 +262,7 @@ public class PagesTests : IDisposable
     }
 
     [Fact]
-    public void BitRatePageOpensWithTheDefaultBufferCountAndWritesBufferCountAndFramePeriod()
+    public void BitRatePageOpensWithTheDefaultBufferCountAndKeepsBufferCountAndFramePeriod()
     {
         using (BitRateForm page = Show(new BitRateForm(camera)))
         {
@@ -274,6 +274,10 @@ public class PagesTests : IDisposable
             Assert.Equal(500u, camera.GetGrabSettings().GetTimeoutMs());
             // A period of 500 thousandths halves the 1 Gbit/s of a non-GigE camera.
             Assert.Equal(500f.ToString("F1"), Field<Label>(page, "label_SrcBitRate").Text);
+
+            // A grab hands on the camera's 1152 bytes a packet: 281 thousandths of S400's 4096.
+            GrabOneFrame(camera);
+            Assert.Equal(281, Field<TrackBarEditor>(page, "upDown_FramePeriod").GetValue());
         }
     }
 

@@ -32,11 +32,13 @@ internal sealed partial class BitRateForm : StatusFormBase
             cb_BitRate.Enabled = false;
         }
         ccs_UniCamSelection.SetCamera(camera.GetCamera());
-        ReinitPanel(StatusChangeReason.PANEL_NONE);
+        OnStatusChanged(StatusChangeReason.PANEL_NONE);
         // Free-mode updates overwrite the frame period control and recompute the labels; the other
         // parameters are ignored here.
         camera.AddFreeModeHandler(new CameraBase.FreeModeHandler((enUniColorCode colorCode, uint bytesPerFrame, uint width, uint height, uint offsetX, uint offsetY, uint rowInc, uint framePeriod) => {
-            upDown_FramePeriod.SetValue((int)framePeriod);
+            // The camera hands on its bytes per packet: the frame period is their share of the
+            // packet the bit rate allows, in thousandths, as FreeRunCamera computes it.
+            upDown_FramePeriod.SetValue((int)(framePeriod / (float)FreeRunCamera.BitRateDivisors[(int)camera.GetCamera().DataBitRate] * 1000f));
             UpdateDataRateLabels();
             return;
         }));
@@ -44,9 +46,9 @@ internal sealed partial class BitRateForm : StatusFormBase
     }
 
 
-    protected override void ReinitPanel(StatusChangeReason reason)
+    protected override void OnStatusChanged(StatusChangeReason reason)
     {
-        base.ReinitPanel(reason);
+        base.OnStatusChanged(reason);
         // A trigger-only change leaves the editable values alone, so edits in progress are not
         // overwritten.
         if (reason != StatusChangeReason.PANEL_TRIGGER)

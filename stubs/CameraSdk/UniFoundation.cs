@@ -54,14 +54,15 @@ namespace AlliedVisionTech.UniFoundationNet
         enUEN_MSB = 1
     }
 
+    /// <summary>The colour filter's layout; -1, no pattern, and the rest in the colour page's list order.</summary>
     public enum enUniBayerPattern
     {
-        UNDEFINED = 0,
-        RGGB_GreenRedRow_BlueGreenRow,
-        GBRG_GreenBlueRow_RedGreenRow,
-        GRBG_RedGreenRow_GreenBlueRow,
-        BGGR_BlueGreenRow_GreenRedRow,
-        EBP_UNKNOWN
+        UNDEFINED = -1,
+        EBP_UNKNOWN = -1,
+        RGGB_GreenRedRow_BlueGreenRow = 0,
+        GRBG_RedGreenRow_GreenBlueRow = 1,
+        GBRG_GreenBlueRow_RedGreenRow = 2,
+        BGGR_BlueGreenRow_GreenRedRow = 3
     }
 
     /// <summary>The bus a camera sits on; names that stand for one bus share its value.</summary>

@@ -302,8 +302,6 @@ public class PagesTests : IDisposable
     {
         using (CameraBase color = Open(10002))
         {
-            // The page has no entry for the settings' default pattern (EBP_UNKNOWN); -1 is its "None".
-            color.GetGrabSettings().SetBayerPattern((enUniBayerPattern)(-1));
             color.GetCamera().SetFeatureStatus(enUniFeature.FID_HueIsSupported, enUniFeatureState.FS_Writable);
             color.GetCamera().SetFeatureStatus(enUniFeature.FID_HueMat, enUniFeatureState.FS_Writable);
             using (ColorCorrectionPanel2 page = Show(new ColorCorrectionPanel2(color)))

@@ -35,13 +35,13 @@ uint32_t uit_packed12_to16(uint8_t *dst, const uint8_t *src, uint32_t count, uin
 
 /* Bayer demosaicing of one byte a pixel into B, G, R bytes: each pixel takes the red, the mean
    green and the blue of the 2x2 cell it starts (the last row and column use the cell before).
-   The pattern is the SDK stand-in's enUniBayerPattern: 1 RGGB, 2 GBRG, 3 GRBG, 4 BGGR. */
+   The pattern is the SDK stand-in's enUniBayerPattern: 0 RGGB, 1 GRBG, 2 GBRG, 3 BGGR. */
 EXPORT uint32_t uit_raw8_to_bgr(uint8_t *dst, const uint8_t *src, uint32_t width, uint32_t height,
                                 uint32_t pattern) __asm__("\"UIT_Raw 8To BGR\"");
 uint32_t uit_raw8_to_bgr(uint8_t *dst, const uint8_t *src, uint32_t width, uint32_t height,
                          uint32_t pattern)
 {
-    unsigned rx = (pattern == 3 || pattern == 4), ry = (pattern == 2 || pattern == 4);
+    unsigned rx = (pattern == 1 || pattern == 3), ry = (pattern == 2 || pattern == 3);
     if (width < 2 || height < 2)
         return 1;
     for (uint32_t y = 0; y < height; y++) {

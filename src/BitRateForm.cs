@@ -56,13 +56,13 @@ internal sealed partial class BitRateForm : StatusFormBase
             ctrl_FramePeriod.SetValue((int)camera.GetGrabSettings().GetBufferCount());
             // A stored frame period below the control minimum is clamped to that minimum before it
             // is shown.
-            if (camera.GetGrabSettings().GetTimeoutMs() < upDown_FramePeriod.GetMinimum())
+            if (camera.GetGrabSettings().GetFramePeriod() < upDown_FramePeriod.GetMinimum())
             {
                 upDown_FramePeriod.SetValue(upDown_FramePeriod.GetMinimum());
             }
             else
             {
-                upDown_FramePeriod.SetValue((int)camera.GetGrabSettings().GetTimeoutMs());
+                upDown_FramePeriod.SetValue((int)camera.GetGrabSettings().GetFramePeriod());
             }
             if (camera.GetInterfaceType() == enUniInterfaceType.InterfaceType_GigE)
             {
@@ -86,7 +86,7 @@ internal sealed partial class BitRateForm : StatusFormBase
 
     private void FramePeriodEdit_ValueChanged(object sender, int value)
     {
-        camera.GetGrabSettings().SetTimeoutMs((uint)upDown_FramePeriod.GetValue());
+        camera.GetGrabSettings().SetFramePeriod((uint)upDown_FramePeriod.GetValue());
         UpdateDataRateLabels();
     }
 

@@ -45,7 +45,7 @@ internal sealed class FreeRunCamera : CameraBase {
         }
         // The frame time is computed only after any mode preparation, so it reflects the mode that
         // is actually active.
-        grabSettings.SetTimeoutMs(CalculateFrameTime());
+        grabSettings.SetFrameTime(CalculateFrameTime());
         Trace.WriteLine(ResourceStrings.DecodeString(-1422666859) + GetDisplayName() + ResourceStrings.DecodeString(-1422666823));
     }
 

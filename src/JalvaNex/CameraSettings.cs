@@ -34,6 +34,10 @@ namespace JalvaNex
         /// The number of frames of a multi grab; 2 is the least the pin settings page allows.
         /// </summary>
         private uint mLineCount = 2;
+        /// <summary>
+        /// The frame period the free-run camera computes and the bit-rate page edits.
+        /// </summary>
+        private uint mFramePeriod;
 
         internal CameraSettings()
         { 
@@ -144,6 +148,19 @@ namespace JalvaNex
         internal void SetLutColumnIndex(int value)
         {
             mLutColumnIndex = value;
+        }
+
+        public uint GetFramePeriod()
+        {
+            return mFramePeriod;
+        }
+        internal void SetFramePeriod(uint value)
+        {
+            mFramePeriod = value;
+        }
+        internal void SetFrameTime(uint value)
+        {
+            mFramePeriod = value;
         }
 
         /// <summary>

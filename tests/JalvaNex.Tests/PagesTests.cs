@@ -271,7 +271,7 @@ public class PagesTests : IDisposable
             Assert.Equal(5u, camera.GetGrabSettings().GetBufferCount());
 
             Field<TrackBarEditor>(page, "upDown_FramePeriod").SetValue(500);
-            Assert.Equal(500u, camera.GetGrabSettings().GetTimeoutMs());
+            Assert.Equal(500u, camera.GetGrabSettings().GetFramePeriod());
             // A period of 500 thousandths halves the 1 Gbit/s of a non-GigE camera.
             Assert.Equal(500f.ToString("F1"), Field<Label>(page, "label_SrcBitRate").Text);
 
@@ -279,6 +279,9 @@ public class PagesTests : IDisposable
             GrabOneFrame(camera);
             Assert.Equal(281, Field<TrackBarEditor>(page, "upDown_FramePeriod").GetValue());
         }
+        // The page opens again after the grab with the frame period it kept.
+        using (BitRateForm page = Show(new BitRateForm(camera)))
+            Assert.Equal(281, Field<TrackBarEditor>(page, "upDown_FramePeriod").GetValue());
     }
 
     [Fact]

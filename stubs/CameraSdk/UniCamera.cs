@@ -635,10 +635,9 @@ namespace AlliedVisionTech.UniControlNet
         /// <summary>Bytes per packet all grabbing cameras on this bus use.</summary>
         public uint CurrentBusLoad { get { CheckOpen(); return BusLoad(true); } }
 
+        /// <summary>Bytes a packet at the data bit rate, which the program also reads on Ethernet.</summary>
         private uint BusCapacity()
         {
-            if (record.Interface == enUniInterfaceType.Ethernet)
-                return 9000u;
             return 1024u << (int)dataBitRate;
         }
 

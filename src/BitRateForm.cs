@@ -36,7 +36,9 @@ internal sealed partial class BitRateForm : StatusFormBase
         // Free-mode updates overwrite the frame period control and recompute the labels; the other
         // parameters are ignored here.
         camera.AddFreeModeHandler(new CameraBase.FreeModeHandler((enUniColorCode colorCode, uint bytesPerFrame, uint width, uint height, uint offsetX, uint offsetY, uint rowInc, uint framePeriod) => {
-            upDown_FramePeriod.SetValue((int)framePeriod);
+            // The camera hands on its bytes per packet: the frame period is their share of the
+            // packet the bit rate allows, in thousandths, as FreeRunCamera computes it.
+            upDown_FramePeriod.SetValue((int)(framePeriod / (float)FreeRunCamera.BitRateDivisors[(int)camera.GetCamera().DataBitRate] * 1000f));
             UpdateDataRateLabels();
             return;
         }));
@@ -54,13 +56,13 @@ internal sealed partial class BitRateForm : StatusFormBase
             ctrl_FramePeriod.SetValue((int)camera.GetGrabSettings().GetBufferCount());
             // A stored frame period below the control minimum is clamped to that minimum before it
             // is shown.
-            if (camera.GetGrabSettings().GetTimeoutMs() < upDown_FramePeriod.GetMinimum())
+            if (camera.GetGrabSettings().GetFramePeriod() < upDown_FramePeriod.GetMinimum())
             {
                 upDown_FramePeriod.SetValue(upDown_FramePeriod.GetMinimum());
             }
             else
             {
-                upDown_FramePeriod.SetValue((int)camera.GetGrabSettings().GetTimeoutMs());
+                upDown_FramePeriod.SetValue((int)camera.GetGrabSettings().GetFramePeriod());
             }
             if (camera.GetInterfaceType() == enUniInterfaceType.InterfaceType_GigE)
             {
@@ -84,7 +86,7 @@ internal sealed partial class BitRateForm : StatusFormBase
 
     private void FramePeriodEdit_ValueChanged(object sender, int value)
     {
-        camera.GetGrabSettings().SetTimeoutMs((uint)upDown_FramePeriod.GetValue());
+        camera.GetGrabSettings().SetFramePeriod((uint)upDown_FramePeriod.GetValue());
         UpdateDataRateLabels();
     }
 

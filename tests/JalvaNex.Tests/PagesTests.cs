@@ -262,7 +262,7 @@ public class PagesTests : IDisposable
     }
 
     [Fact]
-    public void BitRatePageOpensWithTheDefaultBufferCountAndWritesBufferCountAndFramePeriod()
+    public void BitRatePageOpensWithTheDefaultBufferCountAndKeepsBufferCountAndFramePeriod()
     {
         using (BitRateForm page = Show(new BitRateForm(camera)))
         {
@@ -271,10 +271,17 @@ public class PagesTests : IDisposable
             Assert.Equal(5u, camera.GetGrabSettings().GetBufferCount());
 
             Field<TrackBarEditor>(page, "upDown_FramePeriod").SetValue(500);
-            Assert.Equal(500u, camera.GetGrabSettings().GetTimeoutMs());
+            Assert.Equal(500u, camera.GetGrabSettings().GetFramePeriod());
             // A period of 500 thousandths halves the 1 Gbit/s of a non-GigE camera.
             Assert.Equal(500f.ToString("F1"), Field<Label>(page, "label_SrcBitRate").Text);
+
+            // A grab hands on the camera's 1152 bytes a packet: 281 thousandths of S400's 4096.
+            GrabOneFrame(camera);
+            Assert.Equal(281, Field<TrackBarEditor>(page, "upDown_FramePeriod").GetValue());
         }
+        // The page opens again after the grab with the frame period it kept.
+        using (BitRateForm page = Show(new BitRateForm(camera)))
+            Assert.Equal(281, Field<TrackBarEditor>(page, "upDown_FramePeriod").GetValue());
     }
 
     [Fact]
@@ -298,8 +305,6 @@ public class PagesTests : IDisposable
     {
         using (CameraBase color = Open(10002))
         {
-            // The page has no entry for the settings' default pattern (EBP_UNKNOWN); -1 is its "None".
-            color.GetGrabSettings().SetBayerPattern((enUniBayerPattern)(-1));
             color.GetCamera().SetFeatureStatus(enUniFeature.FID_HueIsSupported, enUniFeatureState.FS_Writable);
             color.GetCamera().SetFeatureStatus(enUniFeature.FID_HueMat, enUniFeatureState.FS_Writable);
             using (ColorCorrectionPanel2 page = Show(new ColorCorrectionPanel2(color)))

@@ -559,7 +559,7 @@ sealed class FormSetController : IDisposable
 
             bool found = false;
 
-            UniCamera[] cams = AlliedVisionTech.UniControlNet.UniControl.GetCameras();
+            UniCamera[] cams = UniControl.GetCameras();
 
             foreach (UniCamera cam in cams)
             {

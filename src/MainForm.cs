@@ -123,7 +123,7 @@ public sealed class MainForm : Form
         InitializeComponent();
 
         // initialize UniControl
-        AlliedVisionTech.UniControlNet.UniControl.Init();
+        UniControl.Init();
 
         // Without a registry base key, `_settings` keeps its defaults, such as a maximum log
         // length of 1048576 characters.
@@ -171,7 +171,7 @@ public sealed class MainForm : Form
         {
             // If turning on detection of externally controlled cameras fails, the service menu
             // entry is disabled instead of aborting startup.
-            AlliedVisionTech.UniControlNet.UniControl.DetectExternallyControlledCameras = true;
+            UniControl.DetectExternallyControlledCameras = true;
         }
         catch (UniControlException)
         {
@@ -182,7 +182,7 @@ public sealed class MainForm : Form
         this.treeView.Nodes.Add("(no camera detected)");
      
         // attach to hot-plugging events
-        AlliedVisionTech.UniControlNet.UniControl.OnNodeListChanged += new AlliedVisionTech.UniControlNet.UniControl.OnNodelistChangeHandler(this.UniCamLiteNodeChange);
+        UniControl.OnNodeListChanged += new UniControl.OnNodelistChangeHandler(this.UniCamLiteNodeChange);
 
         this.treeView.ExpandAll();
         UpdateUserInterface();
@@ -231,7 +231,7 @@ public sealed class MainForm : Form
         }
 
         // release UniControl
-        AlliedVisionTech.UniControlNet.UniControl.Release();
+        UniControl.Release();
         
         base.Dispose(disposing);
     }
@@ -276,11 +276,11 @@ public sealed class MainForm : Form
                 // vanishes while the dialog is modal. `_editIPId` records which camera that is.
                 _editIP = new IpConfigDialog();
                 _editIPId = camInfo.GetSerialNumber();
-                _editIP.SetConfiguration(AlliedVisionTech.UniControlNet.UniControl.GetIPConfiguration(camInfo.GetSerialNumber()));
+                _editIP.SetConfiguration(UniControl.GetIPConfiguration(camInfo.GetSerialNumber()));
                 _editIP.SetTitlePrefix(selectedNode.Text);
                 if (_editIP.ShowDialog() == DialogResult.OK)
                 {
-                    AlliedVisionTech.UniControlNet.UniControl.SetIPConfiguration(camInfo.GetSerialNumber(), _editIP.GetConfiguration());
+                    UniControl.SetIPConfiguration(camInfo.GetSerialNumber(), _editIP.GetConfiguration());
                 }
             }
             catch (UniControlException ex)
@@ -307,8 +307,8 @@ public sealed class MainForm : Form
     // detect/stop detecting externally controlled cameras
     private void MenuItemServiceActivateExternalControlClick(object sender, EventArgs e)
     {
-        bool state = !AlliedVisionTech.UniControlNet.UniControl.DetectExternallyControlledCameras;
-        AlliedVisionTech.UniControlNet.UniControl.DetectExternallyControlledCameras = state;
+        bool state = !UniControl.DetectExternallyControlledCameras;
+        UniControl.DetectExternallyControlledCameras = state;
         WriteLog(DateTime.Now,
             "Waiting for Remote Control Interface or Remote Control Client to " +
             (state ? "connect" : "disconnect") + "...");
@@ -444,7 +444,7 @@ public sealed class MainForm : Form
         // and return.
         if (InvokeRequired)
         {
-            BeginInvoke(new AlliedVisionTech.UniControlNet.UniControl.OnNodelistChangeHandler(UniCamLiteNodeChange));
+            BeginInvoke(new UniControl.OnNodelistChangeHandler(UniCamLiteNodeChange));
             return;
         }
 
@@ -458,8 +458,8 @@ public sealed class MainForm : Form
                 treeView.Nodes.RemoveAt(0);
             }
 
-            AlliedVisionTech.UniControlNet.UniControl.ListAllCameras = true;
-            UniCamera[] cameras = AlliedVisionTech.UniControlNet.UniControl.GetCameras();
+            UniControl.ListAllCameras = true;
+            UniCamera[] cameras = UniControl.GetCameras();
             if (cameras == null)
             {
                 // A null camera list is treated as empty, so every shown camera gets marked as
@@ -500,7 +500,7 @@ public sealed class MainForm : Form
                             // Reading the IP configuration can fail for an unreachable Ethernet
                             // camera. Such a camera is dropped from this pass; for a reachable one
                             // the error propagates to the per-camera catch below.
-                            IPConfigurationInfo ipConfig = AlliedVisionTech.UniControlNet.UniControl.GetIPConfiguration(cameras[i].SerialNumber);
+                            IPConfigurationInfo ipConfig = UniControl.GetIPConfiguration(cameras[i].SerialNumber);
                             ipAddress = ipConfig.IpAddress.ToString();
 
                             // camera must not use an address of this host
@@ -1288,7 +1288,7 @@ public sealed class MainForm : Form
         try
         {
             // set menu item
-            menuItemServiceExternalControl.Checked = AlliedVisionTech.UniControlNet.UniControl.DetectExternallyControlledCameras;
+            menuItemServiceExternalControl.Checked = UniControl.DetectExternallyControlledCameras;
             menuItemServiceExternalControl.Enabled = true;
         }
         catch (UniControlException)

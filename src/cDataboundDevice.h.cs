@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.Windows.Forms;
-using UniControl.NET;
 
 public sealed class DrawingForm : System.Windows.Forms.Form
 {

@@ -617,7 +617,7 @@ namespace JalvaNex
         {
             UniCamera camera = null;
 
-            UniCamera[] camList = AlliedVisionTech.UniControlNet.UniControl.GetCameras();
+            UniCamera[] camList = UniControl.GetCameras();
 
             foreach (UniCamera cam in camList)
             {

@@ -65,17 +65,18 @@ namespace AlliedVisionTech.UniFoundationNet
         BGGR_BlueGreenRow_GreenRedRow = 3
     }
 
-    /// <summary>The bus a camera sits on; names that stand for one bus share its value.</summary>
+    /// <summary>The bus a camera sits on; names that stand for one bus share its value, which is
+    /// also the main window's tree image of that bus (FireWire 0, Ethernet 1).</summary>
     public enum enUniInterfaceType
     {
-        EIT_IIDC_1394 = 1,
-        FireWire = 1,
-        InterfaceDCam = 1,
-        Ethernet = 2,
-        INTERFACE_TYPE_GEV = 2,
-        InterfaceType_GigE = 2,
-        InterfaceType_FrameGrabber = 3,
-        Usb3Vision = 4
+        EIT_IIDC_1394 = 0,
+        FireWire = 0,
+        InterfaceDCam = 0,
+        Ethernet = 1,
+        INTERFACE_TYPE_GEV = 1,
+        InterfaceType_GigE = 1,
+        InterfaceType_FrameGrabber = 2,
+        Usb3Vision = 3
     }
     /// <summary>
     /// Camera features. 256 and up follow the bus standard's feature order (brightness 256, auto

@@ -323,4 +323,39 @@ public class PagesTests : IDisposable
             }
         }
     }
+
+    [Fact]
+    public void SettingsFormToolbarStartsAndStopsCaptureAndTheFormReopensOnItsLastTab()
+    {
+        TraceSink previous = CameraSession.GetTraceSink();
+        CameraSession.SetTraceSink(new TraceSink("JalvaNex.Tests", "settings-form-tests"));
+        try
+        {
+            // Created as FormSetController creates it for the camera.
+            using (ImageSettingsForm settings = Show(new ImageSettingsForm(camera)))
+            {
+                ToolStripButton continuous = Field<ToolStripButton>(settings, "_continuouslyButton");
+                continuous.PerformClick();
+                Assert.Equal(CaptureMode.Continuous, camera.GetAcquisitionState());
+                // The stop button, enabled only while a capture runs.
+                Field<ToolStripButton>(settings, "_saveImageButton").PerformClick();
+                Assert.Equal(CaptureMode.Off, camera.GetAcquisitionState());
+                continuous.PerformClick();
+                continuous.PerformClick();
+                Assert.Equal(CaptureMode.Off, camera.GetAcquisitionState());
+
+                FormTabSwitcher tabs = Field<FormTabSwitcher>(settings, "_tabControl");
+                FormTabSwitcherTests.Descendants(tabs).OfType<RadioButton>().Where(t => t.GetType().Name == "SwitcherTab").ElementAt(4).PerformClick();
+                Assert.Equal(4, tabs.SelectedIndex());
+                settings.Close();
+            }
+            using (ImageSettingsForm settings = Show(new ImageSettingsForm(camera)))
+                Assert.Equal(4, Field<FormTabSwitcher>(settings, "_tabControl").SelectedIndex());
+        }
+        finally
+        {
+            RegistryPaths.GetUserRoot().DeleteSubKeyTree(RegistryPaths.GetBaseKeyPath(), false);
+            CameraSession.SetTraceSink(previous);
+        }
+    }
 }

@@ -202,13 +202,11 @@ namespace AlliedVisionTech.UniControlNet
             string path = Environment.GetEnvironmentVariable("JALVANEX_CAMERAS");
             if (!string.IsNullOrEmpty(path))
                 return path;
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!string.IsNullOrEmpty(dir))
+            for (DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
             {
-                string candidate = Path.Combine(dir, Path.Combine("stubs", "cameras.txt"));
+                string candidate = Path.Combine(dir.FullName, Path.Combine("stubs", "cameras.txt"));
                 if (File.Exists(candidate))
                     return candidate;
-                dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
             }
             return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "cameras.txt");
         }

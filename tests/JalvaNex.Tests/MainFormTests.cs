@@ -22,7 +22,8 @@ public sealed class MainWindow : IDisposable
 {
     public static readonly Rectangle SavedBounds = new Rectangle(40, 30, 620, 470);
     public readonly string CameraFile = Path.GetTempFileName();
-    public readonly string Cameras = File.ReadAllText(UniControlCameraFile());
+    // tests/run names the simulated cameras file.
+    public readonly string Cameras = File.ReadAllText(Environment.GetEnvironmentVariable("JALVANEX_CAMERAS"));
     public readonly MainForm Form;
     private readonly string previousCameras = Environment.GetEnvironmentVariable("JALVANEX_CAMERAS");
     private readonly Thread thread;
@@ -49,13 +50,6 @@ public sealed class MainWindow : IDisposable
         for (int i = 0; i < 300 && ((Form = (MainForm)instance.GetValue(null)) == null || !Form.IsHandleCreated); i++)
             Thread.Sleep(50);
         WaitFor(() => Node(10001) != null);
-    }
-
-    private static string UniControlCameraFile()
-    {
-        for (string dir = AppDomain.CurrentDomain.BaseDirectory; ; dir = Path.GetDirectoryName(dir.TrimEnd('/')))
-            if (File.Exists(Path.Combine(dir, "stubs/cameras.txt")))
-                return Path.Combine(dir, "stubs/cameras.txt");
     }
 
     public void Dispose()

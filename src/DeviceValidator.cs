@@ -58,7 +58,7 @@ public static class DeviceValidator
 			case PacketType.Ack: return new AckPacket();
 			case PacketType.CustomSetting: return new CustomSettingItem();
 			case PacketType.Ping: return new PingPacket();
-			// PacketType.Status (StatusMessage) joins with CameraInfoForm.cs, the file that holds it.
+			case PacketType.Status: return new StatusMessage();
 			default: return null;
 		}
 	}

@@ -130,9 +130,9 @@ public class ImageViewerFormTests : IDisposable
         // Multi grabs as many frames as the grab settings' count, Single one.
         camera.GetGrabSettings().SetLineCount(3);
         Grab("multiImageToolStripButton");
-        Assert.Equal(3, camera.GetFrameCount());
+        WaitFor(() => camera.GetFrameCount() == 3);
         Grab("singleImageToolStripButton");
-        Assert.Equal(1, camera.GetFrameCount());
+        WaitFor(() => camera.GetFrameCount() == 1);
         Assert.True(Item<ToolStripButton>("liveImageToolStripButton").Enabled);
     }
 

@@ -79,6 +79,7 @@ public class RemoteControlTests
         Assert.Equal(0x100u, read.GetAddress());
         Assert.Equal(16u, read.GetCount());
 
+        Assert.IsType<StatusMessage>(DeviceValidator.Deserialize(Frame(PacketType.Status, 7)));
         Assert.Null(DeviceValidator.Deserialize(Frame(PacketType.Control, 7, 0)));
     }
 

@@ -894,6 +894,7 @@ public sealed class MainForm : Form
             if (treeView.SelectedNode == tvn)
             {
                 treeView.SelectedNode = null;
+                UpdateUserInterface();
             }
 
             tvn.BackColor = Color.Red;

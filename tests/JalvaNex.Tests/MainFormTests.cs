@@ -200,6 +200,9 @@ public class MainFormTests : IClassFixture<MainWindow>
         w.WriteCameras(w.Cameras);
         w.WaitFor(() => w.Node(10005).BackColor == Color.Red);
         Assert.Contains("disappeared", w.Log);
+        // Nothing is selected any more, so the close item is off and choosing it does nothing.
+        Assert.False(w.Ui(() => w.Field<ToolStripMenuItem>("menuItemFileCloseSDK").Enabled));
+        w.Click("menuItemFileCloseSDK");
         ImageViewerForm viewer = w.OpenForms().OfType<ImageViewerForm>().Single();
         w.WaitFor(() => viewer.Controls.Cast<Control>().All(c => !c.Enabled));
         w.Ui(() => viewer.Close());

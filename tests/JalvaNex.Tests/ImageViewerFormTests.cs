@@ -244,9 +244,30 @@ public class ImageViewerFormTests : IDisposable
         Assert.Equal(PictureBoxSizeMode.StretchImage, Item<PictureBox>("pictureBox").SizeMode);
         Assert.False(Item<ToolStripMenuItem>("fileMenuViewModeCenterMenuEntry").Checked);
 
+        // The window widened, the stretched picture is wider than the frame: the default cuts each
+        // pixel to its nearest source pixel, while Scale smooths.
+        form.Width += 10;
+        Application.DoEvents();
+        byte[] truncated = Painted();
         Click("pixelFormatScaleToolStripMenuItem");
         Assert.Equal(DrawMode.Scale, Item<DrawModePictureBox>("pictureBox").GetDrawMode());
         Assert.False(Item<ToolStripMenuItem>("pixelFormatMonoToolStripMenuItem").Checked);
+        Assert.NotEqual(truncated, Painted());
+        Click("pixelFormatMonoToolStripMenuItem");
+        Assert.Equal(truncated, Painted());
+    }
+
+    /// <summary>What the picture box paints, as bitmap file bytes.</summary>
+    private byte[] Painted()
+    {
+        PictureBox box = Item<PictureBox>("pictureBox");
+        using (Bitmap bitmap = new Bitmap(box.Width, box.Height))
+        using (MemoryStream file = new MemoryStream())
+        {
+            box.DrawToBitmap(bitmap, box.ClientRectangle);
+            bitmap.Save(file, System.Drawing.Imaging.ImageFormat.Bmp);
+            return file.ToArray();
+        }
     }
 
     [Fact]

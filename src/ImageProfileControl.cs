@@ -150,7 +150,11 @@ public sealed partial class ImageProfileControl : UserControl, IImageProfileView
     /// <param name="bitdepth">the image data bitdepth.</param>
     public void SetBuffer(Histogram[] imageBuffers, uint bitdepth)
     {
-        this.m_infos = imageBuffers;
+        if (this.m_infos != imageBuffers)
+        {
+            this.m_infos = imageBuffers;
+            UpdateHistogramTable();
+        }
         if (HasSeries())
         {
             // Cache the color transform for when we create the image data set.
@@ -519,7 +523,7 @@ public sealed partial class ImageProfileControl : UserControl, IImageProfileView
         // visibility follows the Statistics checkbox below.
         m_tableHistogram.Visible = true; // force the handle to be created
         // Row 0 holds the column headers and is kept. Every other row is removed and rebuilt for
-        // the current format.
+        // the current series.
         for (int row = 1; row < m_tableHistogram.RowCount; row++) // no need to remove the first row
         {
             for (int column = 0; column < m_tableHistogram.ColumnCount; column++)
@@ -535,22 +539,10 @@ public sealed partial class ImageProfileControl : UserControl, IImageProfileView
             m_tableHistogram.RowStyles.RemoveAt(m_tableHistogram.RowStyles.Count-1);
         }
 
-        // The row texts must equal the histogram labels, because UpdateHistogramCells finds each
-        // row by comparing the label text.
-        if (ImageHelper.RequiresColorChannels(this.m_format.ColorCode, m_colorCode))
-        {
-            AddRowHistogramTable("Red");
-            AddRowHistogramTable("Blue");
-            AddRowHistogramTable("Green");
-            if (ImageHelper.IsRgba8((this.m_format.ColorCode)))
-            {
-                AddRowHistogramTable("Luminance");
-            }
-        }
-        else
-        {
-            AddRowHistogramTable("Frame Intensity");
-        }
+        // One row per histogram, under its label: UpdateHistogramCells finds each row by that text.
+        if (this.m_infos != null)
+            foreach (Histogram info in this.m_infos)
+                AddRowHistogramTable(info.GetLabel());
 
         m_tableHistogram.Visible = m_checkBoxShowStats.Checked;
         m_tableHistogram.ResumeLayout(false);
@@ -619,8 +611,8 @@ public sealed partial class ImageProfileControl : UserControl, IImageProfileView
                 for (int rowNr = 1; rowNr < m_tableHistogram.RowCount; rowNr++)
                 {
                     Control label = m_tableHistogram.GetControlFromPosition(0, rowNr);
-                    // Rows are matched by text, so a histogram whose label has no row is not shown
-                    // in the table.
+                    // Rows are matched by text: UpdateHistogramTable wrote each histogram's label
+                    // into its row.
                     if (label.Text == buffer.GetLabel())
                     {
                         Control other = m_tableHistogram.GetControlFromPosition(1, rowNr);

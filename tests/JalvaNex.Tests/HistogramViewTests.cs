@@ -1,9 +1,13 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
+using AlliedVisionTech.UniControlNet;
 using AlliedVisionTech.UniFoundationNet;
 using AlliedVisionTech.UniTransformNet;
+using JalvaNex;
 using Xunit;
 
 /// <summary>The histogram window: series, statistics table, zoom and pan, rulers, Copy.</summary>
@@ -23,7 +27,6 @@ public class HistogramViewTests
 
         Histogram histogram = new Histogram();
         histogram.SetBinCount(1024);
-        histogram.SetLabel("Frame Intensity");
         histogram.Reset();
         foreach (uint sample in new uint[] { 10, 10, 20, 20 })
         {
@@ -61,52 +64,90 @@ public class HistogramViewTests
     }
 
     [Fact]
-    public void NewSeriesShowsTheWholeRangeAndTheStatisticsUnderTheirHeaders()
+    public void AGrabbedFrameShowsTheWholeRangeAndItsStatisticsUnderTheSeriesLabels()
     {
-        Form form;
-        ImageProfileControl view = Show(out form);
-        Assert.Equal(new PointF(0, 0), view.GetOrigin());
-        Assert.Equal(new SizeF(1023, 400), view.GetViewSize());
-
-        TableLayoutPanel table = (TableLayoutPanel)view.Controls.Find("m_tableHistogram", true)[0];
-        string[] cells = new string[5];
-        for (int column = 0; column < 5; column++)
-        {
-            cells[column] = table.GetControlFromPosition(column, 1).Text.Trim();
-        }
-        Assert.Equal(new[] { "Frame Intensity", "10", 15.0.ToString("f2"), 5.0.ToString("f2"), "20" }, cells);
-        Assert.Equal("Deviation", table.GetControlFromPosition(3, 0).Text);
-
-        // Copy puts a header and one tab-separated row a bin on the clipboard.
-        ((Button)view.Controls.Find("m_buttonCopy", true)[0]).PerformClick();
-        string[] rows = Clipboard.GetText().Split(new[] { "\r\n" }, StringSplitOptions.None);
-        Assert.Equal(1025, rows.Length);
-        Assert.Equal("X\tFrame Intensity", rows[0]);
-        Assert.Equal("10\t2", rows[11]);
-
-        // Save asks for the file in the options dialog and writes the same table with its choices.
+        // The image window on a simulated camera (10001: Mono8, 640 x 480) grabs one frame with
+        // its histogram window open.
+        TraceSink previousSink = CameraSession.GetTraceSink();
+        CameraSession.SetTraceSink(new TraceSink("JalvaNex.Tests", "histogram-tests"));
+        UniControl.Init();
+        CameraBase camera = CameraBase.CreateCamera(Array.Find(UniControl.GetCameras(), c => c.SerialNumber == 10001));
+        camera.SetAcquiring(false);
+        ImageViewerForm form = new ImageViewerForm(camera);
         string path = System.IO.Path.GetTempFileName();
-        object dialog = typeof(ImageProfileControl).GetField("m_saveFileDialog", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
-        dialog.GetType().GetMethod("SetFilePath").Invoke(dialog, new object[] { path });
-        Timer accept = new Timer();
-        accept.Interval = 50;
-        accept.Tick += delegate
+        try
         {
-            foreach (Form open in Application.OpenForms)
+            form.Show();
+            Application.DoEvents();
+            Func<string, object> field = name => typeof(ImageViewerForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            // Ctrl+H opens the histogram window.
+            typeof(Form).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { Message.Create(form.Handle, 0x100, (IntPtr)Keys.H, IntPtr.Zero), Keys.Control | Keys.H });
+            ImageProfileControl view = Application.OpenForms.OfType<DrawingForm>().Single().GetDrawingCanvas();
+            ((CheckBox)view.Controls.Find("m_checkBoxShowStats", true)[0]).Checked = true;
+            PictureBox picture = (PictureBox)field("pictureBox");
+            ((ToolStripItem)field("singleImageToolStripButton")).PerformClick();
+            for (DateTime end = DateTime.Now.AddSeconds(10); !view.HasSeries() && DateTime.Now < end; Thread.Sleep(10))
+                Application.DoEvents();
+            Assert.Equal(new PointF(0, 0), view.GetOrigin());
+            Assert.Equal(255f, view.GetViewSize().Width);
+
+            // One row a series, under its label, with the minimum, average, deviation and maximum of
+            // the frame's pixels.
+            Bitmap frame = (Bitmap)picture.Image;
+            int[] pixels = new int[frame.Width * frame.Height];
+            for (int i = 0; i < pixels.Length; i++)
+                pixels[i] = frame.GetPixel(i % frame.Width, i / frame.Width).R;
+            TableLayoutPanel table = (TableLayoutPanel)view.Controls.Find("m_tableHistogram", true)[0];
+            Histogram series = view.GetSeries().Single();
+            Assert.Equal(2, table.RowCount);
+            string[] cells = new string[5];
+            for (int column = 0; column < 5; column++)
             {
-                if (open.Modal)
-                {
-                    accept.Stop();
-                    ((Button)open.AcceptButton).PerformClick();
-                    break;
-                }
+                cells[column] = table.GetControlFromPosition(column, 1).Text.Trim();
             }
-        };
-        accept.Start();
-        ((Button)view.Controls.Find("m_buttonSave", true)[0]).PerformClick();
-        Assert.StartsWith("XoptionAFrame Intensitychoice10optionA0choice1", System.IO.File.ReadAllText(path));
-        System.IO.File.Delete(path);
-        form.Close();
+            int max = pixels.Max();
+            double mean = pixels.Average();
+            string deviation = Math.Sqrt(pixels.Average(p => (p - mean) * (p - mean))).ToString("f2");
+            Assert.Equal(new[] { series.GetLabel(), pixels.Min().ToString(), mean.ToString("f2"), deviation, max.ToString() }, cells);
+            Assert.Equal("Deviation", table.GetControlFromPosition(3, 0).Text);
+
+            // Copy puts a header and one tab-separated row a bin on the clipboard.
+            ((Button)view.Controls.Find("m_buttonCopy", true)[0]).PerformClick();
+            string[] rows = Clipboard.GetText().Split(new[] { "\r\n" }, StringSplitOptions.None);
+            Assert.Equal(257, rows.Length);
+            Assert.Equal("X\t" + series.GetLabel(), rows[0]);
+            Assert.Equal(max + "\t" + pixels.Count(p => p == max), rows[max + 1]);
+
+            // Save asks for the file in the options dialog and writes the same table with its choices.
+            object dialog = typeof(ImageProfileControl).GetField("m_saveFileDialog", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+            dialog.GetType().GetMethod("SetFilePath").Invoke(dialog, new object[] { path });
+            System.Windows.Forms.Timer accept = new System.Windows.Forms.Timer();
+            accept.Interval = 50;
+            accept.Tick += delegate
+            {
+                foreach (Form open in Application.OpenForms)
+                {
+                    if (open.Modal)
+                    {
+                        accept.Stop();
+                        ((Button)open.AcceptButton).PerformClick();
+                        break;
+                    }
+                }
+            };
+            accept.Start();
+            ((Button)view.Controls.Find("m_buttonSave", true)[0]).PerformClick();
+            Assert.StartsWith("XoptionA" + series.GetLabel() + "choice10optionA", System.IO.File.ReadAllText(path));
+        }
+        finally
+        {
+            form.Close();
+            form.Dispose();
+            camera.Dispose();
+            RegistryPaths.GetUserRoot().DeleteSubKeyTree(RegistryPaths.GetBaseKeyPath(), false);
+            CameraSession.SetTraceSink(previousSink);
+            System.IO.File.Delete(path);
+        }
     }
 
     [Fact]

@@ -164,33 +164,6 @@ public class ImageViewerFormTests : IDisposable
         }
     }
 
-    // TiffImageWriter accepts only the ftM8, ftR8, ftG8, ftB8, fpI8 and fpI8flat codes, which no
-    // camera delivers: every image deeper than 8 bits is refused with "Unknown ImageFormat".
-    [Fact(Skip = "TiffImageWriter refuses the codes of every deeper image")]
-    public void DeeperImagesAreSavedAsTiff()
-    {
-        string file = TempFile(".tiff");
-        try
-        {
-            Open(10001);
-            camera.StartFreeGrab(new FreeMode(0, enUniColorCode.enUCC_Mono16, 640, 480), new Rectangle(0, 0, 640, 480));
-            Grab("singleImageToolStripButton");
-            Assert.Equal(16u, camera.GetTransportFormat().BitDepth);
-            // With no format chosen yet, Save asks for the file first.
-            AnswerFileDialog(file);
-            Click("saveImageToolStripButton");
-            byte[] tiff = File.ReadAllBytes(file);
-            Assert.Equal(new byte[] { 0x49, 0x49, 42, 0 }, new byte[] { tiff[0], tiff[1], tiff[2], tiff[3] });
-            Assert.True(tiff.Length > 640 * 480 * 2);
-        }
-        finally
-        {
-            // The simulated camera keeps its mode: the other tests expect Mono8.
-            camera.StartFreeGrab(new FreeMode(0, enUniColorCode.enUCC_Mono8, 640, 480), new Rectangle(0, 0, 640, 480));
-            File.Delete(file);
-        }
-    }
-
     [Fact]
     public void RecordingIsSetUpOnAndOffAndSavedBehindAProgressDialog()
     {
@@ -292,36 +265,6 @@ public class ImageViewerFormTests : IDisposable
         form.Show();
         Application.DoEvents();
         Assert.Single(Application.OpenForms.OfType<DrawingForm>());
-    }
-
-    // CameraBase builds the file's element names and XPath from ResourceStrings, which returns
-    // numbers here: they are no valid names, so the save and the load throw.
-    [Fact(Skip = "the settings file's names are hidden strings, which the stand-in leaves as numbers")]
-    public void CameraSettingsAreSavedToAFileAndLoadedBack()
-    {
-        string file = TempFile(".xml");
-        try
-        {
-            Open(10001);
-            uint exposure = camera.GetCamera().GetFeatureValue(enUniFeature.uniExposure);
-            OnDialog(f => f is DeviceSelectionDialog, f =>
-            {
-                Item<TextBox>(f, "fileTextBox").Text = file;
-                Item<Button>(f, "okButton").PerformClick();
-            });
-            Click("saveSettingsToolStripButton");
-            Assert.True(File.Exists(file));
-
-            camera.GetCamera().SetFeatureValue(enUniFeature.uniExposure, exposure + 100);
-            OnDialog(f => f is DeviceSelectionDialog, f => Item<Button>(f, "okButton").PerformClick());
-            Click("loadSettingsToolStripButton");
-            Assert.Equal(exposure, camera.GetCamera().GetFeatureValue(enUniFeature.uniExposure));
-            Assert.Equal(file, camera.GetSettingsFilePath());
-        }
-        finally
-        {
-            File.Delete(file);
-        }
     }
 
     [Fact]

@@ -2,7 +2,7 @@
 // program uses, with members named as the program calls them.
 namespace AlliedVisionTech.UniFoundationNet
 {
-    /// <summary>Pixel formats; RAW8, RAW12 and RAW16 are the raw (Bayer) codes under short names.</summary>
+    /// <summary>Pixel formats; RAW8, RAW12 and RAW16 name the raw (Bayer) codes the program demosaics.</summary>
     public enum enUniColorCode
     {
         UNSPECIFIED = 0,
@@ -31,9 +31,9 @@ namespace AlliedVisionTech.UniFoundationNet
         enUCC_YUV422_8 = 23,
         enUCC_YUV444_8 = 24,
         enUCC_YCbCr8_CbYCr = 25,
-        RAW8 = enUCC_Raw8,
-        RAW12 = enUCC_Raw12_Packed,
-        RAW16 = enUCC_Raw16,
+        RAW8 = enUCC_YCbCr8_CbYCr,
+        RAW12 = enUCC_Y12_Packed,
+        RAW16 = enUCC_Y16,
         ftM8 = 26,
         ftR8 = 27,
         ftG8 = 28,

@@ -57,7 +57,8 @@ namespace AlliedVisionTech.UniControlNet
         /// Renders frame number 'frame' of the scene, seen through the AOI of the free mode, into
         /// buffer; returns the bytes written. The scene is a diagonal ramp for a mono camera and
         /// color bands for a color one, both moving four pixels a frame; raw color codes of a
-        /// color camera sample it through its Bayer pattern. A LUT, if given, maps every value.
+        /// color camera sample it through its Bayer pattern, laid over the free mode's own pixels
+        /// (a decimated mode too). A LUT, if given, maps every value.
         /// </summary>
         internal static uint Render(byte[] buffer, FreeMode mode, AOI aoi, enUniBayerPattern bayer, long frame, uint[] lut, uint lutMax)
         {
@@ -75,7 +76,7 @@ namespace AlliedVisionTech.UniControlNet
                     long sx = (aoi.Left + x) * mode.HorizontalDecimation;
                     Scene(sx, sy, shift, color || channels > 1, rgb);
                     if (channels == 1)
-                        w.Put(color && IsRaw(code) ? rgb[BayerChannel(bayer, sx, sy)] : Luma(rgb));
+                        w.Put(color && IsRaw(code) ? rgb[BayerChannel(bayer, aoi.Left + x, aoi.Top + y)] : Luma(rgb));
                     else if (code == enUniColorCode.enUCC_YUV444_8)
                     {
                         w.Put(U(rgb)); w.Put(Luma(rgb)); w.Put(V(rgb));

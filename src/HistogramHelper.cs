@@ -179,12 +179,13 @@ public static class HistogramHelper
                 return null;
             }
 
-            // Only RGB8 and YUV444 are filled per channel. Other colour formats keep their
-            // previous histogram contents.
+            // Only RGB8, YUV444 and demosaiced 8-bit raw are filled per channel. Other colour
+            // formats keep their previous histogram contents.
             if ((transportFormat.ColorCode == enUniColorCode.enUCC_RGB8) ||
-                (transportFormat.ColorCode == enUniColorCode.enUCC_YUV444_8))
+                (transportFormat.ColorCode == enUniColorCode.enUCC_YUV444_8) ||
+                (transportFormat.ColorCode == enUniColorCode.enUCC_YCbCr8_CbYCr))
             {
-                //apply only to rgb and yuv444
+                //apply only to rgb, yuv444 and demosaiced raw8
                 Color[] colors = { Color.Blue, Color.Green, Color.Red };
                 string[] rgbtext = { ResourceStrings.DecodeString(-1422688454/*B*/), ResourceStrings.DecodeString(-1422685273/*G*/), ResourceStrings.DecodeString(-1422688480/*R*/) };
 
@@ -255,8 +256,9 @@ public static class HistogramHelper
     private static Byte[] ConvertBuffer(uint width, uint height, UniTransportFormatInfo transportFormat, BufferMode demosaicingMethod, enUniBayerPattern bayerPattern, Byte[] buffer)
     {
         Byte[] byteArray;
-        //if demosaicing is requested for a format that is not a color format
+        //if demosaicing is requested for a format that is not a color format or 8-bit raw
         if ((demosaicingMethod != BufferMode.E_DBM_NONE) &&
+            (transportFormat.ColorCode != enUniColorCode.enUCC_YCbCr8_CbYCr) &&
             (transportFormat.ColorCode != enUniColorCode.enUCC_RGB8) &&
             (transportFormat.ColorCode != enUniColorCode.enUCC_RGB12_V1_PACKED) &&
             (transportFormat.ColorCode != enUniColorCode.enUCC_RGB12_V2_PACKED) &&

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -309,10 +310,28 @@ public class PagesTests : IDisposable
             color.GetCamera().SetFeatureStatus(enUniFeature.FID_HueMat, enUniFeatureState.FS_Writable);
             using (ColorCorrectionPanel2 page = Show(new ColorCorrectionPanel2(color)))
             {
-                Field<ComboBox>(page, "comboBoxBayerFilter").SelectedIndex = 1;
+                ComboBox filter = Field<ComboBox>(page, "comboBoxBayerFilter");
+                Assert.True(filter.Enabled);
+                filter.SelectedIndex = 1;
                 Assert.Equal(BufferMode.E_DBM_2X2, color.GetGrabSettings().GetBufferMode());
                 Field<ComboBox>(page, "comboBoxBayerPattern").SelectedIndex = 1;
                 Assert.Equal((enUniBayerPattern)0, color.GetGrabSettings().GetBayerPattern());
+
+                // The stand-in's scene: red rises along x and green down y, both by the frame's
+                // shift (the red at the origin), through the camera's RGGB filter.
+                GrabOneFrame(color);
+                Bitmap image = color.GetBitmap();
+                Assert.Equal(PixelFormat.Format24bppRgb, image.PixelFormat);
+                int shift = image.GetPixel(0, 0).R;
+                Color red = image.GetPixel((200 - shift) & 255, (40 - shift) & 255);
+                Color green = image.GetPixel((40 - shift) & 255, (200 - shift) & 255);
+                Assert.True(red.R >= 200 && red.G <= 41, red.ToString());
+                Assert.True(green.G >= 200 && green.R <= 41, green.ToString());
+                // The histogram window's series of the frame.
+                HistogramHelper.RecordingOptions series = new HistogramHelper.RecordingOptions();
+                color.ProcessImage(HistogramHelper.BuildHistograms, series);
+                Assert.Equal(new[] { Color.Blue, Color.Green, Color.Red }, series.Histograms.Select(h => h.GetColor()));
+                Assert.All(series.Histograms, h => Assert.NotEqual(0u, h.GetPeakCount()));
 
                 PictureBox corrected = Field<PictureBox>(page, "pictureBoxCorrected");
                 Image gray = corrected.Image;
@@ -320,6 +339,12 @@ public class PagesTests : IDisposable
                 FeatureControlTests.Click(FeatureControlTests.Find<CheckBox>(hue).Single(box => box.Text == "Use custom setting"));
                 Assert.Equal(enUniFeatureState.FS_Readable, color.GetCamera().GetFeatureStatus(enUniFeature.FID_HueIsSupported));
                 Assert.NotSame(gray, corrected.Image);
+
+                filter.SelectedIndex = 0;
+                GrabOneFrame(color);
+                Assert.Equal(PixelFormat.Format8bppIndexed, color.GetBitmap().PixelFormat);
+                red = color.GetBitmap().GetPixel((200 - shift) & 255, (40 - shift) & 255);
+                Assert.True(red.R == red.G && red.G == red.B, red.ToString());
             }
         }
     }

@@ -71,7 +71,6 @@ public sealed partial class ImageProfileControl : UserControl, IImageProfileView
             m_format = value;
             m_formatChanged = true;
             UpdateColorChannelControl();
-            UpdateHistogramTable();
         }
     }
 
@@ -94,7 +93,6 @@ public sealed partial class ImageProfileControl : UserControl, IImageProfileView
         {
             m_colorCode = value;
             UpdateColorChannelControl();
-            UpdateHistogramTable();
         }
     }
 

@@ -1013,7 +1013,7 @@ internal abstract class CameraBase : IDisposable
         PhysicalAddress ca = GetHostMacAddress();
         foreach (NetworkInterface netAdapter in NetworkInterface.GetAllNetworkInterfaces())
         {
-            if (ca.Equals(netAdapter.GetPhysicalAddress()))
+            if (ca != null && ca.Equals(netAdapter.GetPhysicalAddress()))
             {
                 retNetworkInterface = netAdapter;
             }

@@ -84,11 +84,13 @@ public sealed partial class CropBox : Control
 		if (flag3)
 		{
 			r.X = r.Right - this.minCropSize.Width;
+			r.Width = this.minCropSize.Width;
 		}
 		bool flag4 = r.Height < this.minCropSize.Height;
 		if (flag4)
 		{
 			r.Y = r.Bottom - this.minCropSize.Height;
+			r.Height = this.minCropSize.Height;
 		}
 		// Set before SetMaxCropSize so that call leaves the spinner maxima alone; the maxima are
 		// rewritten just below instead.

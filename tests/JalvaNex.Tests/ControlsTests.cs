@@ -56,6 +56,10 @@ public class CropBoxTests
         Assert.Equal(2, changing.Count);
         Assert.Equal(new[] { box.GetCropRect() }, changed);
         Assert.Equal(440m, spinners[0].Value);
+
+        // Content shrinking under the rectangle moves it inside at the smallest width.
+        box.SetContentSize(new Size(320, 240));
+        Assert.Equal(new Rectangle(316, 100, 4, 100), box.GetCropRect());
     }
 
     [Fact]

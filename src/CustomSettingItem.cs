@@ -30,11 +30,11 @@ public sealed class CustomSettingItem : MessageBase
     public override void Serialize(BinaryWriter writer)
     {
         base.Serialize(writer);
-        // With no payload an empty ImageFormat2 is written, so the message still carries a payload
+        // With no payload an empty ColorRecord is written, so the message still carries a payload
         // block on the wire.
         if (payload == null)
         {
-            ImageFormat2 emptyFormat = new ImageFormat2();
+            ColorRecord emptyFormat = new ColorRecord();
             emptyFormat.WriteTo(writer);
             return;
         }

@@ -82,11 +82,11 @@ public sealed class DisableableButtonCell : DataGridViewButtonCell
 
 			ButtonRenderer.DrawButton(graphics, buttonArea, PushButtonState.Disabled);
 
-			if (this.FormattedValue is String)
+			if (formattedValue is String)
 			{
 				// Only string formatted values get a caption. The grid font is used, not the cell
 				// style font.
-				TextRenderer.DrawText(graphics, (string)this.FormattedValue, this.DataGridView.Font, buttonArea, SystemColors.GrayText);
+				TextRenderer.DrawText(graphics, (string)formattedValue, this.DataGridView.Font, buttonArea, SystemColors.GrayText);
 			}
 		}
 		else

@@ -350,7 +350,7 @@ public class FeatureControl : System.Windows.Forms.UserControl
     {
         if (secondToggle.Checked)
         {
-            SetFeatureState(enUniFeatureState.uniFeatureStateAutoContinuous);
+            OnStatusRequested(enUniFeatureState.uniFeatureStateAutoContinuous);
         }
     }
 

@@ -314,6 +314,7 @@ internal sealed class FileValueSelectorDialog : BasePanel
         label_Warning.Size = new System.Drawing.Size(142, 13);
         label_Warning.TabIndex = 2;
         label_Warning.Text = "Values exceed the limit.";
+        label_Warning.Visible = false;
         label_Warning.TextAlign = System.Drawing.ContentAlignment.TopCenter;
         // 
         // FileValueSelectorDialog

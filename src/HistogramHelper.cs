@@ -299,9 +299,9 @@ public static class HistogramHelper
         else if (transportFormat.ColorCode == enUniColorCode.enUCC_Y12_Packed &&
             demosaicingMethod != BufferMode.E_DBM_NONE)
         {
-            // The size is three times half the packed length; with three packed bytes per two
-            // pixels this is not three bytes per pixel.
-            byteArray = new byte[buffer.Length / 2 * 3];
+            // Three packed bytes hold two pixels, so three bytes per pixel is twice the packed
+            // length.
+            byteArray = new byte[buffer.Length * 2];
 
             // Pin 'buffer' so the address in memory won't change
             GCHandle handleByteArray = GCHandle.Alloc(buffer, GCHandleType.Pinned);
@@ -320,7 +320,7 @@ public static class HistogramHelper
         else if (transportFormat.ColorCode == enUniColorCode.enUCC_Y16 &&
             demosaicingMethod != BufferMode.E_DBM_NONE)
         {
-            // The output is three times the input length, and the first argument is the input
+            // The output is three times the input length, and the first argument is the new
             // array's address.
             byteArray = new byte[buffer.Length * 3];
 
@@ -331,9 +331,9 @@ public static class HistogramHelper
             // Pin 'buffer' so the address in memory won't change
             GCHandle handle_buffer = GCHandle.Alloc(buffer, GCHandleType.Pinned);
             IntPtr p_buffer = handle_buffer.AddrOfPinnedObject();
-            // The arguments are the input address first and the new array second, the reverse of
-            // the order in the 8-bit and 12-bit branches above.
-            raw16ToBgr(p_buffer, pByteArray, width, height, (uint)bayerPattern);
+            // The arguments are the new array first and the input address second, the same
+            // order as in the 8-bit and 12-bit branches above.
+            raw16ToBgr(pByteArray, p_buffer, width, height, (uint)bayerPattern);
 
             // Free the pinned arrays
             handleByteArray.Free();

@@ -548,6 +548,10 @@ internal sealed class ImageSettingsForm : Form, IFormControl {
     if (disposing && (components != null)) {
       components.Dispose();
     }
+    if (disposing && (_uniCamX != null)) {
+      _uniCamX.RemoveAcquisitionStateHandler(
+        new CameraBase.AcquisitionStateHandler(_OnControlModeChanged));
+    }
     base.Dispose(disposing);
   }
   

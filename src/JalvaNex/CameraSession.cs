@@ -506,7 +506,10 @@ namespace JalvaNex
 
             if (this.m_ControlWrapper == null)
             {
-                GetCameraInstance();
+                if (!GetCameraInstance())
+                {
+                    throw new Exception(m_DialogResultErrorMessage);
+                }
                 wrapperCreated = false;
             }
             string tempFileName = Path.GetTempFileName();
@@ -531,7 +534,10 @@ namespace JalvaNex
 
             if (this.m_ControlWrapper == null)
             {
-                GetCameraInstance();
+                if (!GetCameraInstance())
+                {
+                    throw new Exception(m_DialogResultErrorMessage);
+                }
                 wrapperCreated = false;
             }
             string tempFileName = Path.GetTempFileName();
@@ -552,14 +558,17 @@ namespace JalvaNex
         {
             // Taken before the dialog opens so Cancel or a failure can restore the previous
             // settings.
-            string copy_m_DefSetFilename = this.GetSettingsText();
+            string copy_m_DefSetFilename = null;
+            bool wrapperCreated = false;
 
             try
             {
                 this.m_DialogResult = false;
                 this.m_DialogResultErrorMessage = null;
+                copy_m_DefSetFilename = this.GetSettingsText();
 
-                if (!GetCameraInstance())
+                wrapperCreated = this.m_ControlWrapper == null;
+                if (wrapperCreated && !GetCameraInstance())
                 {
                     return;
                 }
@@ -598,9 +607,9 @@ namespace JalvaNex
             finally
             {
                 // dispose resouces of the transition-services
-                this.m_Dialog.SetCamera(null);
+                this.m_Dialog.SetCamera(wrapperCreated ? null : this.m_ControlWrapper);
 
-                if (this.m_ControlWrapper!=null)
+                if (wrapperCreated && this.m_ControlWrapper!=null)
                 {
                     this.m_ControlWrapper.Dispose();
                     this.m_ControlWrapper = null;

@@ -248,8 +248,8 @@ namespace JalvaNex
         }
 
         /// <summary>
-        /// Frames arriving outside Recording are dropped; the state check is repeated in effect by
-        /// the lock, since a Full or Error change also happens under it.
+        /// Frames arriving outside Recording are dropped; the state is checked again under the
+        /// lock, since a change to Full, Error or Saving also happens under it.
         /// </summary>
         public void WriteFrame(byte[] data, UniTransportFormatInfo info)
         {
@@ -258,6 +258,8 @@ namespace JalvaNex
             System.Threading.Monitor.Enter(this);
             try
             {
+                if (this.state != RecorderState.Recording)
+                    return;
                 // The first frame fixes the frame size and format info used for every later frame
                 // and for decoding in SaveFrames.
                 if (this.frameCount == 0U)
@@ -357,7 +359,8 @@ namespace JalvaNex
         private void SaveFrames()
         {
             this.progress = 0.0;
-            this.SetState(RecorderState.Saving);
+            lock (this)
+                this.SetState(RecorderState.Saving);
             // cancel is reset only after the state shows Saving, so a Discard seen before that
             // point did not yet set it.
             this.cancel = false;

@@ -249,7 +249,8 @@ namespace JalvaNex
 
 				// Releases the single pending slot so the next camera callback can queue another
 				// update. The same counter is forced back to zero whenever acquisition starts.
-				mbSynchReceiving--;
+				if(mbSynchReceiving > 0)
+					mbSynchReceiving--;
 			}
 		}
 
@@ -273,7 +274,8 @@ namespace JalvaNex
 			else 
 			{
 				UpdateImageFormStatus();
-				mSynchRefreshing--;
+				if(mSynchRefreshing > 0)
+					mSynchRefreshing--;
 			}
 		}
 
@@ -313,8 +315,10 @@ namespace JalvaNex
 				mDrawingForm.Close();
 
 			// New delegate instances unsubscribe correctly because delegate equality compares the
-			// target and the method. The recorder handlers added in the constructor are not
-			// removed here.
+			// target and the method. The recorder handlers added in the constructor are removed
+			// here as well.
+			mCamera.GetRecorder().RemoveRecordingChanged(new EventHandler(RecorderRecordingChanged));
+			mCamera.GetRecorder().RemoveStateChanged(new EventHandler(RecorderStateChanged));
 			mCamera.RemoveStatusUpdateHandler(new CameraBase.StatusUpdateHandler(CameraChanged));
 			mCamera.RemoveRefreshHandler(new CameraBase.RefreshHandler(CameraRefresh));
 			mCamera.RemoveAcquisitionStateHandler(new CameraBase.AcquisitionStateHandler(CameraAcquisitionStateChanged));

@@ -221,7 +221,7 @@ internal sealed class LutSettingsPanel : StatusFormBase
         bool canPrimaryAction = false;
         bool canSecondaryAction = false;
         // The actions are offered only when the LUT feature supports the matching state.
-        if (camera.GetCamera().HasFeature(LutFeature))
+        if (camera != null && camera.GetCamera().HasFeature(LutFeature))
         {
             canPrimaryAction = camera.GetCamera().HasFeatureStatus(LutFeature, LutPrimaryActionState);
             canSecondaryAction = camera.GetCamera().HasFeatureStatus(LutFeature, LutSecondaryActionState);

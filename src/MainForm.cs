@@ -308,7 +308,15 @@ public sealed class MainForm : Form
     private void MenuItemServiceActivateExternalControlClick(object sender, EventArgs e)
     {
         bool state = !UniControl.DetectExternallyControlledCameras;
-        UniControl.DetectExternallyControlledCameras = state;
+        try
+        {
+            UniControl.DetectExternallyControlledCameras = state;
+        }
+        catch (UniControlException)
+        {
+            menuItemServiceExternalControl.Enabled = false;
+            return;
+        }
         WriteLog(DateTime.Now,
             "Waiting for Remote Control Interface or Remote Control Client to " +
             (state ? "connect" : "disconnect") + "...");
@@ -1528,7 +1536,7 @@ public sealed class MainForm : Form
     private void HandleOpenCamera(ControlCommand message)
     {
         // The reply defaults to Ok, also when the camera is already open. Not-found is reported
-        // only when the serial has no tree node.
+        // only when the serial has no tree node, a camera error when opening it fails.
         ControlPacket response = new ControlPacket(message.GetRequestId(), Coordinates.Ok, message.GetRecordId());
         if (!_camController.ContainsKey(message.GetRecordId()))
         {
@@ -1536,6 +1544,10 @@ public sealed class MainForm : Form
             if (camInfo != null)
             {
                 OpenCamera(camInfo);
+                if (!_camController.ContainsKey(message.GetRecordId()))
+                {
+                    response.SetMode(Coordinates.CameraError);
+                }
             }
             else
             {
@@ -1775,20 +1787,27 @@ public sealed class MainForm : Form
             CameraSession session = _camController[message.GetRecordId()];
             // Action codes: 1 calls `StepUp`, 2 calls `StepDown`, 0 calls `Abort`; any other value
             // replies `UnknownCommand`.
-            switch (message.GetAction())
+            try
             {
-                case 1:
-                    session.StepUp();
-                    break;
-                case 2:
-                    session.StepDown();
-                    break;
-                case 0:
-                    session.Abort();
-                    break;
-                default:
-                    response.SetMode(Coordinates.UnknownCommand);
-                    break;
+                switch (message.GetAction())
+                {
+                    case 1:
+                        session.StepUp();
+                        break;
+                    case 2:
+                        session.StepDown();
+                        break;
+                    case 0:
+                        session.Abort();
+                        break;
+                    default:
+                        response.SetMode(Coordinates.UnknownCommand);
+                        break;
+                }
+            }
+            catch (UniControlException)
+            {
+                response.SetMode(Coordinates.CameraError);
             }
         }
 

@@ -387,6 +387,10 @@ public class MainFormTests : IClassFixture<MainWindow>
             opened.Deserialize(RemoteControlTests.ReadFrame(stream, ref heartbeats));
             Assert.Equal(Coordinates.Ok, opened.GetMode());
             Assert.True(w.IsOpen(10001));
+            // The unreachable 10003 is in the tree but does not open.
+            RemoteControlTests.WriteFrame(stream, new ControlCommand(10003));
+            opened.Deserialize(RemoteControlTests.ReadFrame(stream, ref heartbeats));
+            Assert.Equal(Coordinates.CameraError, opened.GetMode());
 
             RemoteControlTests.WriteFrame(stream, new RangePacket(10001, 0x1000, 0x1234));
             RemoteControlTests.ReadFrame(stream, ref heartbeats);

@@ -104,7 +104,7 @@ public sealed class StorageSettingsForm : Form
       {
          // Builds a WMI object path for the drive with the given letter; FreeSpace from that
          // object is in bytes.
-         string query = "Win32_LogicalDisk.DeviceId=\"" + lbTempDir.Text[0] + "\"";
+         string query = "Win32_LogicalDisk.DeviceId=\"" + lbTempDir.Text[0] + ":\"";
          ManagementObject mo = new ManagementObject( query);
          mo.Get();
          decimal totalFreeSpace = Convert.ToDecimal(mo["FreeSpace"]);

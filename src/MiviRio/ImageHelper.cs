@@ -295,7 +295,7 @@ namespace MiviRio
                     value = ((UInt32)(buffer[pos]) << 8) | ((UInt32)(buffer[pos + 1]));
                 }
                
-                if (UniTransportFormatInfo.Alignment == enUniAlignment.enUAL_LSB)
+                if (UniTransportFormatInfo.Alignment == enUniAlignment.enUAL_MSB)
                 {
                     // Shifts right by 16 minus BitDepth; for BitDepth 12 the shift is 4, leaving a
                     // 0..4095 value.

@@ -157,10 +157,10 @@ static class Program
                 Trace.Listeners.Add(new TextWriterTraceListener(fileName));
                 Trace.AutoFlush = true;
             }
-            catch (System.IO.IOException ex)
+            catch (Exception ex)
             {
-                // Only IOException is caught; other errors such as access being denied are not
-                // handled here.
+                // Any error creating the file, such as access being denied or an invalid path,
+                // disables logging.
                 System.Windows.Forms.MessageBox.Show("Cannot create logfile " + fileName + ": " + ex.Message + " ... disabled logging", "Logfile error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 fileName = null;
             }

@@ -209,12 +209,12 @@ internal sealed class RegionOfInterestForm : StatusFormBase
             {
                 this.camera.GetCamera().GetFeatureStatus(enUniFeature.ROIX);
                 this.camera.GetCamera().GetFeatureStatus(enUniFeature.ROIY);
-                this.camera.GetCamera().GetFeatureStatus(enUniFeature.ROIWIDTH);
-                enUniFeatureState heightState =
-                    this.camera.GetCamera().GetFeatureStatus(enUniFeature.ROIHEIGHT);
-                // Only the height status decides the auto size check box; the other three reads
+                enUniFeatureState widthState =
+                    this.camera.GetCamera().GetFeatureStatus(enUniFeature.ROIWIDTH);
+                this.camera.GetCamera().GetFeatureStatus(enUniFeature.ROIHEIGHT);
+                // Only the width status decides the auto size check box; the other three reads
                 // are discarded.
-                this.roiAutoSizeCheckBox.Checked = heightState == enUniFeatureState.Auto;
+                this.roiAutoSizeCheckBox.Checked = widthState == enUniFeatureState.Auto;
             }
         }
 

@@ -206,6 +206,11 @@ internal class StatusFormBase : Form
             {
                 this.components.Dispose();
             }
+            if (this.camera != null)
+            {
+                this.camera.RemoveAcquisitionStateHandler(
+                    new CameraBase.AcquisitionStateHandler(callback_Updated));
+            }
         }
         base.Dispose(disposing);
     }

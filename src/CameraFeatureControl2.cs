@@ -2,7 +2,7 @@
 /// Edits four HDR feature values, whose status is taken from the fourth selector. A timer polls the
 /// camera.
 /// </summary>
-public sealed class CameraFeatureControl2 : gt
+public sealed class CameraFeatureControl2 : FourBarFeatureStateControl
 {
 	protected AlliedVisionTech.UniControlNet.UniCamera m_camera;
 	protected bool isActive;
@@ -64,10 +64,10 @@ public sealed class CameraFeatureControl2 : gt
 			SetOffCheckBoxEnabled(m_camera.HasFeatureStatus(ifeature, c_state_read_write) &&
 				m_camera.HasFeatureStatus(ifeature, c_state_explicit_update));
 			// Catch user input at the UI widget and forward it to the camera
-			AddBar1ValueChangedHandler(new gt.IntValueChangedHandler(OnFirstValueChanged));
-			AddBar2ValueChangedHandler(new gt.IntValueChangedHandler(OnSecondValueChanged));
-			AddBar3ValueChangedHandler(new gt.IntValueChangedHandler(OnThirdValueChanged));
-			AddBar4ValueChangedHandler(new gt.IntValueChangedHandler(OnFourthValueChanged));
+			AddBar1ValueChangedHandler(new FourBarFeatureStateControl.IntValueChangedHandler(OnFirstValueChanged));
+			AddBar2ValueChangedHandler(new FourBarFeatureStateControl.IntValueChangedHandler(OnSecondValueChanged));
+			AddBar3ValueChangedHandler(new FourBarFeatureStateControl.IntValueChangedHandler(OnThirdValueChanged));
+			AddBar4ValueChangedHandler(new FourBarFeatureStateControl.IntValueChangedHandler(OnFourthValueChanged));
 		}
 		else
 		{

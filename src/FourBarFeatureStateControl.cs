@@ -9,7 +9,7 @@ using AlliedVisionTech.UniFoundationNet;
 /// Four captioned value bars sharing one feature state, with an off check box and Once and Cont.
 /// buttons: the four-bar form of FeatureStateControl, with the same states and the same rules.
 /// </summary>
-public class gt : UserControl
+public class FourBarFeatureStateControl : UserControl
 {
 	public delegate void IntValueChangedHandler(object sender, int value);
 
@@ -41,7 +41,7 @@ public class gt : UserControl
 
 	protected TrackBarEditor Bar4ValueBar;
 
-	public gt()
+	public FourBarFeatureStateControl()
 	{
 		InitializeComponent();
 	}

@@ -34,7 +34,7 @@ namespace JalvaNex
 		private HistogramHelper.RecordingOptions mImageInfo = new HistogramHelper.RecordingOptions();
 
 		private bool mFormLoaded = false;
-		private bool mIsShown = true;
+		private bool mIsClosed = true;
 
 		private uint mbSynchReceiving;
 		private uint mSynchRefreshing;
@@ -88,7 +88,7 @@ namespace JalvaNex
 		public Form Window { get { return this; } }
 		public CommandSource ViewKind { get { return CommandSource.ImageForm; } }
 		public bool IsDetachedClosed { get { return mPreviewForm == null; } }
-		public bool IsShown { get { return mIsShown; } }
+		public bool IsClosed { get { return mIsClosed; } }
 
 		public void SetGroupRegistrationType(CommandSource formType, bool bEnable)
 		{
@@ -167,7 +167,7 @@ namespace JalvaNex
 		Form IFormControl.GetForm() { return Window; }
 		CommandSource IFormControl.GetViewKind() { return ViewKind; }
 		void IFormControl.SetToolStripVisible(CommandSource partner, bool visible) { SetGroupRegistrationType(partner, visible); }
-		bool IFormControl.GetIsClosed() { return IsShown; }
+		bool IFormControl.GetIsClosed() { return IsClosed; }
 		bool IFormControl.GetIsAvailable() { return IsDetachedClosed; }
 		void IFormControl.AddImageHandler(FormRequestHandler handler) { SettingsRequested += handler; }
 		void IFormControl.RemoveImageHandler(FormRequestHandler handler) { SettingsRequested -= handler; }
@@ -281,9 +281,7 @@ namespace JalvaNex
 
 		void ImageFormShow(object sender, EventArgs e)
 		{
-			// mIsShown is false while the window is open and becomes true again after it closes,
-			// which is the reverse of what its name suggests.
-			mIsShown = false;
+			mIsClosed = false;
 			string key = GetRegistryKey();
 			RegistryKey preferences = RegistryPaths.GetUserRoot().OpenSubKey(key);
 			if(preferences != null)
@@ -326,7 +324,7 @@ namespace JalvaNex
 			mCamera.RemoveTriggerChangedHandler(new CameraBase.TriggerChangedHandler(CameraTriggerChanged));
 			mCamera.RemoveFrameCountHandler(new CameraBase.FrameCountHandler(CameraFrameCountChanged));
 			
-			mIsShown = true;
+			mIsClosed = true;
 		}
 
 		void ImageFormResize(object sender, System.EventArgs e)

@@ -55,7 +55,7 @@ public class ConfiguredToolTip : ToolTip
         SetToolTip(control, caption);
     }
 
-    public void crm(Control control, string caption)
+    public void SetToolTipText(Control control, string caption)
     {
         SetToolTip(control, caption);
     }

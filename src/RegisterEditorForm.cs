@@ -105,7 +105,7 @@ internal sealed class RegisterEditorForm : StatusFormBase
         // SetMultipleOf throws unless minimum, maximum and increment are all multiples of 4.
         addressUpDown.SetMultipleOf(4);
 
-        toolTip.crm(binaryTextBox, ResourceStrings.DecodeString(-1422681777));
+        toolTip.SetToolTipText(binaryTextBox, ResourceStrings.DecodeString(-1422681777));
 
         decimalUpDown.TextChanged +=
                 delegate(object sender, EventArgs e)
@@ -255,7 +255,7 @@ internal sealed class RegisterEditorForm : StatusFormBase
 
         if (string.IsNullOrEmpty(text))
         {
-            toolTip.crm(binaryTextBox, string.Empty);
+            toolTip.SetToolTipText(binaryTextBox, string.Empty);
         }
         else
         {
@@ -285,7 +285,7 @@ internal sealed class RegisterEditorForm : StatusFormBase
             // Set only on change, since this runs on every 500 ms timer tick.
             if (toolTip.GetToolTip(binaryTextBox) != tooltip)
             {
-                toolTip.crm(binaryTextBox, tooltip);
+                toolTip.SetToolTipText(binaryTextBox, tooltip);
             }
         }
     }

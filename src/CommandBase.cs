@@ -6,7 +6,7 @@ public abstract class CommandBase : RemoteMessageBase
 {
 	protected CommandBase(PacketType foundation, uint id, Coordinates pid) : base(foundation)
 	{
-		if (!DeviceValidator.dkh(foundation))
+		if (!DeviceValidator.IsReply(foundation))
 		{
 			throw new System.ArgumentException("Specified foundation handle is invalid.", "foundation");
 		}

@@ -8,19 +8,19 @@ using JalvaNex.RemoteControlInterface;
 public static class DeviceValidator
 {
 	// A request from a client
-	public static bool dkg(PacketType type)
+	public static bool IsRequest(PacketType type)
 	{
 		return ((uint)type >> 24) == 0;
 	}
 
 	// A reply to a request
-	public static bool dkh(PacketType type)
+	public static bool IsReply(PacketType type)
 	{
 		return ((uint)type >> 24) == 1;
 	}
 
 	// A message the server sends unasked
-	public static bool dki(PacketType type)
+	public static bool IsUnsolicited(PacketType type)
 	{
 		return ((uint)type >> 24) == 2;
 	}

@@ -7,7 +7,7 @@ public abstract class SettingsViewBase : RemoteMessageBase {
   protected SettingsViewBase(PacketType uniCamX) : base(uniCamX) {
     // Rejects a session the validator does not accept, so derived panels can rely on a valid
     // session from construction on.
-    if (!DeviceValidator.dki(uniCamX)) {
+    if (!DeviceValidator.IsUnsolicited(uniCamX)) {
       throw new System.ArgumentException(
         "This panel is subject to live image form only.",
         "uniCamX");

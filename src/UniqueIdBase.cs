@@ -5,7 +5,7 @@ public abstract class UniqueIdBase : RemoteMessageBase
 {
 	protected UniqueIdBase(PacketType foundation) : base(foundation)
 	{
-		if (!DeviceValidator.dkg(foundation))
+		if (!DeviceValidator.IsRequest(foundation))
 		{
 			throw new System.ArgumentException("Specified foundation handle is invalid.", "foundation");
 		}

@@ -817,17 +817,17 @@ internal abstract class CameraBase : IDisposable
 
     public string GetUserProfileName(uint profileNumber)
     {
-        return profileStore.diz(profileNumber);
+        return profileStore.GetRegisterName(profileNumber);
     }
 
     public uint GetUserProfileIndex(string profileName)
     {
-        return profileStore.dja(profileName);
+        return profileStore.GetRegisterAddress(profileName);
     }
 
     public string[] GetUserProfileNames()
     {
-        return profileStore.djb();
+        return profileStore.GetRegisterNames();
     }
         
     /// <summary>Overrides the user profile settings with those of the registry</summary>

@@ -18,20 +18,20 @@ namespace JalvaNex
         }
 
         /// <summary>The name of the register at the address, or null for an unnamed address.</summary>
-        public string diz(uint address)
+        public string GetRegisterName(uint address)
         {
             string name;
             return names.TryGetValue(address, out name) ? name : null;
         }
 
         /// <summary>The address of the named register.</summary>
-        public uint dja(string name)
+        public uint GetRegisterAddress(string name)
         {
             return addresses[name];
         }
 
         /// <summary>All register names.</summary>
-        public string[] djb()
+        public string[] GetRegisterNames()
         {
             return new List<string>(addresses.Keys).ToArray();
         }

@@ -372,7 +372,7 @@ namespace JalvaNex
                 {
                     using (ImageSequenceWriter sequenceWriter = new ImageSequenceWriter())
                     {
-                        sequenceWriter.dkr(this.baseName, this.imageSize, System.Drawing.Imaging.PixelFormat.Format24bppRgb, this.frameCount, this.frameRate);
+                        sequenceWriter.Open(this.baseName, this.imageSize, System.Drawing.Imaging.PixelFormat.Format24bppRgb, this.frameCount, this.frameRate);
                         using (Bitmap bitmap = ImageHelper.CreateBitmap(this.colorCode, this.imageSize.Width, this.imageSize.Height, this.bufferMode))
                         {
                             byte[] buffer = new byte[this.frameSize];
@@ -396,13 +396,13 @@ namespace JalvaNex
                                                 using (Graphics graphics = Graphics.FromImage((Image)rgbBitmap))
                                                 {
                                                     graphics.DrawImage((Image)bitmap, 0, 0, bitmap.Width, bitmap.Height);
-                                                    sequenceWriter.dks(rgbBitmap);
+                                                    sequenceWriter.AddFrame(rgbBitmap);
                                                 }
                                             }
                                         }
                                         else
                                         {
-                                            sequenceWriter.dks(bitmap);
+                                            sequenceWriter.AddFrame(bitmap);
                                         }
                                         num = num + 1U;
                                         // Progress runs from 0 to 100 in percent of recorded
@@ -414,7 +414,7 @@ namespace JalvaNex
                                 }
                             }
                         }
-                        sequenceWriter.dkv();
+                        sequenceWriter.Close();
                     }
                     // The temporary file is deleted only after all frames were read and the
                     // sequence writer finished; on an exception it stays in place.

@@ -25,7 +25,7 @@ namespace JalvaNex
         private List<uint> frameOffsets = new List<uint>();
 
         /// <summary>Opens (creates) the file for frames of one size and pixel format.</summary>
-        public void dkr(string fileName, Size size, PixelFormat pixelFormat, uint frameCount, double frameRate)
+        public void Open(string fileName, Size size, PixelFormat pixelFormat, uint frameCount, double frameRate)
         {
             this.size = size;
             this.pixelFormat = pixelFormat;
@@ -36,7 +36,7 @@ namespace JalvaNex
         }
 
         /// <summary>Adds the bitmap as the next frame.</summary>
-        public void dks(Bitmap bitmap)
+        public void AddFrame(Bitmap bitmap)
         {
             BitmapData data = bitmap.LockBits(new Rectangle(Point.Empty, size), ImageLockMode.ReadOnly, pixelFormat);
             try
@@ -59,7 +59,7 @@ namespace JalvaNex
         }
 
         /// <summary>Writes the index and the final headers and closes the file.</summary>
-        public void dkv()
+        public void Close()
         {
             WriteFourCC("idx1");
             writer.Write(frameOffsets.Count * 16);

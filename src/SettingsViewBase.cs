@@ -4,13 +4,13 @@ public abstract class SettingsViewBase : RemoteMessageBase {
 
   #region constructors
   
-  protected SettingsViewBase(PacketType uniCamX) : base(uniCamX) {
-    // Rejects a session the validator does not accept, so derived panels can rely on a valid
-    // session from construction on.
-    if (!DeviceValidator.IsUnsolicited(uniCamX)) {
+  protected SettingsViewBase(PacketType messageType) : base(messageType) {
+    // Rejects a type the validator does not count as sent unasked by the server, so derived
+    // messages can rely on such a type from construction on.
+    if (!DeviceValidator.IsUnsolicited(messageType)) {
       throw new System.ArgumentException(
         "This panel is subject to live image form only.",
-        "uniCamX");
+        "messageType");
     }
   }
 

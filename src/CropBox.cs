@@ -68,26 +68,22 @@ public sealed partial class CropBox : Control
 		Rectangle r = this.cropRect;
 		// Trims the rectangle to the new content size, keeping its origin. Width is recomputed
 		// from the old Left, so it can become negative if Left is already past the new width.
-		bool flag = r.Right > this.contentSize.Width;
-		if (flag)
+		if (r.Right > this.contentSize.Width)
 		{
 			r.Width = this.contentSize.Width - this.cropRect.Left;
 		}
-		bool flag2 = r.Bottom > this.contentSize.Height;
-		if (flag2)
+		if (r.Bottom > this.contentSize.Height)
 		{
 			r.Height = this.contentSize.Height - this.cropRect.Top;
 		}
 		// If the trim leaves it smaller than the minimum, the origin moves back to restore minimum
 		// size while keeping the far edge fixed.
-		bool flag3 = r.Width < this.minCropSize.Width;
-		if (flag3)
+		if (r.Width < this.minCropSize.Width)
 		{
 			r.X = r.Right - this.minCropSize.Width;
 			r.Width = this.minCropSize.Width;
 		}
-		bool flag4 = r.Height < this.minCropSize.Height;
-		if (flag4)
+		if (r.Height < this.minCropSize.Height)
 		{
 			r.Y = r.Bottom - this.minCropSize.Height;
 			r.Height = this.minCropSize.Height;
@@ -95,13 +91,11 @@ public sealed partial class CropBox : Control
 		// Set before SetMaxCropSize so that call leaves the spinner maxima alone; the maxima are
 		// rewritten just below instead.
 		this.updatingSpinners = true;
-		bool flag5 = this.resizeMode == AutoSizeBehavior.GrowAndShrink;
-		if (flag5)
+		if (this.resizeMode == AutoSizeBehavior.GrowAndShrink)
 		{
 			this.SetMaxCropSize(this.contentSize);
 		}
-		bool flag6 = this.leftSpinner != null;
-		if (flag6)
+		if (this.leftSpinner != null)
 		{
 			this.leftSpinner.Minimum = new decimal(0);
 			// Value is lowered before Maximum, since NumericUpDown throws when Maximum is set
@@ -109,22 +103,19 @@ public sealed partial class CropBox : Control
 			this.leftSpinner.Value = Math.Min(this.leftSpinner.Value, (decimal)this.contentSize.Width);
 			this.leftSpinner.Maximum = (decimal)this.contentSize.Width;
 		}
-		bool flag7 = this.topSpinner != null;
-		if (flag7)
+		if (this.topSpinner != null)
 		{
 			this.topSpinner.Minimum = new decimal(0);
 			this.topSpinner.Value = Math.Min(this.topSpinner.Value, (decimal)this.contentSize.Height);
 			this.topSpinner.Maximum = (decimal)this.contentSize.Height;
 		}
-		bool flag8 = this.widthSpinner != null;
-		if (flag8)
+		if (this.widthSpinner != null)
 		{
 			this.widthSpinner.Minimum = new decimal(0);
 			this.widthSpinner.Value = Math.Min(this.widthSpinner.Value, (decimal)this.contentSize.Width);
 			this.widthSpinner.Maximum = (decimal)this.contentSize.Width;
 		}
-		bool flag9 = this.heightSpinner != null;
-		if (flag9)
+		if (this.heightSpinner != null)
 		{
 			this.heightSpinner.Minimum = new decimal(0);
 			this.heightSpinner.Value = Math.Min(this.heightSpinner.Value, (decimal)this.contentSize.Height);
@@ -155,29 +146,27 @@ public sealed partial class CropBox : Control
 		// An invalid rectangle is silently dropped rather than clamped, and cropRect keeps its old
 		// value. Callers that need the clamped result must clamp first, as the drag code does, or
 		// read cropRect back afterwards, as the spinner handler does.
-		bool flag = !this.cropRect.Equals(value) && value.Left >= 0 && value.Top >= 0 && value.Right <= this.contentSize.Width && value.Bottom <= this.contentSize.Height && value.Width <= this.maxCropSize.Width && value.Height <= this.maxCropSize.Height && value.Width >= this.minCropSize.Width && value.Height >= this.minCropSize.Height;
-		if (flag)
+		if (!this.cropRect.Equals(value) && value.Left >= 0 && value.Top >= 0 &&
+			value.Right <= this.contentSize.Width && value.Bottom <= this.contentSize.Height &&
+			value.Width <= this.maxCropSize.Width && value.Height <= this.maxCropSize.Height &&
+			value.Width >= this.minCropSize.Width && value.Height >= this.minCropSize.Height)
 		{
 			// Spinner writes below raise ValueChanged; this flag makes OnSpinnerValueChanged
 			// ignore them so they do not re-enter SetCropRect with a half-updated rectangle.
 			this.updatingSpinners = true;
-			bool flag2 = this.leftSpinner != null && this.cropRect.Left != value.Left;
-			if (flag2)
+			if (this.leftSpinner != null && this.cropRect.Left != value.Left)
 			{
 				this.leftSpinner.Value = (decimal)value.Left;
 			}
-			bool flag3 = this.topSpinner != null && this.cropRect.Top != value.Top;
-			if (flag3)
+			if (this.topSpinner != null && this.cropRect.Top != value.Top)
 			{
 				this.topSpinner.Value = (decimal)value.Top;
 			}
-			bool flag4 = this.widthSpinner != null && this.cropRect.Width != value.Width;
-			if (flag4)
+			if (this.widthSpinner != null && this.cropRect.Width != value.Width)
 			{
 				this.widthSpinner.Value = (decimal)value.Width;
 			}
-			bool flag5 = this.heightSpinner != null && this.cropRect.Height != value.Height;
-			if (flag5)
+			if (this.heightSpinner != null && this.cropRect.Height != value.Height)
 			{
 				this.heightSpinner.Value = (decimal)value.Height;
 			}
@@ -189,8 +178,7 @@ public sealed partial class CropBox : Control
 			this.previousCropRect = Rectangle.Empty;
 			// While dragging, only rectChanging fires on each move; rectChanged fires once on
 			// mouse up.
-			bool flag6 = this.dragMode == CropBox.DragMode.None && this.rectChanged != null;
-			if (flag6)
+			if (this.dragMode == CropBox.DragMode.None && this.rectChanged != null)
 			{
 				this.rectChanged(this.cropRect);
 			}
@@ -237,13 +225,11 @@ public sealed partial class CropBox : Control
 	public void SetSizeEditable(bool value)
 	{
 		this.sizeEditable = value;
-		bool flag = this.widthSpinner != null;
-		if (flag)
+		if (this.widthSpinner != null)
 		{
 			this.widthSpinner.Enabled = (this.IsEnabledState() && this.sizeEditable);
 		}
-		bool flag2 = this.heightSpinner != null;
-		if (flag2)
+		if (this.heightSpinner != null)
 		{
 			this.heightSpinner.Enabled = (this.IsEnabledState() && this.sizeEditable);
 		}
@@ -257,13 +243,11 @@ public sealed partial class CropBox : Control
 	public void SetPositionEditable(bool value)
 	{
 		this.positionEditable = value;
-		bool flag = this.leftSpinner != null;
-		if (flag)
+		if (this.leftSpinner != null)
 		{
 			this.leftSpinner.Enabled = (this.IsEnabledState() && this.positionEditable);
 		}
-		bool flag2 = this.topSpinner != null;
-		if (flag2)
+		if (this.topSpinner != null)
 		{
 			this.topSpinner.Enabled = (this.IsEnabledState() && this.positionEditable);
 		}
@@ -305,23 +289,19 @@ public sealed partial class CropBox : Control
 	{
 		this.gridStep = value;
 		// Steps below 1 are raised to 1 so SnapToGrid never divides by zero or a negative step.
-		bool flag = this.gridStep.X < 1;
-		if (flag)
+		if (this.gridStep.X < 1)
 		{
 			this.gridStep.X = 1;
 		}
-		bool flag2 = this.gridStep.Y < 1;
-		if (flag2)
+		if (this.gridStep.Y < 1)
 		{
 			this.gridStep.Y = 1;
 		}
-		bool flag3 = this.gridStep.Width < 1;
-		if (flag3)
+		if (this.gridStep.Width < 1)
 		{
 			this.gridStep.Width = 1;
 		}
-		bool flag4 = this.gridStep.Height < 1;
-		if (flag4)
+		if (this.gridStep.Height < 1)
 		{
 			this.gridStep.Height = 1;
 		}
@@ -336,23 +316,19 @@ public sealed partial class CropBox : Control
 	public void SetEnabledState(bool value)
 	{
 		base.Enabled = value;
-		bool flag = this.leftSpinner != null;
-		if (flag)
+		if (this.leftSpinner != null)
 		{
 			this.leftSpinner.Enabled = (value && this.positionEditable);
 		}
-		bool flag2 = this.topSpinner != null;
-		if (flag2)
+		if (this.topSpinner != null)
 		{
 			this.topSpinner.Enabled = (value && this.positionEditable);
 		}
-		bool flag3 = this.widthSpinner != null;
-		if (flag3)
+		if (this.widthSpinner != null)
 		{
 			this.widthSpinner.Enabled = (value && this.sizeEditable);
 		}
-		bool flag4 = this.heightSpinner != null;
-		if (flag4)
+		if (this.heightSpinner != null)
 		{
 			this.heightSpinner.Enabled = (value && this.sizeEditable);
 		}
@@ -364,8 +340,7 @@ public sealed partial class CropBox : Control
 		this.topSpinner = top;
 		this.widthSpinner = width;
 		this.heightSpinner = height;
-		bool flag = this.leftSpinner != null;
-		if (flag)
+		if (this.leftSpinner != null)
 		{
 			this.leftSpinner.Minimum = new decimal(0);
 			// Range is set before Value so the assignment fits inside it. The handler is attached
@@ -376,8 +351,7 @@ public sealed partial class CropBox : Control
 			this.leftSpinner.ValueChanged += this.OnSpinnerValueChanged;
 			this.leftSpinner.Enabled = (this.IsEnabledState() && this.positionEditable);
 		}
-		bool flag2 = this.topSpinner != null;
-		if (flag2)
+		if (this.topSpinner != null)
 		{
 			this.topSpinner.Minimum = new decimal(0);
 			this.topSpinner.Maximum = (decimal)this.contentSize.Height;
@@ -385,8 +359,7 @@ public sealed partial class CropBox : Control
 			this.topSpinner.ValueChanged += this.OnSpinnerValueChanged;
 			this.topSpinner.Enabled = (this.IsEnabledState() && this.positionEditable);
 		}
-		bool flag3 = this.widthSpinner != null;
-		if (flag3)
+		if (this.widthSpinner != null)
 		{
 			this.widthSpinner.Minimum = new decimal(0);
 			// Width and height spinners are capped by the maximum crop size, the position spinners
@@ -396,8 +369,7 @@ public sealed partial class CropBox : Control
 			this.widthSpinner.ValueChanged += this.OnSpinnerValueChanged;
 			this.widthSpinner.Enabled = (this.IsEnabledState() && this.sizeEditable);
 		}
-		bool flag4 = this.heightSpinner != null;
-		if (flag4)
+		if (this.heightSpinner != null)
 		{
 			this.heightSpinner.Minimum = new decimal(0);
 			this.heightSpinner.Maximum = (decimal)this.maxCropSize.Height;
@@ -449,70 +421,60 @@ public sealed partial class CropBox : Control
 
 	private void HandleMouseDown(object sender, MouseEventArgs e)
 	{
-		bool flag = e.Button == MouseButtons.Left;
-		if (flag)
+		if (e.Button == MouseButtons.Left)
 		{
 			// Corners are tested before edges, because a corner point also lies within the
 			// tolerance of two edges. The body is tested last, so grabbing near an edge resizes
 			// instead of moving.
-			bool flag2 = this.sizeEditable && this.IsOnTopLeft(e.Location);
-			if (flag2)
+			if (this.sizeEditable && this.IsOnTopLeft(e.Location))
 			{
 				this.dragMode = CropBox.DragMode.TopLeft;
 			}
 			else
 			{
-				bool flag3 = this.sizeEditable && this.IsOnTopRight(e.Location);
-				if (flag3)
+				if (this.sizeEditable && this.IsOnTopRight(e.Location))
 				{
 					this.dragMode = CropBox.DragMode.TopRight;
 				}
 				else
 				{
-					bool flag4 = this.sizeEditable && this.IsOnBottomRight(e.Location);
-					if (flag4)
+					if (this.sizeEditable && this.IsOnBottomRight(e.Location))
 					{
 						this.dragMode = CropBox.DragMode.BottomRight;
 					}
 					else
 					{
-						bool flag5 = this.sizeEditable && this.IsOnBottomLeft(e.Location);
-						if (flag5)
+						if (this.sizeEditable && this.IsOnBottomLeft(e.Location))
 						{
 							this.dragMode = CropBox.DragMode.BottomLeft;
 						}
 						else
 						{
-							bool flag6 = this.sizeEditable && this.IsOnTopEdge(e.Location);
-							if (flag6)
+							if (this.sizeEditable && this.IsOnTopEdge(e.Location))
 							{
 								this.dragMode = CropBox.DragMode.Top;
 							}
 							else
 							{
-								bool flag7 = this.sizeEditable && this.IsOnRightEdge(e.Location);
-								if (flag7)
+								if (this.sizeEditable && this.IsOnRightEdge(e.Location))
 								{
 									this.dragMode = CropBox.DragMode.Right;
 								}
 								else
 								{
-									bool flag8 = this.sizeEditable && this.IsOnBottomEdge(e.Location);
-									if (flag8)
+									if (this.sizeEditable && this.IsOnBottomEdge(e.Location))
 									{
 										this.dragMode = CropBox.DragMode.Bottom;
 									}
 									else
 									{
-										bool flag9 = this.sizeEditable && this.IsOnLeftEdge(e.Location);
-										if (flag9)
+										if (this.sizeEditable && this.IsOnLeftEdge(e.Location))
 										{
 											this.dragMode = CropBox.DragMode.Left;
 										}
 										else
 										{
-											bool flag10 = this.positionEditable && this.IsInside(e.Location);
-											if (flag10)
+											if (this.positionEditable && this.IsInside(e.Location))
 											{
 												this.dragMode = CropBox.DragMode.Move;
 											}
@@ -530,8 +492,7 @@ public sealed partial class CropBox : Control
 			}
 			// Always called, even for None; it records an offset only for Move.
 			this.BeginDrag(e.Location);
-			bool flag11 = this.dragMode != CropBox.DragMode.None;
-			if (flag11)
+			if (this.dragMode != CropBox.DragMode.None)
 			{
 				// Capture keeps mouse moves coming while the pointer is outside the control, so a
 				// drag can push edges past the visible bounds.
@@ -542,53 +503,43 @@ public sealed partial class CropBox : Control
 
 	private void HandleMouseMove(object sender, MouseEventArgs e)
 	{
-		bool flag = this.dragMode == CropBox.DragMode.None;
-		if (flag)
+		if (this.dragMode == CropBox.DragMode.None)
 		{
 			// Cursor choice follows the same priority as HandleMouseDown, so the cursor shows what
 			// a press would do.
-			bool flag2 = this.sizeEditable;
-			if (flag2)
+			if (this.sizeEditable)
 			{
-				bool flag3 = this.IsOnTopLeft(e.Location) || this.IsOnBottomRight(e.Location);
-				if (flag3)
+				if (this.IsOnTopLeft(e.Location) || this.IsOnBottomRight(e.Location))
 				{
 					base.Cursor = Cursors.SizeNWSE;
 					return;
 				}
 			}
-			bool flag4 = this.sizeEditable;
-			if (flag4)
+			if (this.sizeEditable)
 			{
-				bool flag5 = this.IsOnTopRight(e.Location) || this.IsOnBottomLeft(e.Location);
-				if (flag5)
+				if (this.IsOnTopRight(e.Location) || this.IsOnBottomLeft(e.Location))
 				{
 					base.Cursor = Cursors.SizeNESW;
 					return;
 				}
 			}
-			bool flag6 = this.sizeEditable;
-			if (flag6)
+			if (this.sizeEditable)
 			{
-				bool flag7 = this.IsOnTopEdge(e.Location) || this.IsOnBottomEdge(e.Location);
-				if (flag7)
+				if (this.IsOnTopEdge(e.Location) || this.IsOnBottomEdge(e.Location))
 				{
 					base.Cursor = Cursors.SizeNS;
 					return;
 				}
 			}
-			bool flag8 = this.sizeEditable;
-			if (flag8)
+			if (this.sizeEditable)
 			{
-				bool flag9 = this.IsOnLeftEdge(e.Location) || this.IsOnRightEdge(e.Location);
-				if (flag9)
+				if (this.IsOnLeftEdge(e.Location) || this.IsOnRightEdge(e.Location))
 				{
 					base.Cursor = Cursors.SizeWE;
 					return;
 				}
 			}
-			bool flag10 = this.positionEditable && this.IsInside(e.Location);
-			if (flag10)
+			if (this.positionEditable && this.IsInside(e.Location))
 			{
 				base.Cursor = Cursors.Hand;
 				return;
@@ -608,98 +559,83 @@ public sealed partial class CropBox : Control
 				int num2 = this.cropRect.Bottom;
 				int num3 = this.cropRect.Left;
 				int num4 = this.cropRect.Right;
-				bool flag11 = this.dragMode == CropBox.DragMode.Top || this.dragMode == CropBox.DragMode.TopLeft || this.dragMode == CropBox.DragMode.TopRight;
-				if (flag11)
+				if (this.dragMode == CropBox.DragMode.Top || this.dragMode == CropBox.DragMode.TopLeft || this.dragMode == CropBox.DragMode.TopRight)
 				{
 					// Delta is measured from the current edge, so each move applies only the
 					// change since the last accepted rectangle.
 					int y = CropBox.SnapToGrid(p.Y, this.gridStep.Y);
 					int num5 = y - this.cropRect.Top;
 					num += num5;
-					bool flag12 = this.symmetric;
 					// In symmetric mode the opposite edge moves by the same amount the other way,
 					// keeping the centre fixed.
-					if (flag12)
+					if (this.symmetric)
 					{
 						num2 -= num5;
 					}
 				}
-				bool flag13 = this.dragMode == CropBox.DragMode.Bottom || this.dragMode == CropBox.DragMode.BottomLeft || this.dragMode == CropBox.DragMode.BottomRight;
-				if (flag13)
+				if (this.dragMode == CropBox.DragMode.Bottom || this.dragMode == CropBox.DragMode.BottomLeft || this.dragMode == CropBox.DragMode.BottomRight)
 				{
 					int y = CropBox.SnapToGrid(p.Y, this.gridStep.Y);
 					int num6 = y - this.cropRect.Bottom;
 					num2 += num6;
-					bool flag14 = this.symmetric;
-					if (flag14)
+					if (this.symmetric)
 					{
 						num -= num6;
 					}
 				}
-				bool flag15 = this.dragMode == CropBox.DragMode.Left || this.dragMode == CropBox.DragMode.TopLeft || this.dragMode == CropBox.DragMode.BottomLeft;
-				if (flag15)
+				if (this.dragMode == CropBox.DragMode.Left || this.dragMode == CropBox.DragMode.TopLeft || this.dragMode == CropBox.DragMode.BottomLeft)
 				{
 					int x = CropBox.SnapToGrid(p.X, this.gridStep.X);
 					int num7 = x - this.cropRect.Left;
 					num3 += num7;
-					bool flag16 = this.symmetric;
-					if (flag16)
+					if (this.symmetric)
 					{
 						num4 -= num7;
 					}
 				}
-				bool flag17 = this.dragMode == CropBox.DragMode.Right || this.dragMode == CropBox.DragMode.TopRight || this.dragMode == CropBox.DragMode.BottomRight;
-				if (flag17)
+				if (this.dragMode == CropBox.DragMode.Right || this.dragMode == CropBox.DragMode.TopRight || this.dragMode == CropBox.DragMode.BottomRight)
 				{
 					int x = CropBox.SnapToGrid(p.X, this.gridStep.X);
 					int num8 = x - this.cropRect.Right;
 					num4 += num8;
-					bool flag18 = this.symmetric;
-					if (flag18)
+					if (this.symmetric)
 					{
 						num3 -= num8;
 					}
 				}
-				bool flag19 = this.symmetric;
-				if (flag19)
+				if (this.symmetric)
 				{
 					// Symmetric clamping moves the opposite edge by the same amount, e.g. top=-6
 					// and bottom=100 become 0 and 94, to keep the pair balanced. Any excess over
 					// the maximum is split between the two edges, with the odd pixel taken off the
 					// far edge.
-					bool flag20 = num < 0;
-					if (flag20)
+					if (num < 0)
 					{
 						num2 += num;
 						num = 0;
 					}
-					bool flag21 = num2 > this.contentSize.Height;
-					if (flag21)
+					if (num2 > this.contentSize.Height)
 					{
 						num += num2 - this.contentSize.Height;
 						num2 = this.contentSize.Height;
 					}
-					bool flag22 = num2 - num > this.maxCropSize.Height;
-					if (flag22)
+					if (num2 - num > this.maxCropSize.Height)
 					{
 						int num9 = num2 - num - this.maxCropSize.Height;
 						num += num9 / 2;
 						num2 -= num9 - num9 / 2;
 					}
-					bool flag23 = num3 < 0;
-					if (flag23)
+					if (num3 < 0)
 					{
 						num4 += num3;
 						num3 = 0;
 					}
-					bool flag24 = num4 > this.contentSize.Width;
-					if (flag24)
+					if (num4 > this.contentSize.Width)
 					{
 						num3 += num4 - this.contentSize.Width;
 						num4 = this.contentSize.Width;
 					}
-					bool flag25 = num4 - num3 > this.maxCropSize.Width;
-					if (flag25)
+					if (num4 - num3 > this.maxCropSize.Width)
 					{
 						int num10 = num4 - num3 - this.maxCropSize.Width;
 						num3 += num10 / 2;
@@ -710,33 +646,27 @@ public sealed partial class CropBox : Control
 				{
 					// Non-symmetric clamping pins only the offending edge and caps size by moving
 					// the bottom or right edge.
-					bool flag26 = num < 0;
-					if (flag26)
+					if (num < 0)
 					{
 						num = 0;
 					}
-					bool flag27 = num2 >= this.contentSize.Height;
-					if (flag27)
+					if (num2 >= this.contentSize.Height)
 					{
 						num2 = this.contentSize.Height;
 					}
-					bool flag28 = num2 - num >= this.maxCropSize.Height;
-					if (flag28)
+					if (num2 - num >= this.maxCropSize.Height)
 					{
 						num2 = num + this.maxCropSize.Height;
 					}
-					bool flag29 = num3 < 0;
-					if (flag29)
+					if (num3 < 0)
 					{
 						num3 = 0;
 					}
-					bool flag30 = num4 >= this.contentSize.Width;
-					if (flag30)
+					if (num4 >= this.contentSize.Width)
 					{
 						num4 = this.contentSize.Width;
 					}
-					bool flag31 = num4 - num3 >= this.maxCropSize.Width;
-					if (flag31)
+					if (num4 - num3 >= this.maxCropSize.Width)
 					{
 						num4 = num3 + this.maxCropSize.Width;
 					}
@@ -744,11 +674,9 @@ public sealed partial class CropBox : Control
 				// Below the minimum size, symmetric mode rebuilds the span around its midpoint.
 				// Otherwise the top or left edge is pulled back from the fixed bottom or right
 				// edge. This can push the origin negative, and SetCropRect then rejects it.
-				bool flag32 = num2 - num < this.minCropSize.Height;
-				if (flag32)
+				if (num2 - num < this.minCropSize.Height)
 				{
-					bool flag33 = this.symmetric;
-					if (flag33)
+					if (this.symmetric)
 					{
 						int num11 = (num + num2) / 2;
 						num = num11 - this.minCropSize.Height / 2;
@@ -759,11 +687,9 @@ public sealed partial class CropBox : Control
 						num = num2 - this.minCropSize.Height;
 					}
 				}
-				bool flag34 = num4 - num3 < this.minCropSize.Width;
-				if (flag34)
+				if (num4 - num3 < this.minCropSize.Width)
 				{
-					bool flag35 = this.symmetric;
-					if (flag35)
+					if (this.symmetric)
 					{
 						int num12 = (num3 + num4) / 2;
 						num3 = num12 - this.minCropSize.Width / 2;
@@ -783,23 +709,19 @@ public sealed partial class CropBox : Control
 				Point location = Point.Subtract(p, this.dragOffset);
 				Rectangle rectangle = this.cropRect;
 				rectangle.Location = location;
-				bool flag36 = rectangle.Left < 0;
-				if (flag36)
+				if (rectangle.Left < 0)
 				{
 					rectangle.Offset(-rectangle.Left, 0);
 				}
-				bool flag37 = rectangle.Top < 0;
-				if (flag37)
+				if (rectangle.Top < 0)
 				{
 					rectangle.Offset(0, -rectangle.Top);
 				}
-				bool flag38 = rectangle.Right > this.contentSize.Width;
-				if (flag38)
+				if (rectangle.Right > this.contentSize.Width)
 				{
 					rectangle.Offset(this.contentSize.Width - rectangle.Right, 0);
 				}
-				bool flag39 = rectangle.Bottom > this.contentSize.Height;
-				if (flag39)
+				if (rectangle.Bottom > this.contentSize.Height)
 				{
 					rectangle.Offset(0, this.contentSize.Height - rectangle.Bottom);
 				}
@@ -807,8 +729,7 @@ public sealed partial class CropBox : Control
 			}
 			// Fires on every move in a drag, even when SetCropRect rejected the new rectangle and
 			// nothing changed.
-			bool flag40 = this.rectChanging != null;
-			if (flag40)
+			if (this.rectChanging != null)
 			{
 				this.rectChanging(this.cropRect);
 			}
@@ -818,13 +739,11 @@ public sealed partial class CropBox : Control
 
 	private void HandleMouseUp(object sender, MouseEventArgs e)
 	{
-		bool flag = e.Button == MouseButtons.Left && this.dragMode != CropBox.DragMode.None;
-		if (flag)
+		if (e.Button == MouseButtons.Left && this.dragMode != CropBox.DragMode.None)
 		{
 			base.Capture = false;
 			this.dragMode = CropBox.DragMode.None;
-			bool flag2 = this.rectChanged != null;
-			if (flag2)
+			if (this.rectChanged != null)
 			{
 				this.rectChanged(this.cropRect);
 			}
@@ -875,56 +794,47 @@ public sealed partial class CropBox : Control
 	{
 		// Skips changes made by the control itself. Otherwise it applies the one changed
 		// coordinate through SetCropRect.
-		bool flag = !this.updatingSpinners && typeof(NumericUpDown).IsAssignableFrom(sender.GetType());
-		if (flag)
+		if (!this.updatingSpinners && typeof(NumericUpDown).IsAssignableFrom(sender.GetType()))
 		{
 			NumericUpDown numericUpDown = (NumericUpDown)sender;
 			int num = (int)numericUpDown.Value;
-			bool flag2 = numericUpDown == this.leftSpinner;
-			if (flag2)
+			if (numericUpDown == this.leftSpinner)
 			{
 				this.SetCropRect(new Rectangle(num, this.cropRect.Top, this.cropRect.Width, this.cropRect.Height));
 				// If SetCropRect snapped or rejected the value, the spinner is written back to the
 				// actual crop value. updatingSpinners is false here, so this re-enters the
 				// handler, which then finds no difference and stops.
-				bool flag3 = num != this.cropRect.Left;
-				if (flag3)
+				if (num != this.cropRect.Left)
 				{
 					numericUpDown.Value = (decimal)this.cropRect.Left;
 				}
 			}
 			else
 			{
-				bool flag4 = numericUpDown == this.topSpinner;
-				if (flag4)
+				if (numericUpDown == this.topSpinner)
 				{
 					this.SetCropRect(new Rectangle(this.cropRect.Left, num, this.cropRect.Width, this.cropRect.Height));
-					bool flag5 = num != this.cropRect.Top;
-					if (flag5)
+					if (num != this.cropRect.Top)
 					{
 						numericUpDown.Value = (decimal)this.cropRect.Top;
 					}
 				}
 				else
 				{
-					bool flag6 = numericUpDown == this.widthSpinner;
-					if (flag6)
+					if (numericUpDown == this.widthSpinner)
 					{
 						this.SetCropRect(new Rectangle(this.cropRect.Left, this.cropRect.Top, num, this.cropRect.Height));
-						bool flag7 = num != this.cropRect.Width;
-						if (flag7)
+						if (num != this.cropRect.Width)
 						{
 							numericUpDown.Value = (decimal)this.cropRect.Width;
 						}
 					}
 					else
 					{
-						bool flag8 = numericUpDown == this.heightSpinner;
-						if (flag8)
+						if (numericUpDown == this.heightSpinner)
 						{
 							this.SetCropRect(new Rectangle(this.cropRect.Left, this.cropRect.Top, this.cropRect.Width, num));
-							bool flag9 = num != this.cropRect.Height;
-							if (flag9)
+							if (num != this.cropRect.Height)
 							{
 								numericUpDown.Value = (decimal)this.cropRect.Height;
 							}
@@ -945,20 +855,17 @@ public sealed partial class CropBox : Control
 		// and bottom. Anchoring to only one side shifts the bars to the opposite side.
 		double num = (double)rectangle2.Width / (double)rectangle2.Height;
 		double num2 = (double)this.contentSize.Width / (double)this.contentSize.Height;
-		bool flag = num < num2;
-		if (flag)
+		if (num < num2)
 		{
 			int num3 = (rectangle2.Height - (int)((double)rectangle2.Width / num2)) / 2;
 			rectangle2.Inflate(0, -num3);
-			bool flag2 = (base.Anchor & AnchorStyles.Top) != AnchorStyles.None && (base.Anchor & AnchorStyles.Bottom) == AnchorStyles.None;
-			if (flag2)
+			if ((base.Anchor & AnchorStyles.Top) != AnchorStyles.None && (base.Anchor & AnchorStyles.Bottom) == AnchorStyles.None)
 			{
 				rectangle2.Offset(0, -num3);
 			}
 			else
 			{
-				bool flag3 = (base.Anchor & AnchorStyles.Top) == AnchorStyles.None && (base.Anchor & AnchorStyles.Bottom) != AnchorStyles.None;
-				if (flag3)
+				if ((base.Anchor & AnchorStyles.Top) == AnchorStyles.None && (base.Anchor & AnchorStyles.Bottom) != AnchorStyles.None)
 				{
 					rectangle2.Offset(0, num3);
 				}
@@ -968,15 +875,13 @@ public sealed partial class CropBox : Control
 		{
 			int num4 = (rectangle2.Width - (int)((double)rectangle2.Height * num2)) / 2;
 			rectangle2.Inflate(-num4, 0);
-			bool flag4 = (base.Anchor & AnchorStyles.Left) != AnchorStyles.None && (base.Anchor & AnchorStyles.Right) == AnchorStyles.None;
-			if (flag4)
+			if ((base.Anchor & AnchorStyles.Left) != AnchorStyles.None && (base.Anchor & AnchorStyles.Right) == AnchorStyles.None)
 			{
 				rectangle2.Offset(-num4, 0);
 			}
 			else
 			{
-				bool flag5 = (base.Anchor & AnchorStyles.Left) == AnchorStyles.None && (base.Anchor & AnchorStyles.Right) != AnchorStyles.None;
-				if (flag5)
+				if ((base.Anchor & AnchorStyles.Left) == AnchorStyles.None && (base.Anchor & AnchorStyles.Right) != AnchorStyles.None)
 				{
 					rectangle2.Offset(num4, 0);
 				}
@@ -1101,8 +1006,7 @@ public sealed partial class CropBox : Control
 	private void BeginDrag(Point p)
 	{
 		// Offset is stored in content units so ToContentPoint results can be shifted directly.
-		bool flag = this.dragMode == CropBox.DragMode.Move;
-		if (flag)
+		if (this.dragMode == CropBox.DragMode.Move)
 		{
 			Point p2 = this.ToDisplayPoint(this.cropRect.Location);
 			this.dragOffset = new Size(p.X - p2.X, p.Y - p2.Y);
@@ -1112,8 +1016,7 @@ public sealed partial class CropBox : Control
 
 	private unsafe void UpdateBackground()
 	{
-		bool flag = this.backgroundBitmap != null;
-		if (flag)
+		if (this.backgroundBitmap != null)
 		{
 			this.backgroundBitmap.Dispose();
 		}
@@ -1154,23 +1057,19 @@ public sealed partial class CropBox : Control
 
 	private void UpdateIncrements()
 	{
-		bool flag = this.leftSpinner != null;
-		if (flag)
+		if (this.leftSpinner != null)
 		{
 			this.leftSpinner.Increment = (decimal)this.gridStep.X;
 		}
-		bool flag2 = this.topSpinner != null;
-		if (flag2)
+		if (this.topSpinner != null)
 		{
 			this.topSpinner.Increment = (decimal)this.gridStep.Y;
 		}
-		bool flag3 = this.widthSpinner != null;
-		if (flag3)
+		if (this.widthSpinner != null)
 		{
 			this.widthSpinner.Increment = (decimal)this.gridStep.Width;
 		}
-		bool flag4 = this.heightSpinner != null;
-		if (flag4)
+		if (this.heightSpinner != null)
 		{
 			this.heightSpinner.Increment = (decimal)this.gridStep.Height;
 		}
@@ -1180,8 +1079,7 @@ public sealed partial class CropBox : Control
 	{
 		this.maxCropSize = size;
 		// Skipped while SetContentSize is adjusting the spinners itself.
-		bool flag = !this.updatingSpinners && this.widthSpinner != null && this.heightSpinner != null;
-		if (flag)
+		if (!this.updatingSpinners && this.widthSpinner != null && this.heightSpinner != null)
 		{
 			this.widthSpinner.Maximum = (decimal)this.maxCropSize.Width;
 			this.heightSpinner.Maximum = (decimal)this.maxCropSize.Height;
@@ -1195,9 +1093,8 @@ public sealed partial class CropBox : Control
 	/// </summary>
 	private static int SnapToGrid(int a, int b)
 	{
-		bool flag = b == 1;
 		int result;
-		if (flag)
+		if (b == 1)
 		{
 			result = a;
 		}
@@ -1210,8 +1107,7 @@ public sealed partial class CropBox : Control
 
 	protected override void Dispose(bool disposing)
 	{
-		bool flag = disposing && this.components != null;
-		if (flag)
+		if (disposing && this.components != null)
 		{
 			this.components.Dispose();
 		}

@@ -555,52 +555,52 @@ public sealed partial class CropBox : Control
 			if (mode2 != CropBox.DragMode.Move)
 			{
 				// Works on the four edges separately, so a corner drag moves two edges at once.
-				int num = this.cropRect.Top;
-				int num2 = this.cropRect.Bottom;
-				int num3 = this.cropRect.Left;
-				int num4 = this.cropRect.Right;
+				int top = this.cropRect.Top;
+				int bottom = this.cropRect.Bottom;
+				int left = this.cropRect.Left;
+				int right = this.cropRect.Right;
 				if (this.dragMode == CropBox.DragMode.Top || this.dragMode == CropBox.DragMode.TopLeft || this.dragMode == CropBox.DragMode.TopRight)
 				{
 					// Delta is measured from the current edge, so each move applies only the
 					// change since the last accepted rectangle.
 					int y = CropBox.SnapToGrid(p.Y, this.gridStep.Y);
-					int num5 = y - this.cropRect.Top;
-					num += num5;
+					int delta = y - this.cropRect.Top;
+					top += delta;
 					// In symmetric mode the opposite edge moves by the same amount the other way,
 					// keeping the centre fixed.
 					if (this.symmetric)
 					{
-						num2 -= num5;
+						bottom -= delta;
 					}
 				}
 				if (this.dragMode == CropBox.DragMode.Bottom || this.dragMode == CropBox.DragMode.BottomLeft || this.dragMode == CropBox.DragMode.BottomRight)
 				{
 					int y = CropBox.SnapToGrid(p.Y, this.gridStep.Y);
-					int num6 = y - this.cropRect.Bottom;
-					num2 += num6;
+					int delta = y - this.cropRect.Bottom;
+					bottom += delta;
 					if (this.symmetric)
 					{
-						num -= num6;
+						top -= delta;
 					}
 				}
 				if (this.dragMode == CropBox.DragMode.Left || this.dragMode == CropBox.DragMode.TopLeft || this.dragMode == CropBox.DragMode.BottomLeft)
 				{
 					int x = CropBox.SnapToGrid(p.X, this.gridStep.X);
-					int num7 = x - this.cropRect.Left;
-					num3 += num7;
+					int delta = x - this.cropRect.Left;
+					left += delta;
 					if (this.symmetric)
 					{
-						num4 -= num7;
+						right -= delta;
 					}
 				}
 				if (this.dragMode == CropBox.DragMode.Right || this.dragMode == CropBox.DragMode.TopRight || this.dragMode == CropBox.DragMode.BottomRight)
 				{
 					int x = CropBox.SnapToGrid(p.X, this.gridStep.X);
-					int num8 = x - this.cropRect.Right;
-					num4 += num8;
+					int delta = x - this.cropRect.Right;
+					right += delta;
 					if (this.symmetric)
 					{
-						num3 -= num8;
+						left -= delta;
 					}
 				}
 				if (this.symmetric)
@@ -609,98 +609,98 @@ public sealed partial class CropBox : Control
 					// and bottom=100 become 0 and 94, to keep the pair balanced. Any excess over
 					// the maximum is split between the two edges, with the odd pixel taken off the
 					// far edge.
-					if (num < 0)
+					if (top < 0)
 					{
-						num2 += num;
-						num = 0;
+						bottom += top;
+						top = 0;
 					}
-					if (num2 > this.contentSize.Height)
+					if (bottom > this.contentSize.Height)
 					{
-						num += num2 - this.contentSize.Height;
-						num2 = this.contentSize.Height;
+						top += bottom - this.contentSize.Height;
+						bottom = this.contentSize.Height;
 					}
-					if (num2 - num > this.maxCropSize.Height)
+					if (bottom - top > this.maxCropSize.Height)
 					{
-						int num9 = num2 - num - this.maxCropSize.Height;
-						num += num9 / 2;
-						num2 -= num9 - num9 / 2;
+						int excess = bottom - top - this.maxCropSize.Height;
+						top += excess / 2;
+						bottom -= excess - excess / 2;
 					}
-					if (num3 < 0)
+					if (left < 0)
 					{
-						num4 += num3;
-						num3 = 0;
+						right += left;
+						left = 0;
 					}
-					if (num4 > this.contentSize.Width)
+					if (right > this.contentSize.Width)
 					{
-						num3 += num4 - this.contentSize.Width;
-						num4 = this.contentSize.Width;
+						left += right - this.contentSize.Width;
+						right = this.contentSize.Width;
 					}
-					if (num4 - num3 > this.maxCropSize.Width)
+					if (right - left > this.maxCropSize.Width)
 					{
-						int num10 = num4 - num3 - this.maxCropSize.Width;
-						num3 += num10 / 2;
-						num4 -= num10 - num10 / 2;
+						int excess = right - left - this.maxCropSize.Width;
+						left += excess / 2;
+						right -= excess - excess / 2;
 					}
 				}
 				else
 				{
 					// Non-symmetric clamping pins only the offending edge and caps size by moving
 					// the bottom or right edge.
-					if (num < 0)
+					if (top < 0)
 					{
-						num = 0;
+						top = 0;
 					}
-					if (num2 >= this.contentSize.Height)
+					if (bottom >= this.contentSize.Height)
 					{
-						num2 = this.contentSize.Height;
+						bottom = this.contentSize.Height;
 					}
-					if (num2 - num >= this.maxCropSize.Height)
+					if (bottom - top >= this.maxCropSize.Height)
 					{
-						num2 = num + this.maxCropSize.Height;
+						bottom = top + this.maxCropSize.Height;
 					}
-					if (num3 < 0)
+					if (left < 0)
 					{
-						num3 = 0;
+						left = 0;
 					}
-					if (num4 >= this.contentSize.Width)
+					if (right >= this.contentSize.Width)
 					{
-						num4 = this.contentSize.Width;
+						right = this.contentSize.Width;
 					}
-					if (num4 - num3 >= this.maxCropSize.Width)
+					if (right - left >= this.maxCropSize.Width)
 					{
-						num4 = num3 + this.maxCropSize.Width;
+						right = left + this.maxCropSize.Width;
 					}
 				}
 				// Below the minimum size, symmetric mode rebuilds the span around its midpoint.
 				// Otherwise the top or left edge is pulled back from the fixed bottom or right
 				// edge. This can push the origin negative, and SetCropRect then rejects it.
-				if (num2 - num < this.minCropSize.Height)
+				if (bottom - top < this.minCropSize.Height)
 				{
 					if (this.symmetric)
 					{
-						int num11 = (num + num2) / 2;
-						num = num11 - this.minCropSize.Height / 2;
-						num2 = num11 + this.minCropSize.Height / 2;
+						int middle = (top + bottom) / 2;
+						top = middle - this.minCropSize.Height / 2;
+						bottom = middle + this.minCropSize.Height / 2;
 					}
 					else
 					{
-						num = num2 - this.minCropSize.Height;
+						top = bottom - this.minCropSize.Height;
 					}
 				}
-				if (num4 - num3 < this.minCropSize.Width)
+				if (right - left < this.minCropSize.Width)
 				{
 					if (this.symmetric)
 					{
-						int num12 = (num3 + num4) / 2;
-						num3 = num12 - this.minCropSize.Width / 2;
-						num4 = num12 + this.minCropSize.Width / 2;
+						int middle = (left + right) / 2;
+						left = middle - this.minCropSize.Width / 2;
+						right = middle + this.minCropSize.Width / 2;
 					}
 					else
 					{
-						num3 = num4 - this.minCropSize.Width;
+						left = right - this.minCropSize.Width;
 					}
 				}
-				this.SetCropRect(new Rectangle(num3, num, num4 - num3, num2 - num));
+				this.SetCropRect(new Rectangle(left, top, right - left, bottom - top));
 			}
 			else
 			{
@@ -797,14 +797,14 @@ public sealed partial class CropBox : Control
 		if (!this.updatingSpinners && typeof(NumericUpDown).IsAssignableFrom(sender.GetType()))
 		{
 			NumericUpDown numericUpDown = (NumericUpDown)sender;
-			int num = (int)numericUpDown.Value;
+			int value = (int)numericUpDown.Value;
 			if (numericUpDown == this.leftSpinner)
 			{
-				this.SetCropRect(new Rectangle(num, this.cropRect.Top, this.cropRect.Width, this.cropRect.Height));
+				this.SetCropRect(new Rectangle(value, this.cropRect.Top, this.cropRect.Width, this.cropRect.Height));
 				// If SetCropRect snapped or rejected the value, the spinner is written back to the
 				// actual crop value. updatingSpinners is false here, so this re-enters the
 				// handler, which then finds no difference and stops.
-				if (num != this.cropRect.Left)
+				if (value != this.cropRect.Left)
 				{
 					numericUpDown.Value = (decimal)this.cropRect.Left;
 				}
@@ -813,8 +813,8 @@ public sealed partial class CropBox : Control
 			{
 				if (numericUpDown == this.topSpinner)
 				{
-					this.SetCropRect(new Rectangle(this.cropRect.Left, num, this.cropRect.Width, this.cropRect.Height));
-					if (num != this.cropRect.Top)
+					this.SetCropRect(new Rectangle(this.cropRect.Left, value, this.cropRect.Width, this.cropRect.Height));
+					if (value != this.cropRect.Top)
 					{
 						numericUpDown.Value = (decimal)this.cropRect.Top;
 					}
@@ -823,8 +823,8 @@ public sealed partial class CropBox : Control
 				{
 					if (numericUpDown == this.widthSpinner)
 					{
-						this.SetCropRect(new Rectangle(this.cropRect.Left, this.cropRect.Top, num, this.cropRect.Height));
-						if (num != this.cropRect.Width)
+						this.SetCropRect(new Rectangle(this.cropRect.Left, this.cropRect.Top, value, this.cropRect.Height));
+						if (value != this.cropRect.Width)
 						{
 							numericUpDown.Value = (decimal)this.cropRect.Width;
 						}
@@ -833,8 +833,8 @@ public sealed partial class CropBox : Control
 					{
 						if (numericUpDown == this.heightSpinner)
 						{
-							this.SetCropRect(new Rectangle(this.cropRect.Left, this.cropRect.Top, this.cropRect.Width, num));
-							if (num != this.cropRect.Height)
+							this.SetCropRect(new Rectangle(this.cropRect.Left, this.cropRect.Top, this.cropRect.Width, value));
+							if (value != this.cropRect.Height)
 							{
 								numericUpDown.Value = (decimal)this.cropRect.Height;
 							}
@@ -849,55 +849,55 @@ public sealed partial class CropBox : Control
 	{
 		Point point = new Point(0, 0);
 		Rectangle rectangle = this.Bounds;
-		Rectangle rectangle2 = new Rectangle(point, rectangle.Size);
+		Rectangle result = new Rectangle(point, rectangle.Size);
 		// Fits the content aspect ratio inside the control and letterboxes the rest. For example,
 		// a 160x160 control with 640x480 content gives a height of 120, with 20-pixel bars at top
 		// and bottom. Anchoring to only one side shifts the bars to the opposite side.
-		double num = (double)rectangle2.Width / (double)rectangle2.Height;
-		double num2 = (double)this.contentSize.Width / (double)this.contentSize.Height;
-		if (num < num2)
+		double controlAspect = (double)result.Width / (double)result.Height;
+		double contentAspect = (double)this.contentSize.Width / (double)this.contentSize.Height;
+		if (controlAspect < contentAspect)
 		{
-			int num3 = (rectangle2.Height - (int)((double)rectangle2.Width / num2)) / 2;
-			rectangle2.Inflate(0, -num3);
+			int barHeight = (result.Height - (int)((double)result.Width / contentAspect)) / 2;
+			result.Inflate(0, -barHeight);
 			if ((base.Anchor & AnchorStyles.Top) != AnchorStyles.None && (base.Anchor & AnchorStyles.Bottom) == AnchorStyles.None)
 			{
-				rectangle2.Offset(0, -num3);
+				result.Offset(0, -barHeight);
 			}
 			else
 			{
 				if ((base.Anchor & AnchorStyles.Top) == AnchorStyles.None && (base.Anchor & AnchorStyles.Bottom) != AnchorStyles.None)
 				{
-					rectangle2.Offset(0, num3);
+					result.Offset(0, barHeight);
 				}
 			}
 		}
 		else
 		{
-			int num4 = (rectangle2.Width - (int)((double)rectangle2.Height * num2)) / 2;
-			rectangle2.Inflate(-num4, 0);
+			int barWidth = (result.Width - (int)((double)result.Height * contentAspect)) / 2;
+			result.Inflate(-barWidth, 0);
 			if ((base.Anchor & AnchorStyles.Left) != AnchorStyles.None && (base.Anchor & AnchorStyles.Right) == AnchorStyles.None)
 			{
-				rectangle2.Offset(-num4, 0);
+				result.Offset(-barWidth, 0);
 			}
 			else
 			{
 				if ((base.Anchor & AnchorStyles.Left) == AnchorStyles.None && (base.Anchor & AnchorStyles.Right) != AnchorStyles.None)
 				{
-					rectangle2.Offset(num4, 0);
+					result.Offset(barWidth, 0);
 				}
 			}
 		}
-		return rectangle2;
+		return result;
 	}
 
 	private Point ToDisplayPoint(Point p)
 	{
 		Point result = default(Point);
 		// Content pixels to screen, with separate x and y scales that truncate toward zero.
-		double num = (double)this.contentBounds.Width / (double)this.contentSize.Width;
-		double num2 = (double)this.contentBounds.Height / (double)this.contentSize.Height;
-		result.X = this.contentBounds.Left + (int)(num * (double)p.X);
-		result.Y = this.contentBounds.Top + (int)(num2 * (double)p.Y);
+		double scaleX = (double)this.contentBounds.Width / (double)this.contentSize.Width;
+		double scaleY = (double)this.contentBounds.Height / (double)this.contentSize.Height;
+		result.X = this.contentBounds.Left + (int)(scaleX * (double)p.X);
+		result.Y = this.contentBounds.Top + (int)(scaleY * (double)p.Y);
 		return result;
 	}
 
@@ -906,9 +906,9 @@ public sealed partial class CropBox : Control
 		Size result = default(Size);
 		// Only the x scale is used for both axes. The two scales are equal only when the letterbox
 		// keeps the exact aspect ratio.
-		double num = (double)this.contentBounds.Width / (double)this.contentSize.Width;
-		result.Width = (int)(num * (double)si.Width);
-		result.Height = (int)(num * (double)si.Height);
+		double scaleX = (double)this.contentBounds.Width / (double)this.contentSize.Width;
+		result.Width = (int)(scaleX * (double)si.Width);
+		result.Height = (int)(scaleX * (double)si.Height);
 		return result;
 	}
 
@@ -926,20 +926,20 @@ public sealed partial class CropBox : Control
 		Point result = default(Point);
 		// Inverse of ToDisplayPoint; the truncation means a round trip can be off by one content
 		// pixel per axis.
-		double num = (double)this.contentSize.Width / (double)this.contentBounds.Width;
-		double num2 = (double)this.contentSize.Height / (double)this.contentBounds.Height;
-		result.X = (int)(num * (double)(p.X - this.contentBounds.Left));
-		result.Y = (int)(num2 * (double)(p.Y - this.contentBounds.Top));
+		double scaleX = (double)this.contentSize.Width / (double)this.contentBounds.Width;
+		double scaleY = (double)this.contentSize.Height / (double)this.contentBounds.Height;
+		result.X = (int)(scaleX * (double)(p.X - this.contentBounds.Left));
+		result.Y = (int)(scaleY * (double)(p.Y - this.contentBounds.Top));
 		return result;
 	}
 
 	private Size ToContentSize(Size si)
 	{
 		Size result = default(Size);
-		double num = (double)this.contentSize.Width / (double)this.contentBounds.Width;
-		double num2 = (double)this.contentSize.Height / (double)this.contentBounds.Height;
-		result.Width = (int)(num * (double)si.Width);
-		result.Height = (int)(num2 * (double)si.Height);
+		double scaleX = (double)this.contentSize.Width / (double)this.contentBounds.Width;
+		double scaleY = (double)this.contentSize.Height / (double)this.contentBounds.Height;
+		result.Width = (int)(scaleX * (double)si.Width);
+		result.Height = (int)(scaleY * (double)si.Height);
 		return result;
 	}
 

@@ -395,8 +395,8 @@ public sealed partial class CropBox : Control
 	{
 		TextureBrush textureBrush = new TextureBrush(this.backgroundBitmap);
 		textureBrush.WrapMode = WrapMode.Tile;
-		SolidBrush solidBrush = new SolidBrush(this.GetCropFillColor());
-		SolidBrush solidBrush2 = new SolidBrush(this.GetOutlineColor());
+		SolidBrush fillBrush = new SolidBrush(this.GetCropFillColor());
+		SolidBrush outlineBrush = new SolidBrush(this.GetOutlineColor());
 		base.OnPaint(e);
 		// contentBounds and cropBounds are refreshed only here. The hit tests and coordinate
 		// conversions in the mouse handlers use the values from the last paint.
@@ -408,9 +408,9 @@ public sealed partial class CropBox : Control
 		Rectangle inner = this.cropBounds;
 		// Fill is drawn one pixel inside the crop bounds so the raised 3D border stays visible.
 		inner.Inflate(-1, -1);
-		e.Graphics.FillRectangle(solidBrush, inner);
-		solidBrush2.Dispose();
-		solidBrush.Dispose();
+		e.Graphics.FillRectangle(fillBrush, inner);
+		outlineBrush.Dispose();
+		fillBrush.Dispose();
 		textureBrush.Dispose();
 	}
 
@@ -550,9 +550,7 @@ public sealed partial class CropBox : Control
 		else
 		{
 			Point p = this.ToContentPoint(e.Location);
-			CropBox.DragMode mode = this.dragMode;
-			CropBox.DragMode mode2 = mode;
-			if (mode2 != CropBox.DragMode.Move)
+			if (this.dragMode != CropBox.DragMode.Move)
 			{
 				// Works on the four edges separately, so a corner drag moves two edges at once.
 				int top = this.cropRect.Top;
@@ -1008,8 +1006,8 @@ public sealed partial class CropBox : Control
 		// Offset is stored in content units so ToContentPoint results can be shifted directly.
 		if (this.dragMode == CropBox.DragMode.Move)
 		{
-			Point p2 = this.ToDisplayPoint(this.cropRect.Location);
-			this.dragOffset = new Size(p.X - p2.X, p.Y - p2.Y);
+			Point origin = this.ToDisplayPoint(this.cropRect.Location);
+			this.dragOffset = new Size(p.X - origin.X, p.Y - origin.Y);
 			this.dragOffset = this.ToContentSize(this.dragOffset);
 		}
 	}
@@ -1026,32 +1024,32 @@ public sealed partial class CropBox : Control
 		Bitmap checkerboard = ImageResources2.GetFifthBitmap();
 		ColorPalette palette = checkerboard.Palette;
 		Bitmap bitmap = new Bitmap(checkerboard.Width, checkerboard.Height, checkerboard.PixelFormat);
-		ColorPalette palette2 = bitmap.Palette;
+		ColorPalette tintedPalette = bitmap.Palette;
 		for (int i = 0; i < palette.Entries.Length; i++)
 		{
 			bool isHighlight = i == 30;
 			if (isHighlight)
 			{
-				palette2.Entries[i] = this.highlightColor;
+				tintedPalette.Entries[i] = this.highlightColor;
 			}
 			else
 			{
-				palette2.Entries[i] = Color.FromArgb(255, palette.Entries[i]);
+				tintedPalette.Entries[i] = Color.FromArgb(255, palette.Entries[i]);
 			}
 		}
-		bitmap.Palette = palette2;
-		BitmapData bitmapData = checkerboard.LockBits(new Rectangle(0, 0, checkerboard.Width, checkerboard.Height), ImageLockMode.ReadOnly, checkerboard.PixelFormat);
-		BitmapData bitmapData2 = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height), ImageLockMode.WriteOnly, bitmap.PixelFormat);
+		bitmap.Palette = tintedPalette;
+		BitmapData sourceData = checkerboard.LockBits(new Rectangle(0, 0, checkerboard.Width, checkerboard.Height), ImageLockMode.ReadOnly, checkerboard.PixelFormat);
+		BitmapData targetData = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height), ImageLockMode.WriteOnly, bitmap.PixelFormat);
 		for (int j = 0; j < checkerboard.Height; j++)
 		{
 			for (int k = 0; k < checkerboard.Width; k++)
 			{
-				byte* ptr = (byte*)bitmapData2.Scan0.ToPointer();
-				ptr[bitmapData2.Stride * j + k] = ((byte*)bitmapData.Scan0.ToPointer())[bitmapData.Stride * j + k];
+				byte* ptr = (byte*)targetData.Scan0.ToPointer();
+				ptr[targetData.Stride * j + k] = ((byte*)sourceData.Scan0.ToPointer())[sourceData.Stride * j + k];
 			}
 		}
-		checkerboard.UnlockBits(bitmapData);
-		bitmap.UnlockBits(bitmapData2);
+		checkerboard.UnlockBits(sourceData);
+		bitmap.UnlockBits(targetData);
 		this.backgroundBitmap = bitmap;
 	}
 

@@ -100,26 +100,26 @@ public sealed partial class CropBox : Control
 			this.leftSpinner.Minimum = new decimal(0);
 			// Value is lowered before Maximum, since NumericUpDown throws when Maximum is set
 			// below the current Value.
-			this.leftSpinner.Value = Math.Min(this.leftSpinner.Value, (decimal)this.contentSize.Width);
-			this.leftSpinner.Maximum = (decimal)this.contentSize.Width;
+			this.leftSpinner.Value = Math.Min(this.leftSpinner.Value, this.contentSize.Width);
+			this.leftSpinner.Maximum = this.contentSize.Width;
 		}
 		if (this.topSpinner != null)
 		{
 			this.topSpinner.Minimum = new decimal(0);
-			this.topSpinner.Value = Math.Min(this.topSpinner.Value, (decimal)this.contentSize.Height);
-			this.topSpinner.Maximum = (decimal)this.contentSize.Height;
+			this.topSpinner.Value = Math.Min(this.topSpinner.Value, this.contentSize.Height);
+			this.topSpinner.Maximum = this.contentSize.Height;
 		}
 		if (this.widthSpinner != null)
 		{
 			this.widthSpinner.Minimum = new decimal(0);
-			this.widthSpinner.Value = Math.Min(this.widthSpinner.Value, (decimal)this.contentSize.Width);
-			this.widthSpinner.Maximum = (decimal)this.contentSize.Width;
+			this.widthSpinner.Value = Math.Min(this.widthSpinner.Value, this.contentSize.Width);
+			this.widthSpinner.Maximum = this.contentSize.Width;
 		}
 		if (this.heightSpinner != null)
 		{
 			this.heightSpinner.Minimum = new decimal(0);
-			this.heightSpinner.Value = Math.Min(this.heightSpinner.Value, (decimal)this.contentSize.Height);
-			this.heightSpinner.Maximum = (decimal)this.contentSize.Height;
+			this.heightSpinner.Value = Math.Min(this.heightSpinner.Value, this.contentSize.Height);
+			this.heightSpinner.Maximum = this.contentSize.Height;
 		}
 		this.updatingSpinners = false;
 		// SetCropRect may reject r, for example when the origin is still outside the content; the
@@ -156,19 +156,19 @@ public sealed partial class CropBox : Control
 			this.updatingSpinners = true;
 			if (this.leftSpinner != null && this.cropRect.Left != value.Left)
 			{
-				this.leftSpinner.Value = (decimal)value.Left;
+				this.leftSpinner.Value = value.Left;
 			}
 			if (this.topSpinner != null && this.cropRect.Top != value.Top)
 			{
-				this.topSpinner.Value = (decimal)value.Top;
+				this.topSpinner.Value = value.Top;
 			}
 			if (this.widthSpinner != null && this.cropRect.Width != value.Width)
 			{
-				this.widthSpinner.Value = (decimal)value.Width;
+				this.widthSpinner.Value = value.Width;
 			}
 			if (this.heightSpinner != null && this.cropRect.Height != value.Height)
 			{
-				this.heightSpinner.Value = (decimal)value.Height;
+				this.heightSpinner.Value = value.Height;
 			}
 			this.updatingSpinners = false;
 			this.cropRect = value;
@@ -346,16 +346,16 @@ public sealed partial class CropBox : Control
 			// Range is set before Value so the assignment fits inside it. The handler is attached
 			// only after Value is set, so binding does not feed back into SetCropRect. Calling
 			// this twice with the same spinner subscribes it twice.
-			this.leftSpinner.Maximum = (decimal)this.contentSize.Width;
-			this.leftSpinner.Value = (decimal)this.cropRect.Left;
+			this.leftSpinner.Maximum = this.contentSize.Width;
+			this.leftSpinner.Value = this.cropRect.Left;
 			this.leftSpinner.ValueChanged += this.OnSpinnerValueChanged;
 			this.leftSpinner.Enabled = (this.IsEnabledState() && this.positionEditable);
 		}
 		if (this.topSpinner != null)
 		{
 			this.topSpinner.Minimum = new decimal(0);
-			this.topSpinner.Maximum = (decimal)this.contentSize.Height;
-			this.topSpinner.Value = (decimal)this.cropRect.Top;
+			this.topSpinner.Maximum = this.contentSize.Height;
+			this.topSpinner.Value = this.cropRect.Top;
 			this.topSpinner.ValueChanged += this.OnSpinnerValueChanged;
 			this.topSpinner.Enabled = (this.IsEnabledState() && this.positionEditable);
 		}
@@ -364,16 +364,16 @@ public sealed partial class CropBox : Control
 			this.widthSpinner.Minimum = new decimal(0);
 			// Width and height spinners are capped by the maximum crop size, the position spinners
 			// by the content size.
-			this.widthSpinner.Maximum = (decimal)this.maxCropSize.Width;
-			this.widthSpinner.Value = (decimal)this.cropRect.Width;
+			this.widthSpinner.Maximum = this.maxCropSize.Width;
+			this.widthSpinner.Value = this.cropRect.Width;
 			this.widthSpinner.ValueChanged += this.OnSpinnerValueChanged;
 			this.widthSpinner.Enabled = (this.IsEnabledState() && this.sizeEditable);
 		}
 		if (this.heightSpinner != null)
 		{
 			this.heightSpinner.Minimum = new decimal(0);
-			this.heightSpinner.Maximum = (decimal)this.maxCropSize.Height;
-			this.heightSpinner.Value = (decimal)this.cropRect.Height;
+			this.heightSpinner.Maximum = this.maxCropSize.Height;
+			this.heightSpinner.Value = this.cropRect.Height;
 			this.heightSpinner.ValueChanged += this.OnSpinnerValueChanged;
 			this.heightSpinner.Enabled = (this.IsEnabledState() && this.sizeEditable);
 		}
@@ -804,7 +804,7 @@ public sealed partial class CropBox : Control
 				// handler, which then finds no difference and stops.
 				if (value != this.cropRect.Left)
 				{
-					numericUpDown.Value = (decimal)this.cropRect.Left;
+					numericUpDown.Value = this.cropRect.Left;
 				}
 			}
 			else
@@ -814,7 +814,7 @@ public sealed partial class CropBox : Control
 					this.SetCropRect(new Rectangle(this.cropRect.Left, value, this.cropRect.Width, this.cropRect.Height));
 					if (value != this.cropRect.Top)
 					{
-						numericUpDown.Value = (decimal)this.cropRect.Top;
+						numericUpDown.Value = this.cropRect.Top;
 					}
 				}
 				else
@@ -824,7 +824,7 @@ public sealed partial class CropBox : Control
 						this.SetCropRect(new Rectangle(this.cropRect.Left, this.cropRect.Top, value, this.cropRect.Height));
 						if (value != this.cropRect.Width)
 						{
-							numericUpDown.Value = (decimal)this.cropRect.Width;
+							numericUpDown.Value = this.cropRect.Width;
 						}
 					}
 					else
@@ -834,7 +834,7 @@ public sealed partial class CropBox : Control
 							this.SetCropRect(new Rectangle(this.cropRect.Left, this.cropRect.Top, this.cropRect.Width, value));
 							if (value != this.cropRect.Height)
 							{
-								numericUpDown.Value = (decimal)this.cropRect.Height;
+								numericUpDown.Value = this.cropRect.Height;
 							}
 						}
 					}
@@ -855,7 +855,7 @@ public sealed partial class CropBox : Control
 		double contentAspect = (double)this.contentSize.Width / (double)this.contentSize.Height;
 		if (controlAspect < contentAspect)
 		{
-			int barHeight = (result.Height - (int)((double)result.Width / contentAspect)) / 2;
+			int barHeight = (result.Height - (int)(result.Width / contentAspect)) / 2;
 			result.Inflate(0, -barHeight);
 			if ((base.Anchor & AnchorStyles.Top) != AnchorStyles.None && (base.Anchor & AnchorStyles.Bottom) == AnchorStyles.None)
 			{
@@ -871,7 +871,7 @@ public sealed partial class CropBox : Control
 		}
 		else
 		{
-			int barWidth = (result.Width - (int)((double)result.Height * contentAspect)) / 2;
+			int barWidth = (result.Width - (int)(result.Height * contentAspect)) / 2;
 			result.Inflate(-barWidth, 0);
 			if ((base.Anchor & AnchorStyles.Left) != AnchorStyles.None && (base.Anchor & AnchorStyles.Right) == AnchorStyles.None)
 			{
@@ -894,8 +894,8 @@ public sealed partial class CropBox : Control
 		// Content pixels to screen, with separate x and y scales that truncate toward zero.
 		double scaleX = (double)this.contentBounds.Width / (double)this.contentSize.Width;
 		double scaleY = (double)this.contentBounds.Height / (double)this.contentSize.Height;
-		result.X = this.contentBounds.Left + (int)(scaleX * (double)p.X);
-		result.Y = this.contentBounds.Top + (int)(scaleY * (double)p.Y);
+		result.X = this.contentBounds.Left + (int)(scaleX * p.X);
+		result.Y = this.contentBounds.Top + (int)(scaleY * p.Y);
 		return result;
 	}
 
@@ -905,8 +905,8 @@ public sealed partial class CropBox : Control
 		// Only the x scale is used for both axes. The two scales are equal only when the letterbox
 		// keeps the exact aspect ratio.
 		double scaleX = (double)this.contentBounds.Width / (double)this.contentSize.Width;
-		result.Width = (int)(scaleX * (double)si.Width);
-		result.Height = (int)(scaleX * (double)si.Height);
+		result.Width = (int)(scaleX * si.Width);
+		result.Height = (int)(scaleX * si.Height);
 		return result;
 	}
 
@@ -926,8 +926,8 @@ public sealed partial class CropBox : Control
 		// pixel per axis.
 		double scaleX = (double)this.contentSize.Width / (double)this.contentBounds.Width;
 		double scaleY = (double)this.contentSize.Height / (double)this.contentBounds.Height;
-		result.X = (int)(scaleX * (double)(p.X - this.contentBounds.Left));
-		result.Y = (int)(scaleY * (double)(p.Y - this.contentBounds.Top));
+		result.X = (int)(scaleX * (p.X - this.contentBounds.Left));
+		result.Y = (int)(scaleY * (p.Y - this.contentBounds.Top));
 		return result;
 	}
 
@@ -936,8 +936,8 @@ public sealed partial class CropBox : Control
 		Size result = default(Size);
 		double scaleX = (double)this.contentSize.Width / (double)this.contentBounds.Width;
 		double scaleY = (double)this.contentSize.Height / (double)this.contentBounds.Height;
-		result.Width = (int)(scaleX * (double)si.Width);
-		result.Height = (int)(scaleY * (double)si.Height);
+		result.Width = (int)(scaleX * si.Width);
+		result.Height = (int)(scaleY * si.Height);
 		return result;
 	}
 
@@ -1057,19 +1057,19 @@ public sealed partial class CropBox : Control
 	{
 		if (this.leftSpinner != null)
 		{
-			this.leftSpinner.Increment = (decimal)this.gridStep.X;
+			this.leftSpinner.Increment = this.gridStep.X;
 		}
 		if (this.topSpinner != null)
 		{
-			this.topSpinner.Increment = (decimal)this.gridStep.Y;
+			this.topSpinner.Increment = this.gridStep.Y;
 		}
 		if (this.widthSpinner != null)
 		{
-			this.widthSpinner.Increment = (decimal)this.gridStep.Width;
+			this.widthSpinner.Increment = this.gridStep.Width;
 		}
 		if (this.heightSpinner != null)
 		{
-			this.heightSpinner.Increment = (decimal)this.gridStep.Height;
+			this.heightSpinner.Increment = this.gridStep.Height;
 		}
 	}
 
@@ -1079,8 +1079,8 @@ public sealed partial class CropBox : Control
 		// Skipped while SetContentSize is adjusting the spinners itself.
 		if (!this.updatingSpinners && this.widthSpinner != null && this.heightSpinner != null)
 		{
-			this.widthSpinner.Maximum = (decimal)this.maxCropSize.Width;
-			this.heightSpinner.Maximum = (decimal)this.maxCropSize.Height;
+			this.widthSpinner.Maximum = this.maxCropSize.Width;
+			this.heightSpinner.Maximum = this.maxCropSize.Height;
 		}
 	}
 

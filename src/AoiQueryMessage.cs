@@ -8,7 +8,7 @@ public sealed class AoiQueryMessage : ExtendedItem
 {
 	private ColorRecord m_layout;
 
-	public AoiQueryMessage(uint id, Coordinates pid, uint cameraId) : base(PacketType.AoiQuery, id, pid, cameraId, 0u)
+	public AoiQueryMessage(uint id, Coordinates coordinates, uint cameraId) : base(PacketType.AoiQuery, id, coordinates, cameraId, 0u)
 	{
 	}
 

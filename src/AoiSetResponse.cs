@@ -3,7 +3,7 @@
 /// </summary>
 public sealed class AoiSetResponse : ExtendedItem
 {
-	public AoiSetResponse(uint id, Coordinates pid, uint cameraId) : base(PacketType.AoiSet, id, pid, cameraId, 0u)
+	public AoiSetResponse(uint id, Coordinates coordinates, uint cameraId) : base(PacketType.AoiSet, id, coordinates, cameraId, 0u)
 	{
 	}
 }

@@ -9,10 +9,10 @@ public class ExtendedItem : UIntRecord
 	private UInt32 m_Value;
 	
 	// Construction
-	protected ExtendedItem(PacketType packetType, UInt32 uniId, Coordinates coordinates, UInt32 status, UInt32 val) : 
-		base(packetType, uniId, coordinates, status) 
+	protected ExtendedItem(PacketType packetType, UInt32 id, Coordinates coordinates, UInt32 value, UInt32 extraValue) : 
+		base(packetType, id, coordinates, value) 
 	{ 
-		m_Value = val;
+		m_Value = extraValue;
 	}
 
 	/// <summary>

@@ -7,7 +7,7 @@ public sealed class FeatureSetResponse : ExtendedItem
 {
 	private uint m_address;
 
-	public FeatureSetResponse(uint id, Coordinates pid, uint cameraId, uint extraValue, uint address) : base(PacketType.FeatureSet, id, pid, cameraId, extraValue)
+	public FeatureSetResponse(uint id, Coordinates coordinates, uint cameraId, uint extraValue, uint address) : base(PacketType.FeatureSet, id, coordinates, cameraId, extraValue)
 	{
 		m_address = address;
 	}

@@ -10,7 +10,7 @@ public sealed class FormatQueryResponse : ExtendedItem
 	private ImageFormat2 m_format;
 	private byte[] m_data;
 
-	public FormatQueryResponse(uint id, Coordinates pid, uint cameraId) : base(PacketType.FormatQuery, id, pid, cameraId, 0u)
+	public FormatQueryResponse(uint id, Coordinates coordinates, uint cameraId) : base(PacketType.FormatQuery, id, coordinates, cameraId, 0u)
 	{
 	}
 

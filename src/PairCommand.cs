@@ -4,7 +4,7 @@
 /// </summary>
 public sealed class PairCommand : ExtendedItem
 {
-	public PairCommand(uint id, Coordinates pid, uint port, uint bits0to7, uint valid_bits_mask, uint invert_line) : base((PacketType)16777235u, id, pid, port, bits0to7)
+	public PairCommand(uint id, Coordinates coordinates, uint port, uint bits0to7, uint valid_bits_mask, uint invert_line) : base((PacketType)16777235u, id, coordinates, port, bits0to7)
 	{
 		m_validBitsMask = valid_bits_mask;
 		m_invertLine = invert_line;

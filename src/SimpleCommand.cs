@@ -3,7 +3,7 @@
 /// </summary>
 public sealed class SimpleCommand : UIntRecord
 {
-	public SimpleCommand(uint id, Coordinates pid, uint mode) : base((PacketType)16777218u, id, pid, mode)
+	public SimpleCommand(uint id, Coordinates coordinates, uint mode) : base((PacketType)16777218u, id, coordinates, mode)
 	{
 	}
 	public SimpleCommand() : base((PacketType)16777218u)

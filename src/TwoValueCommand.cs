@@ -7,7 +7,7 @@ public sealed class TwoValueCommand : ExtendedItem
 	private uint m_bitsMasked;
 	private uint m_clear;
 
-	public TwoValueCommand(uint id, Coordinates pid, uint port, uint bits0to7, uint bits_masked, uint clear) : base((PacketType)16777250u, id, pid, port, bits0to7)
+	public TwoValueCommand(uint id, Coordinates coordinates, uint port, uint bits0to7, uint bits_masked, uint clear) : base((PacketType)16777250u, id, coordinates, port, bits0to7)
 	{
 		m_bitsMasked = bits_masked;
 		m_clear = clear;
@@ -15,7 +15,7 @@ public sealed class TwoValueCommand : ExtendedItem
 	/// <summary>
 	/// Both values and bits0to7 start at zero.
 	/// </summary>
-	public TwoValueCommand(uint id, Coordinates pid, uint port) : base((PacketType)16777250u, id, pid, port, 0u)
+	public TwoValueCommand(uint id, Coordinates coordinates, uint port) : base((PacketType)16777250u, id, coordinates, port, 0u)
 	{
 		m_bitsMasked = 0;
 		m_clear = 0;

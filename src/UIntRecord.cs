@@ -5,11 +5,11 @@ public abstract class UIntRecord : CommandBase
 {
 	private uint m_value;
 
-	protected UIntRecord(PacketType foundation, uint id, Coordinates pid, uint value) : base(foundation, id, pid)
+	protected UIntRecord(PacketType messageType, uint id, Coordinates coordinates, uint value) : base(messageType, id, coordinates)
 	{
 		m_value = value;
 	}
-	protected UIntRecord(PacketType foundation) : base(foundation)
+	protected UIntRecord(PacketType messageType) : base(messageType)
 	{
 	}
 

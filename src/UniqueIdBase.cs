@@ -3,11 +3,11 @@
 /// </summary>
 public abstract class UniqueIdBase : RemoteMessageBase
 {
-	protected UniqueIdBase(PacketType foundation) : base(foundation)
+	protected UniqueIdBase(PacketType messageType) : base(messageType)
 	{
-		if (!DeviceValidator.IsRequest(foundation))
+		if (!DeviceValidator.IsRequest(messageType))
 		{
-			throw new System.ArgumentException("Specified foundation handle is invalid.", "foundation");
+			throw new System.ArgumentException("Specified foundation handle is invalid.", "messageType");
 		}
 		SetRequestId(NextId());
 	}

@@ -7,11 +7,11 @@ public class IdentifiedRecord : UniqueIdBase
 {
  private uint recordId = 0;
 
- protected IdentifiedRecord(PacketType classID, uint recordId) : base(classID)
+ protected IdentifiedRecord(PacketType messageType, uint recordId) : base(messageType)
  {
   this.recordId = recordId;
  }
- protected IdentifiedRecord(PacketType classID) : base(classID)
+ protected IdentifiedRecord(PacketType messageType) : base(messageType)
  {
  }
  /// <summary>

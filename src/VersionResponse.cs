@@ -8,7 +8,7 @@ public sealed class VersionResponse : CommandBase
 {
 	private Version m_version;
 
-	public VersionResponse(uint id, Coordinates pid, Version version) : base(PacketType.Version, id, pid)
+	public VersionResponse(uint id, Coordinates coordinates, Version version) : base(PacketType.Version, id, coordinates)
 	{
 		m_version = version;
 	}

@@ -5,11 +5,11 @@ using System.IO;
 using AlliedVisionTech.UniFoundationNet;
 
 /// <summary>
-/// Acknowledgement message. It carries only the packet type and an optional user id.
+/// Acknowledgement message. It carries only the packet type and an optional record id.
 /// </summary>
 public sealed class AckPacket : MessageBase
 {
-    public AckPacket(uint userId) : base(PacketType.Ack, userId)
+    public AckPacket(uint id) : base(PacketType.Ack, id)
     {
     }
     public AckPacket() : base(PacketType.Ack)
@@ -23,11 +23,11 @@ public sealed class DataPacket : ExtendedItem
     private byte[] payload;
 
     /// <summary>
-    /// The notificationId argument is stored as the checksum field.
+    /// The checksum is stored as given; it is not computed from the payload.
     /// </summary>
-    public DataPacket(uint userId, Coordinates status, uint enableFlags, uint disableFlags, uint notificationId, byte[] reportData) : base(PacketType.Data, userId, status, enableFlags, disableFlags)
+    public DataPacket(uint id, Coordinates coordinates, uint enableFlags, uint disableFlags, uint checksum, byte[] reportData) : base(PacketType.Data, id, coordinates, enableFlags, disableFlags)
     {
-        this.checksum = notificationId;
+        this.checksum = checksum;
         this.payload = reportData;
     }
     public DataPacket() : base(PacketType.Data)
@@ -123,11 +123,11 @@ public sealed class DataPacket : ExtendedItem
 }
 
 /// <summary>
-/// Negative acknowledgement. It carries only the packet type and an optional user id.
+/// Negative acknowledgement. It carries only the packet type and an optional record id.
 /// </summary>
 public sealed class NackPacket : IdentifiedRecord
 {
-    public NackPacket(uint userId) : base(PacketType.Nack, userId)
+    public NackPacket(uint id) : base(PacketType.Nack, id)
     {
     }
     public NackPacket() : base(PacketType.Nack)

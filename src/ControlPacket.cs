@@ -5,8 +5,8 @@
 /// </summary>
 public sealed class ControlPacket : UIntRecord
 {
-    public ControlPacket(uint key, Coordinates coordinates, uint value)
-            : base(PacketType.Control, key, coordinates, value)
+    public ControlPacket(uint id, Coordinates coordinates, uint value)
+            : base(PacketType.Control, id, coordinates, value)
     {
     }
 

@@ -5,7 +5,7 @@ using System;
 /// </summary>
 public sealed class StandardElement : UIntRecord
 {
- public StandardElement(UInt32 id, Coordinates coordinates, UInt32 member) : base(PacketType.StandardElement, id, coordinates, member)
+ public StandardElement(UInt32 id, Coordinates coordinates, UInt32 value) : base(PacketType.StandardElement, id, coordinates, value)
  {
  }
  public StandardElement() : base(PacketType.StandardElement)

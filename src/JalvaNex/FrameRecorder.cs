@@ -108,7 +108,7 @@ namespace JalvaNex
                 if (this.writer != null && this.state != RecorderState.Recording)
                 {
                     this.writer.Close();
-                    this.writer = (BinaryWriter)null;
+                    this.writer = null;
                 }
                 if (this.stateChanged != null)
                     this.stateChanged(this, EventArgs.Empty);
@@ -205,7 +205,7 @@ namespace JalvaNex
             // clashing.
             this.tempFile = Path.Combine(this.tempDirectory, Guid.NewGuid().ToString() + ResourceStrings.DecodeString(-1422684005));
             Trace.WriteLine(ResourceStrings.DecodeString(-1422683988) + this.tempFile + ResourceStrings.DecodeString(-1422683966));
-            this.writer = new BinaryWriter((Stream)new FileStream(this.tempFile, FileMode.Create));
+            this.writer = new BinaryWriter(new FileStream(this.tempFile, FileMode.Create));
             this.SetState(RecorderState.Recording);
         }
 
@@ -269,9 +269,9 @@ namespace JalvaNex
                 }
                 // A frame of a different size is logged and skipped rather than written, so every
                 // record in the file stays exactly frameSize bytes long.
-                if ((long)this.frameSize != (long)data.Length)
+                if (this.frameSize != data.Length)
                 {
-                    Trace.WriteLine(ResourceStrings.DecodeString(-1422682355) + (object)(this.frameCount + 1U) + ResourceStrings.DecodeString(-1422682351) + this.tempFile + ResourceStrings.DecodeString(-1422682334) + (object)data.Length + ResourceStrings.DecodeString(-1422682273) + (object)this.frameSize + ResourceStrings.DecodeString(-1422668788));
+                    Trace.WriteLine(ResourceStrings.DecodeString(-1422682355) + (this.frameCount + 1U) + ResourceStrings.DecodeString(-1422682351) + this.tempFile + ResourceStrings.DecodeString(-1422682334) + data.Length + ResourceStrings.DecodeString(-1422682273) + this.frameSize + ResourceStrings.DecodeString(-1422668788));
                     return;
                 }
                 // Checks the size the file would reach with this frame; e.g. 5000000-byte frames
@@ -297,13 +297,13 @@ namespace JalvaNex
                     int hresult = Convert.ToInt32(hresultField.GetValue(ex));
                     // Win32 error 112 is a full disk; it is treated like reaching the size cap,
                     // keeping the frames already written instead of failing.
-                    if ((int)Convert.ToUInt16(hresult & (int)ushort.MaxValue) == 112)
+                    if (Convert.ToUInt16(hresult & ushort.MaxValue) == 112)
                     {
                         this.LogStatistics();
                         this.SetState(RecorderState.Full);
                         return;
                     }
-                    this.HandleWriteError((Exception)ex);
+                    this.HandleWriteError(ex);
                     return;
                 }
                 catch (Exception ex)
@@ -348,7 +348,7 @@ namespace JalvaNex
             DateTime now = DateTime.Now;
             TimeSpan timeSpan = now - this.startTime;
             double seconds = timeSpan.TotalMilliseconds / 1000.0;
-            this.frameRate = (double)this.frameCount / seconds;
+            this.frameRate = this.frameCount / seconds;
             Trace.WriteLine(ResourceStrings.DecodeString(-1422682212) + this.frameCount + ResourceStrings.DecodeString(-1422682204) + seconds.ToString(ResourceStrings.DecodeString(-1422682186)) + ResourceStrings.DecodeString(-1422682167) + this.frameRate.ToString(ResourceStrings.DecodeString(-1422682186)) + ResourceStrings.DecodeString(-1422682152));
         }
 
@@ -366,8 +366,7 @@ namespace JalvaNex
             this.cancel = false;
             try
             {
-                FrameRecorder lockObject;
-                System.Threading.Monitor.Enter(lockObject = this);
+                System.Threading.Monitor.Enter(this);
                 try
                 {
                     using (ImageSequenceWriter sequenceWriter = new ImageSequenceWriter())
@@ -376,7 +375,7 @@ namespace JalvaNex
                         using (Bitmap bitmap = ImageHelper.CreateBitmap(this.colorCode, this.imageSize.Width, this.imageSize.Height, this.bufferMode))
                         {
                             byte[] buffer = new byte[this.frameSize];
-                            using (BinaryReader reader = new BinaryReader((Stream)new FileStream(this.tempFile, FileMode.Open, FileAccess.Read)))
+                            using (BinaryReader reader = new BinaryReader(new FileStream(this.tempFile, FileMode.Open, FileAccess.Read)))
                             {
                                 uint num = 0U;
                                 // Reads one frame-sized record at a time until cancelled or the
@@ -393,9 +392,9 @@ namespace JalvaNex
                                         {
                                             using (Bitmap rgbBitmap = new Bitmap(bitmap.Width, bitmap.Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb))
                                             {
-                                                using (Graphics graphics = Graphics.FromImage((Image)rgbBitmap))
+                                                using (Graphics graphics = Graphics.FromImage(rgbBitmap))
                                                 {
-                                                    graphics.DrawImage((Image)bitmap, 0, 0, bitmap.Width, bitmap.Height);
+                                                    graphics.DrawImage(bitmap, 0, 0, bitmap.Width, bitmap.Height);
                                                     sequenceWriter.dks(rgbBitmap);
                                                 }
                                             }
@@ -407,7 +406,7 @@ namespace JalvaNex
                                         num = num + 1U;
                                         // Progress runs from 0 to 100 in percent of recorded
                                         // frames; e.g. frame 50 of 200 gives 25.
-                                        this.progress = (double)num * 100.0 / (double)this.frameCount;
+                                        this.progress = num * 100.0 / this.frameCount;
                                         continue;
                                     }
                                     break;
@@ -422,7 +421,7 @@ namespace JalvaNex
                 }
                 finally
                 {
-                    System.Threading.Monitor.Exit(lockObject);
+                    System.Threading.Monitor.Exit(this);
                 }
 
                 this.SetState(RecorderState.Idle);

@@ -85,11 +85,11 @@ namespace JalvaNex
                 if (closingForm.WindowState == FormWindowState.Normal)
                 {
                     RegistryKey placementKey = this.rootKey.CreateSubKey(this.keyName);
-                    placementKey.SetValue(ResourceStrings.DecodeString(-1422681754), (object)int.MaxValue);
-                    placementKey.SetValue(ResourceStrings.DecodeString(-1422681754), (object)closingForm.Location.X);
-                    placementKey.SetValue(ResourceStrings.DecodeString(-1422693792), (object)closingForm.Location.Y);
-                    placementKey.SetValue(ResourceStrings.DecodeString(-1422693768), (object)closingForm.Width);
-                    placementKey.SetValue(ResourceStrings.DecodeString(-1422693748), (object)closingForm.Height);
+                    placementKey.SetValue(ResourceStrings.DecodeString(-1422681754), int.MaxValue);
+                    placementKey.SetValue(ResourceStrings.DecodeString(-1422681754), closingForm.Location.X);
+                    placementKey.SetValue(ResourceStrings.DecodeString(-1422693792), closingForm.Location.Y);
+                    placementKey.SetValue(ResourceStrings.DecodeString(-1422693768), closingForm.Width);
+                    placementKey.SetValue(ResourceStrings.DecodeString(-1422693748), closingForm.Height);
                 }
             });
         }
@@ -97,7 +97,7 @@ namespace JalvaNex
         public void Dispose()
         {
             this.Dispose(true);
-            GC.SuppressFinalize((object)this);
+            GC.SuppressFinalize(this);
         }
 
         private static string GetDefaultKeyName()

@@ -55,10 +55,9 @@ namespace JalvaNex
             // value name.
             this.MapCurrentUser(ref hive, ref valueNames);
             string str1 = this.BuildCondition(valueNames);
-            string str2 = string.Format(str1, (object)ResourceStrings.DecodeString(-1422696096));
-            string str3 = string.Format(ResourceStrings.DecodeString(-1422696026), (object)hive, (object)str2);
-            string str4 = str3.Replace(ResourceStrings.DecodeString(-1422658153), ResourceStrings.DecodeString(-1422659470));
-            return str4;
+            string str2 = string.Format(str1, ResourceStrings.DecodeString(-1422696096));
+            string str3 = string.Format(ResourceStrings.DecodeString(-1422696026), hive, str2);
+            return str3.Replace(ResourceStrings.DecodeString(-1422658153), ResourceStrings.DecodeString(-1422659470));
         }
 
         private void MapCurrentUser(ref string hive, ref string[] valueNames)
@@ -77,7 +76,7 @@ namespace JalvaNex
         {
             StringBuilder stringBuilder = new StringBuilder();
             foreach (string str in valueNames)
-                stringBuilder.Append(string.Format(ResourceStrings.DecodeString(-1422696431), (object)str));
+                stringBuilder.Append(string.Format(ResourceStrings.DecodeString(-1422696431), str));
             // Drops the last four characters, the separator appended after the final condition; an
             // empty name array would make the length negative and throw.
             stringBuilder.Remove(stringBuilder.Length - 4, 4);
@@ -91,7 +90,7 @@ namespace JalvaNex
             // registered.
             if (this.eventArrived == null)
                 return;
-            this.eventArrived((object)this, eventArgs);
+            this.eventArrived(this, eventArgs);
         }
     }
 }

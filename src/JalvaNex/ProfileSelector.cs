@@ -32,10 +32,10 @@ namespace JalvaNex
                 {
                     // Index 0 is an extra first entry; numbered profiles follow from 1, so a combo
                     // box index is used directly as the profile number.
-                    this.profileComboBox.Items.Add((object)ResourceStrings.DecodeString(-1422681103));
+                    this.profileComboBox.Items.Add(ResourceStrings.DecodeString(-1422681103));
                     uint profileCount = camera.GetCamera().UserProfile_Count;
                     for (uint index = 1U; index <= profileCount; ++index)
-                        this.profileComboBox.Items.Add((object)index.ToString());
+                        this.profileComboBox.Items.Add(index.ToString());
                 }
                 else
                     this.Enabled = false;
@@ -159,7 +159,7 @@ namespace JalvaNex
             try
             {
                 uint errorStatus = camera.GetCamera().UserProfile_ErrorStatus;
-                str = errorStatus == 0U ? message + ResourceStrings.DecodeString(-1422681458) + detail : message + ResourceStrings.DecodeString(-1422681479) + (object)errorStatus;
+                str = errorStatus == 0U ? message + ResourceStrings.DecodeString(-1422681458) + detail : message + ResourceStrings.DecodeString(-1422681479) + errorStatus;
             }
             catch (UniControlException)
             {
@@ -193,11 +193,11 @@ namespace JalvaNex
             this.layoutPanel.ColumnStyles.Add(new ColumnStyle());
             this.layoutPanel.ColumnStyles.Add(new ColumnStyle());
             this.layoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100f));
-            this.layoutPanel.Controls.Add((System.Windows.Forms.Control)this.profileLabel, 0, 0);
-            this.layoutPanel.Controls.Add((System.Windows.Forms.Control)this.profileComboBox, 1, 0);
-            this.layoutPanel.Controls.Add((System.Windows.Forms.Control)this.saveButton, 2, 0);
-            this.layoutPanel.Controls.Add((System.Windows.Forms.Control)this.loadButton, 3, 0);
-            this.layoutPanel.Controls.Add((System.Windows.Forms.Control)this.setDefaultButton, 4, 0);
+            this.layoutPanel.Controls.Add(this.profileLabel, 0, 0);
+            this.layoutPanel.Controls.Add(this.profileComboBox, 1, 0);
+            this.layoutPanel.Controls.Add(this.saveButton, 2, 0);
+            this.layoutPanel.Controls.Add(this.loadButton, 3, 0);
+            this.layoutPanel.Controls.Add(this.setDefaultButton, 4, 0);
             this.layoutPanel.Dock = DockStyle.Fill;
             this.layoutPanel.Location = new Point(3, 3);
             this.layoutPanel.Name = ResourceStrings.DecodeString(-1422664614);
@@ -265,7 +265,7 @@ namespace JalvaNex
             });
 
             this.ClientSize = new Size(429, 37);
-            this.Controls.Add((System.Windows.Forms.Control)this.layoutPanel);
+            this.Controls.Add(this.layoutPanel);
             this.FormBorderStyle = FormBorderStyle.None;
             this.MinimumSize = new Size(429, 37);
             this.Name = ResourceStrings.DecodeString(-1422681831);

@@ -223,7 +223,7 @@ namespace JalvaNex
                 {
                     Delegate d = Delegate.CreateDelegate(typeof(TextGetter), form.GetForm(), ResourceStrings.DecodeString(-1422658106), true);
 
-                    return (string)(form.GetForm().Invoke(d, (object[])null));
+                    return (string)(form.GetForm().Invoke(d, null));
                 }
                 else
                 {
@@ -461,8 +461,7 @@ namespace JalvaNex
             {
                 // Inverse of the conversion in ReadRegisterBlock; bytes 4i..4i+3 form word i in
                 // machine byte order.
-                uint _v = BitConverter.ToUInt32(byData, i * 4);
-                u32Data[i] = _v;
+                u32Data[i] = BitConverter.ToUInt32(byData, i * 4);
             }
             
             tmp.GetCamera().WriteBlock(nAddress, u32Data);

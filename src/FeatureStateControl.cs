@@ -521,9 +521,8 @@ internal sealed class RulerControl : RulerBaseControl {
 							if (point.X < 0f) {
 								point.X = 0f;
 							}
-							if (point.X > (float)ClientSize.Width - sizeF.Width) {
-								Size clientSize = ClientSize;
-								point.X = (float)clientSize.Width - sizeF.Width;
+							if (point.X > ClientSize.Width - sizeF.Width) {
+								point.X = ClientSize.Width - sizeF.Width;
 							}
 							graphics.DrawString(text, Font, brush, point);
 						}
@@ -547,7 +546,7 @@ internal sealed class RulerControl : RulerBaseControl {
 				Brush brush2 = new SolidBrush(Color.Black);
 				try {
 					for (int i = firstTick; i < firstTick + tickCount * tickSpacing; i += tickSpacing) {
-						PointF point = ViewportHelper.DataToCanvasPoint(new PointF(i, 0f), (SizeF)ClientSize);
+						PointF point = ViewportHelper.DataToCanvasPoint(new PointF(i, 0f), ClientSize);
 						if (i % labelSpacing != 0) {
 							DrawTick(graphics, pen2, point, 10);
 						} else {
@@ -560,7 +559,7 @@ internal sealed class RulerControl : RulerBaseControl {
 					// The dotted marker is drawn only when MarkerPosition falls in the half-open range from
 					// the viewport's left edge to that edge plus the content width.
 					if (pointF2.X <= MarkerPosition && MarkerPosition < ViewportHelper.GetOrigin().X + ViewportHelper.GetViewSize().Width) {
-						PointF pointF3 = ViewportHelper.DataToCanvasPoint(new PointF(MarkerPosition, 0f), (SizeF)ClientSize);
+						PointF pointF3 = ViewportHelper.DataToCanvasPoint(new PointF(MarkerPosition, 0f), ClientSize);
 						pen2.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot;
 						graphics.DrawLine(pen2, pointF3.X, 0f, pointF3.X, ClientSize.Height);
 					}
@@ -588,9 +587,9 @@ internal sealed class RulerControl : RulerBaseControl {
 		if (point.X < 0f) {
 			visible = point.X + sizeF.Width > 0f;
 			point.X = 0f;
-		} else if (point.X + sizeF.Width > (float)ClientSize.Width) {
-			visible = point.X < (float)ClientSize.Width;
-			point.X = (float)ClientSize.Width - sizeF.Width;
+		} else if (point.X + sizeF.Width > ClientSize.Width) {
+			visible = point.X < ClientSize.Width;
+			point.X = ClientSize.Width - sizeF.Width;
 		} else {
 			visible = true;
 		}
@@ -611,7 +610,7 @@ internal sealed class RulerControl : RulerBaseControl {
 		// A zero or negative X would give a zero or negative factor, so 1 (no zoom) is returned
 		// instead.
 		if (point.X > 0f) {
-			return (float)point.X / (float)ReferencePoint.X;
+			return point.X / ReferencePoint.X;
 		}
 		return 1f;
 	}

@@ -88,7 +88,7 @@ internal sealed class ColorCorrectionPanel2 : StatusFormBase
 
 	private int GetBayerPatternIndex()
 	{
-		if (camera.GetGrabSettings().GetBayerPattern() == (enUniBayerPattern)(-1))
+		if (camera.GetGrabSettings().GetBayerPattern() == enUniBayerPattern.UNDEFINED)
 		{
 			return 0;
 		}
@@ -288,7 +288,7 @@ internal sealed class ColorCorrectionPanel2 : StatusFormBase
 				double hueOffset = hueControl.GetHue();
 				// Saturation is a percentage: 100 leaves colours unchanged, and 50 halves
 				// saturation.
-				double saturationFactor = (double)hueControl.GetSaturation() / 100.0;
+				double saturationFactor = hueControl.GetSaturation() / 100.0;
 				for (int i = 0; i < bitmap.Height; i++)
 				{
 					for (int j = 0; j < bitmap.Width; j++)
@@ -306,15 +306,15 @@ internal sealed class ColorCorrectionPanel2 : StatusFormBase
 			{
 				// Matrix cells are integers in thousandths, so 1000 becomes 1.0 and -250 becomes
 				// -0.25.
-				float redFromRed = (float)colorCorrectionPanel.GetRedFromRed() / 1000f;
-				float greenFromRed = (float)colorCorrectionPanel.GetGreenFromRed() / 1000f;
-				float blueFromRed = (float)colorCorrectionPanel.GetBlueFromRed() / 1000f;
-				float redFromGreen = (float)colorCorrectionPanel.GetRedFromGreen() / 1000f;
-				float greenFromGreen = (float)colorCorrectionPanel.GetGreenFromGreen() / 1000f;
-				float blueFromGreen = (float)colorCorrectionPanel.GetBlueFromGreen() / 1000f;
-				float redFromBlue = (float)colorCorrectionPanel.GetRedFromBlue() / 1000f;
-				float greenFromBlue = (float)colorCorrectionPanel.GetGreenFromBlue() / 1000f;
-				float blueFromBlue = (float)colorCorrectionPanel.GetBlueFromBlue() / 1000f;
+				float redFromRed = colorCorrectionPanel.GetRedFromRed() / 1000f;
+				float greenFromRed = colorCorrectionPanel.GetGreenFromRed() / 1000f;
+				float blueFromRed = colorCorrectionPanel.GetBlueFromRed() / 1000f;
+				float redFromGreen = colorCorrectionPanel.GetRedFromGreen() / 1000f;
+				float greenFromGreen = colorCorrectionPanel.GetGreenFromGreen() / 1000f;
+				float blueFromGreen = colorCorrectionPanel.GetBlueFromGreen() / 1000f;
+				float redFromBlue = colorCorrectionPanel.GetRedFromBlue() / 1000f;
+				float greenFromBlue = colorCorrectionPanel.GetGreenFromBlue() / 1000f;
+				float blueFromBlue = colorCorrectionPanel.GetBlueFromBlue() / 1000f;
 				float[][] matrix = null;
 				// Non-USB3 Vision cameras take rows as output channels (red, green, blue). USB3
 				// Vision takes the transpose. The pixel loop below always reads matrix[out][in].
@@ -354,9 +354,9 @@ internal sealed class ColorCorrectionPanel2 : StatusFormBase
 							{
 								// Format24bppRgb stores bytes in blue, green, red order, so l + 2
 								// is red and l is blue. The writes below keep that order.
-								int red = (int)((float)(int)rowBuffer[l + 2] * matrix[0][0] + (float)(int)rowBuffer[l + 1] * matrix[0][1] + (float)(int)rowBuffer[l] * matrix[0][2]);
-								int green = (int)((float)(int)rowBuffer[l + 2] * matrix[1][0] + (float)(int)rowBuffer[l + 1] * matrix[1][1] + (float)(int)rowBuffer[l] * matrix[1][2]);
-								int blue = (int)((float)(int)rowBuffer[l + 2] * matrix[2][0] + (float)(int)rowBuffer[l + 1] * matrix[2][1] + (float)(int)rowBuffer[l] * matrix[2][2]);
+								int red = (int)(rowBuffer[l + 2] * matrix[0][0] + rowBuffer[l + 1] * matrix[0][1] + rowBuffer[l] * matrix[0][2]);
+								int green = (int)(rowBuffer[l + 2] * matrix[1][0] + rowBuffer[l + 1] * matrix[1][1] + rowBuffer[l] * matrix[1][2]);
+								int blue = (int)(rowBuffer[l + 2] * matrix[2][0] + rowBuffer[l + 1] * matrix[2][1] + rowBuffer[l] * matrix[2][2]);
 								// The sums can fall outside 0..255 for negative or large
 								// coefficients. Without clamping, the (byte) cast would wrap, for
 								// example 260 becoming 4.
@@ -559,7 +559,7 @@ internal sealed class ColorCorrectionPanel2 : StatusFormBase
 			{
 				if (comboBoxBayerPattern.SelectedItem.ToString().ToUpper().Equals("NONE"))
 				{
-					camera.GetGrabSettings().SetBayerPattern((enUniBayerPattern)(-1));
+					camera.GetGrabSettings().SetBayerPattern(enUniBayerPattern.UNDEFINED);
 				}
 				else if (comboBoxBayerPattern.SelectedItem.ToString().ToUpper().Equals("RGGB"))
 				{

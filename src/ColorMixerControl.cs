@@ -211,7 +211,7 @@ public class ColorMixerControl : UserControl
     {
         foreach (UnsignedNumericUpDown[] matrixRow in m_matrix)
             foreach (UnsignedNumericUpDown numericUpDown in matrixRow)
-                numericUpDown.SetMinimum((decimal)value);
+                numericUpDown.SetMinimum(value);
     }
 
     /// <summary>
@@ -231,7 +231,7 @@ public class ColorMixerControl : UserControl
     {
         foreach (UnsignedNumericUpDown[] matrixRow in m_matrix)
             foreach (UnsignedNumericUpDown numericUpDown in matrixRow)
-                numericUpDown.SetMaximum((decimal)value);
+                numericUpDown.SetMaximum(value);
     }
 
     public bool GetEnableCheckBoxEnabled()
@@ -540,7 +540,7 @@ public class ColorMixerControl : UserControl
     /// </summary>
     protected void WriteCell(int firstindex, int secondindex, int value)
     {
-        m_matrix[secondindex][firstindex].SetValue((decimal)value);
+        m_matrix[secondindex][firstindex].SetValue(value);
         RaiseCellChanged(firstindex, secondindex);
     }
 

@@ -224,12 +224,12 @@ internal sealed class RegionOfInterestForm : StatusFormBase
             this.camera.GetCamera().GetFeatureValue(enUniFeature.VERTICALSCANNING);
             // Minimum and maximum are set before the value so the spinner does not reject or clamp
             // a device value outside its old range.
-            this.hScanValue.SetMinimum((decimal)(int)this.camera.GetCamera().GetFeatureMin(enUniFeature.HORIZONTALSCANNING));
-            this.hScanValue.SetMaximum((decimal)(int)this.camera.GetCamera().GetFeatureMax(enUniFeature.HORIZONTALSCANNING));
-            this.hScanValue.SetValue((decimal)(int)this.camera.GetCamera().GetFeatureValue(enUniFeature.HORIZONTALSCANNING));
-            this.vScanValue.SetMinimum((decimal)(int)this.camera.GetCamera().GetFeatureMin(enUniFeature.VERTICALSCANNING));
-            this.vScanValue.SetMaximum((decimal)(int)this.camera.GetCamera().GetFeatureMax(enUniFeature.VERTICALSCANNING));
-            this.vScanValue.SetValue((decimal)(int)this.camera.GetCamera().GetFeatureValue(enUniFeature.VERTICALSCANNING));
+            this.hScanValue.SetMinimum((int)this.camera.GetCamera().GetFeatureMin(enUniFeature.HORIZONTALSCANNING));
+            this.hScanValue.SetMaximum((int)this.camera.GetCamera().GetFeatureMax(enUniFeature.HORIZONTALSCANNING));
+            this.hScanValue.SetValue((int)this.camera.GetCamera().GetFeatureValue(enUniFeature.HORIZONTALSCANNING));
+            this.vScanValue.SetMinimum((int)this.camera.GetCamera().GetFeatureMin(enUniFeature.VERTICALSCANNING));
+            this.vScanValue.SetMaximum((int)this.camera.GetCamera().GetFeatureMax(enUniFeature.VERTICALSCANNING));
+            this.vScanValue.SetValue((int)this.camera.GetCamera().GetFeatureValue(enUniFeature.VERTICALSCANNING));
         }
 
         this.updateControlStates();
@@ -348,13 +348,13 @@ internal sealed class RegionOfInterestForm : StatusFormBase
         {
             // Both buttons load the same default feature; setting the spinner raises
             // cSIValueChange, which writes it to the device.
-            this.hScanValue.SetValue((decimal)(int)this.camera.GetCamera().GetFeatureValue(enUniFeature.SCANNINGDEFAULT));
+            this.hScanValue.SetValue((int)this.camera.GetCamera().GetFeatureValue(enUniFeature.SCANNINGDEFAULT));
             return;
         }
 
         if (sender == this.vScanButton)
         {
-            this.vScanValue.SetValue((decimal)(int)this.camera.GetCamera().GetFeatureValue(enUniFeature.SCANNINGDEFAULT));
+            this.vScanValue.SetValue((int)this.camera.GetCamera().GetFeatureValue(enUniFeature.SCANNINGDEFAULT));
         }
     }
 

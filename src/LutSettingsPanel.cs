@@ -7,8 +7,8 @@ internal sealed class LutSettingsPanel : StatusFormBase
 {
     private const enUniFeature GammaFeature = (enUniFeature)263;
     private const enUniFeature LutFeature = (enUniFeature)515;
-    private const enUniFeatureState FeatureStateOff = (enUniFeatureState)0;
-    private const enUniFeatureState FeatureStateOn = (enUniFeatureState)1;
+    private const enUniFeatureState FeatureStateOff = enUniFeatureState.Off;
+    private const enUniFeatureState FeatureStateOn = enUniFeatureState.On;
     private const enUniFeatureState LutPrimaryActionState = (enUniFeatureState)6;
     private const enUniFeatureState LutSecondaryActionState = (enUniFeatureState)7;
 
@@ -43,8 +43,8 @@ internal sealed class LutSettingsPanel : StatusFormBase
         bool hasGamma = camera != null && camera.GetCamera().HasFeature(GammaFeature);
         if (hasLut)
         {
-            lutIndexUpDown.SetMinimum((decimal)(int)camera.GetCamera().GetFeatureMin(LutFeature));
-            lutIndexUpDown.SetMaximum((decimal)(int)camera.GetCamera().GetFeatureMax(LutFeature));
+            lutIndexUpDown.SetMinimum((int)camera.GetCamera().GetFeatureMin(LutFeature));
+            lutIndexUpDown.SetMaximum((int)camera.GetCamera().GetFeatureMax(LutFeature));
         }
         else
         {
@@ -161,7 +161,7 @@ internal sealed class LutSettingsPanel : StatusFormBase
             bool gammaActive = hasGamma && camera.GetCamera().GetFeatureStatus(GammaFeature) != FeatureStateOff;
             if (hasLut)
             {
-                lutIndexUpDown.SetValue((decimal)(int)camera.GetCamera().LutCurPos);
+                lutIndexUpDown.SetValue((int)camera.GetCamera().LutCurPos);
                 uint indexBits = GetBitCount(camera.GetCamera().LutValueCount - 1u);
                 uint valueBits = GetBitCount(camera.GetCamera().LutMaxValue);
                 labelLutInfo.Text = ResourceStrings.DecodeString(-1422686898) + indexBits

@@ -83,8 +83,8 @@ internal abstract class CameraBase : IDisposable
             timingSettings = new RegistrySettings();
             timingSettings.Load();
         }
-        lastStatusTime = DateTime.Now - new TimeSpan((long)(timingSettings.GetRetryCount() * 10000u));
-        lastRefreshTime = DateTime.Now - new TimeSpan((long)(timingSettings.GetIntervalMs() * 10000u));
+        lastStatusTime = DateTime.Now - new TimeSpan(timingSettings.GetRetryCount() * 10000u);
+        lastRefreshTime = DateTime.Now - new TimeSpan(timingSettings.GetIntervalMs() * 10000u);
 
         camera = multiCam;
 
@@ -101,7 +101,7 @@ internal abstract class CameraBase : IDisposable
         {
             text = ResourceStrings.DecodeString(-1422668941);
         }
-        else if (rate == (enUniDataBitRate)103)
+        else if (rate == enUniDataBitRate.DataBitRate_Internal)
         {
             text = ResourceStrings.DecodeString(-1422668924);
         }

@@ -15,11 +15,11 @@ internal sealed class PinSettingsForm : StatusFormBase
     private const uint SingleFrameMode = 1u;
     private const uint SingleLineMode = 15u;
 
-    private const enInputMode DigitalInputMode = (enInputMode)0;
-    private const enInputMode ShutterInputMode = (enInputMode)2;
+    private const enInputMode DigitalInputMode = enInputMode.Digital;
+    private const enInputMode ShutterInputMode = enInputMode.Shutter;
 
-    private const enOutputMode DirectOutputMode = (enOutputMode)1;
-    private const enOutputMode UnknownOutputMode = (enOutputMode)255;
+    private const enOutputMode DirectOutputMode = enOutputMode.Direct;
+    private const enOutputMode UnknownOutputMode = enOutputMode.Unknown;
 
     private bool updatingControls;
     private bool updatingData;
@@ -409,7 +409,7 @@ internal sealed class PinSettingsForm : StatusFormBase
     {
         base.OnStatusChanged(reason);
 
-        lineCountUpDown.SetValue((decimal)camera.GetGrabSettings().GetLineCount());
+        lineCountUpDown.SetValue(camera.GetGrabSettings().GetLineCount());
 
         // updatingData stays raised through RefreshControls. Cell and selection changes made while
         // the form reloads then do not reach the camera.

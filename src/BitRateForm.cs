@@ -127,7 +127,7 @@ internal sealed partial class BitRateForm : StatusFormBase
         {
             // GigE rate is the divisor for the selected bit rate times 8000 times 8; a divisor of
             // 1 gives 64000 before scaling by the frame period.
-            dataRate = (float)(FreeRunCamera.BitRateDivisors[(int)camera.GetCamera().DataBitRate] * 8000u * 8u);
+            dataRate = FreeRunCamera.BitRateDivisors[(int)camera.GetCamera().DataBitRate] * 8000u * 8u;
         }
         else
         {

@@ -10,9 +10,9 @@ public struct HslColor
 
     public HslColor(double hueValue, double saturationValue, double lightnessValue)
     {
-        this.hue = (double)System.Math.Min(360, hueValue);
+        this.hue = System.Math.Min(360, hueValue);
         this.saturation = saturationValue;
-        this.lightness = (double)System.Math.Min(1, lightnessValue);
+        this.lightness = System.Math.Min(1, lightnessValue);
     }
 
     public HslColor(Color color)
@@ -76,9 +76,9 @@ public struct HslColor
 
     private void FromRgb(Color color)
     {
-        double red = (double)(int)color.R / 255.0;
-        double green = (double)(int)color.G / 255.0;
-        double blue = (double)(int)color.B / 255.0;
+        double red = color.R / 255.0;
+        double green = color.G / 255.0;
+        double blue = color.B / 255.0;
         double min = System.Math.Min(System.Math.Min(red, green), blue);
         double max = System.Math.Max(System.Math.Max(red, green), blue);
         this.hue = 0.0;
@@ -130,22 +130,19 @@ public struct HslColor
         {
             return Color.FromArgb(255, (int)(red * 255.0), (int)(green * 255.0), (int)(blue * 255.0));
         }
-        double q = 0.0;
-        q = ((this.lightness < 0.5) ? (this.lightness * (1.0 + this.saturation)) : (this.lightness + this.saturation - this.lightness * this.saturation));
+        double q = ((this.lightness < 0.5) ? (this.lightness * (1.0 + this.saturation)) : (this.lightness + this.saturation - this.lightness * this.saturation));
         double p = 2.0 * this.lightness - q;
         double hueFraction = this.hue / 360.0;
         // The red, green and blue channels sample the hue a third of a turn apart. Hue 0,
         // saturation 1, lightness 0.5 gives q 1 and p 0, so the result is red 255, green 0, blue
         // 0.
-        double[] components = new double[3]
+        double[] t = new double[3]
         {
             hueFraction + 1.0 / 3.0,
             hueFraction,
             hueFraction - 1.0 / 3.0
         };
-        double[] t = components;
-        double[] values = new double[3];
-        double[] result = values;
+        double[] result = new double[3];
         for (int i = 0; i < result.Length; i++)
         {
             // Wraps each channel position into the 0 to 1 range before choosing a segment.

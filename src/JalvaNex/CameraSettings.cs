@@ -230,7 +230,7 @@ namespace JalvaNex
             mExposureTime = Convert.ToUInt32(GetValue(element, "ExposureTime", "3"));
             // Enums are stored as their integer values, so renumbering BufferMode or
             // enUniBayerPattern members changes the meaning of saved settings.
-            mAoi = (BufferMode)Convert.ToInt32(GetValue(element, "AOI", 0.ToString()));
+            mAoi = (BufferMode)Convert.ToInt32(GetValue(element, "AOI", ((int)BufferMode.E_DBM_NONE).ToString()));
             mBayerPattern = (enUniBayerPattern)Convert.ToInt32(GetValue(element, "BayerPattern", ((int)enUniBayerPattern.EBP_UNKNOWN).ToString()));
             mLoadSettingsFilename = GetValue(element, "LoadSettingsFile", string.Empty);
             mSelectedDcamMode = Convert.ToInt32(GetValue(element, "SelectedDCAMMode", "0"));

@@ -139,7 +139,7 @@ partial class ImageProfileControl
         this.m_imageCanvas.MouseLeave += new System.EventHandler(this.OnImageCanvasMouseLeave);
         this.m_imageCanvas.MouseMove += (object sender, MouseEventArgs e) =>
         {
-            PointF p = this.CanvasToDataPoint((PointF)e.Location, this.m_imageCanvas.ClientSize);
+            PointF p = this.CanvasToDataPoint(e.Location, this.m_imageCanvas.ClientSize);
             this.m_imageCanvasResize.SetMarker(p.X);
             this.m_imagePreview.SetMarker(p.Y);
             if (p.X < this.MaxIndex())

@@ -112,7 +112,7 @@ public sealed class IpAddressInput : UserControl {
 		if (message.Msg == 258) {
 			// 46 is '.' and 44 is ','; either one moves focus, so the separator typed by habit is
 			// never inserted into a box.
-			if ((ushort) (Int32) (IntPtr) message.WParam == 46 || (ushort) (Int32) (IntPtr) message.WParam == 44) {
+			if ((ushort) (Int32) message.WParam == 46 || (ushort) (Int32) message.WParam == 44) {
 				// Focus to the next textbox to the right
 				if (firstOctetBox.Focused) {
 					secondOctetBox.Focus();

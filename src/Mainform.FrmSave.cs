@@ -78,7 +78,7 @@ public sealed class StorageSettingsForm : Form
 
    void OnFileNameBrowseBuutonClick(object sender, EventArgs e)
    {
-      sfdlgSaveFile.FileName = (string)lbFileName.Text;
+      sfdlgSaveFile.FileName = lbFileName.Text;
       if (sfdlgSaveFile.ShowDialog(this) == DialogResult.OK)
       {
          lbFileName.Text = sfdlgSaveFile.FileName;

@@ -49,18 +49,16 @@ internal sealed class PlotPanel : DesignModeAwareControl
             // branch and does nothing.
             if (keys == global::ModifierKeys.None)                
             {
-                PointF boundPoint = new PointF();
-                boundPoint = m_pCtrl.GetOrigin();
+                PointF boundPoint = m_pCtrl.GetOrigin();
                 // Each scroll notch moves the bound point by one twentieth of the buffer height,
                 // whatever the scroll magnitude; for a height of 400 that is 20 units.
-                boundPoint.Y += Math.Sign(scroll) * m_pCtrl.GetViewSize().Height / (float)20;
+                boundPoint.Y += Math.Sign(scroll) * m_pCtrl.GetViewSize().Height / 20f;
                 m_pCtrl.SetOrigin(boundPoint);
             }
             else if (keys == global::ModifierKeys.Shift)
             {
-                PointF boundPoint = new PointF();
-                boundPoint = m_pCtrl.GetOrigin();
-                boundPoint.X += Math.Sign(scroll) * m_pCtrl.GetViewSize().Width / (float)20;
+                PointF boundPoint = m_pCtrl.GetOrigin();
+                boundPoint.X += Math.Sign(scroll) * m_pCtrl.GetViewSize().Width / 20f;
                 m_pCtrl.SetOrigin(boundPoint);
             }
             else if (keys == global::ModifierKeys.Control)
@@ -129,14 +127,14 @@ internal sealed class PlotPanel : DesignModeAwareControl
 
                             // Each bin index becomes X and its count becomes Y; points go from
                             // virtual space to draw space and then to screen space before drawing.
-                            PointF vpoi1 = new PointF(0, (float)trace.GetBin(0));
+                            PointF vpoi1 = new PointF(0, trace.GetBin(0));
                             vpoi1 = m_pCtrl.IdentityPoint(vpoi1);
                             Point1 = m_pCtrl.DataToCanvasPoint(vpoi1, this.ClientSize);
                             // Consecutive bins are joined by segments, so a trace with fewer than
                             // two bins draws nothing.
                             for (uint i = 1; i < trace.GetBinCount(); i++)
                             {
-                                vpoi1 = new PointF((float)i, (float)trace.GetBin(i));
+                                vpoi1 = new PointF(i, trace.GetBin(i));
                                 vpoi1 = m_pCtrl.IdentityPoint(vpoi1);
                                 Point2 = m_pCtrl.DataToCanvasPoint(vpoi1, this.ClientSize);
                                 g.DrawLine(pen, Point1, Point2);

@@ -28,7 +28,7 @@ internal sealed class RulerControl2 : RulerBaseControl {
             }
             else
             {
-                System.Drawing.PointF valueCoord = ViewportHelper.IdentityPoint(new System.Drawing.PointF(0, (float)ViewportHelper.CurrentIndex()));
+                System.Drawing.PointF valueCoord = ViewportHelper.IdentityPoint(new System.Drawing.PointF(0, ViewportHelper.CurrentIndex()));
                 s = ViewportHelper.ToPlainString(valueCoord.Y);
             }
             System.Drawing.SizeF stringSize = grfx.MeasureString(s, this.Font);

@@ -195,9 +195,8 @@ public struct HslColor
 
     public override int GetHashCode()
     {
-        double hueValue = GetHue();
         // Equal fields give equal hashes, which keeps this consistent with ==.
-        return hueValue.GetHashCode() ^ GetLightness().GetHashCode() ^ GetSaturation().GetHashCode();
+        return GetHue().GetHashCode() ^ GetLightness().GetHashCode() ^ GetSaturation().GetHashCode();
     }
 
     public override string ToString()

@@ -57,7 +57,8 @@ namespace JalvaNex
             string str1 = this.BuildCondition(valueNames);
             string str2 = string.Format(str1, ResourceStrings.DecodeString(-1422696096));
             string str3 = string.Format(ResourceStrings.DecodeString(-1422696026), hive, str2);
-            return str3.Replace(ResourceStrings.DecodeString(-1422658153), ResourceStrings.DecodeString(-1422659470));
+            string str4 = str3.Replace(ResourceStrings.DecodeString(-1422658153), ResourceStrings.DecodeString(-1422659470));
+            return str4;
         }
 
         private void MapCurrentUser(ref string hive, ref string[] valueNames)

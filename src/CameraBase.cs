@@ -101,7 +101,7 @@ internal abstract class CameraBase : IDisposable
         {
             text = ResourceStrings.DecodeString(-1422668941);
         }
-        else if (rate == enUniDataBitRate.DataBitRate_Internal)
+        else if (rate == (enUniDataBitRate)103)
         {
             text = ResourceStrings.DecodeString(-1422668924);
         }

@@ -88,7 +88,7 @@ internal sealed class ColorCorrectionPanel2 : StatusFormBase
 
 	private int GetBayerPatternIndex()
 	{
-		if (camera.GetGrabSettings().GetBayerPattern() == enUniBayerPattern.UNDEFINED)
+		if (camera.GetGrabSettings().GetBayerPattern() == (enUniBayerPattern)(-1))
 		{
 			return 0;
 		}
@@ -559,7 +559,7 @@ internal sealed class ColorCorrectionPanel2 : StatusFormBase
 			{
 				if (comboBoxBayerPattern.SelectedItem.ToString().ToUpper().Equals("NONE"))
 				{
-					camera.GetGrabSettings().SetBayerPattern(enUniBayerPattern.UNDEFINED);
+					camera.GetGrabSettings().SetBayerPattern((enUniBayerPattern)(-1));
 				}
 				else if (comboBoxBayerPattern.SelectedItem.ToString().ToUpper().Equals("RGGB"))
 				{

@@ -8,9 +8,9 @@ using AlliedVisionTech.UniFoundationNet;
 internal sealed class FeaturePanel : StatusFormBase
 {
     private const enUniFeature BrightnessFeature = (enUniFeature)256;
-    private const enUniFeature AutoExposureFeature = enUniFeature.uniAutoExposure;
+    private const enUniFeature AutoExposureFeature = (enUniFeature)257;
     private const enUniFeature GainFeature = (enUniFeature)265;
-    private const enUniFeatureState FeatureStateOff = enUniFeatureState.Off;
+    private const enUniFeatureState FeatureStateOff = (enUniFeatureState)0;
 
     private System.ComponentModel.IContainer components;
     private CameraFeatureControl4 primaryFeatureControl;

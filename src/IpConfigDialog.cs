@@ -102,17 +102,17 @@ public sealed class IpConfigDialog : Form
 
         // Modes the camera does not report as supported are disabled, but they are never
         // re-enabled, so each instance expects one SetConfiguration call.
-        if ((config.SupportedConfigurationModes & enUniIPConfigurationMode.DHCP) == 0)
+        if (((int)config.SupportedConfigurationModes & (int)enUniIPConfigurationMode.DHCP) == 0)
         {
             mIPConfigurationModeDHCP.Enabled = false;
         }
 
-        if ((config.SupportedConfigurationModes & enUniIPConfigurationMode.PersistentIP) == 0)
+        if (((int)config.SupportedConfigurationModes & (int)enUniIPConfigurationMode.PersistentIP) == 0)
         {
             mIPConfigurationModePersistentIp.Enabled = false;
         }
 
-        if ((config.SupportedConfigurationModes & enUniIPConfigurationMode.StaticIP) == 0)
+        if (((int)config.SupportedConfigurationModes & (int)enUniIPConfigurationMode.StaticIP) == 0)
         {
             mIPConfigurationModeFixedIP.Enabled = false;
         }

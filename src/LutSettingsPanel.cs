@@ -7,8 +7,8 @@ internal sealed class LutSettingsPanel : StatusFormBase
 {
     private const enUniFeature GammaFeature = (enUniFeature)263;
     private const enUniFeature LutFeature = (enUniFeature)515;
-    private const enUniFeatureState FeatureStateOff = enUniFeatureState.Off;
-    private const enUniFeatureState FeatureStateOn = enUniFeatureState.On;
+    private const enUniFeatureState FeatureStateOff = (enUniFeatureState)0;
+    private const enUniFeatureState FeatureStateOn = (enUniFeatureState)1;
     private const enUniFeatureState LutPrimaryActionState = (enUniFeatureState)6;
     private const enUniFeatureState LutSecondaryActionState = (enUniFeatureState)7;
 

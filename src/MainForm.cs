@@ -496,9 +496,9 @@ public sealed class MainForm : Form
                     string hostMac = null;
                     string ipAddress = null;
                     string cameraMac = null;
-                    // `UNKNOWN` is not one of the values `GetDataBitRateText` maps, so unreachable or
+                    // `105` is not one of the values `GetDataBitRateText` maps, so unreachable or
                     // Ethernet nodes whose rate is never read fall to its default text.
-                    enUniDataBitRate dataBitRate = enUniDataBitRate.UNKNOWN;
+                    enUniDataBitRate dataBitRate = (enUniDataBitRate)105;
                     bool isControlledExternally = false;
 
                     if (interfaceType == enUniInterfaceType.Ethernet)
@@ -554,7 +554,7 @@ public sealed class MainForm : Form
                                 camera.OpenReadOnly();
                             }
 
-                            name = camera.ModelName + ResourceStrings.DecodeString(-1422660566) + camera.GetInfoString(enUniCameraInfo.CAMERA_INFO_SERIALNUMBER) + ResourceStrings.DecodeString(-1422660012);
+                            name = camera.ModelName + ResourceStrings.DecodeString(-1422660566) + camera.GetInfoString((enUniCameraInfo)3) + ResourceStrings.DecodeString(-1422660012);
                             dataBitRate = camera.DataBitRateMax;
 
                             if (interfaceType == enUniInterfaceType.Ethernet)
@@ -567,7 +567,7 @@ public sealed class MainForm : Form
                             {
                                 CameraSettingsCache cached = new CameraSettingsCache();
                                 cached.SetModelName(camera.ModelName);
-                                cached.SetInfoString(camera.GetInfoString(enUniCameraInfo.CAMERA_INFO_SERIALNUMBER));
+                                cached.SetInfoString(camera.GetInfoString((enUniCameraInfo)3));
                                 cached.SetDataBitRate(dataBitRate);
                                 _enumCache[camera.SerialNumber] = cached;
                             }
@@ -585,7 +585,7 @@ public sealed class MainForm : Form
                         // after real cards of the same type.
                         cardNumber = int.MaxValue;
                         UniCamera camera = cameras[i];
-                        name = camera.ModelName + ResourceStrings.DecodeString(-1422660548) + camera.GetInfoString(enUniCameraInfo.CAMERA_INFO_SERIALNUMBER) + ResourceStrings.DecodeString(-1422660012);
+                        name = camera.ModelName + ResourceStrings.DecodeString(-1422660548) + camera.GetInfoString((enUniCameraInfo)3) + ResourceStrings.DecodeString(-1422660012);
                         isControlledExternally = false;
                     }
 
@@ -2491,19 +2491,19 @@ public sealed class MainForm : Form
             string text;
             switch (_dataBitRate)
             {
-                case enUniDataBitRate.Ethernet10M:
+                case (enUniDataBitRate)100:
                     text = ResourceStrings.DecodeString(-1422659957);
                     break;
-                case enUniDataBitRate.Ethernet100M:
+                case (enUniDataBitRate)101:
                     text = ResourceStrings.DecodeString(-1422659941);
                     break;
-                case enUniDataBitRate.Ethernet1000M:
+                case (enUniDataBitRate)102:
                     text = ResourceStrings.DecodeString(-1422659926);
                     break;
-                case enUniDataBitRate.S100:
-                case enUniDataBitRate.S200:
-                case enUniDataBitRate.S400:
-                case enUniDataBitRate.S800:
+                case (enUniDataBitRate)0:
+                case (enUniDataBitRate)1:
+                case (enUniDataBitRate)2:
+                case (enUniDataBitRate)3:
                     // Enum values 0 to 3 are shown by their enum names; unlisted values get the
                     // default text.
                     text = _dataBitRate.ToString();

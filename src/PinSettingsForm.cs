@@ -15,11 +15,11 @@ internal sealed class PinSettingsForm : StatusFormBase
     private const uint SingleFrameMode = 1u;
     private const uint SingleLineMode = 15u;
 
-    private const enInputMode DigitalInputMode = enInputMode.Digital;
-    private const enInputMode ShutterInputMode = enInputMode.Shutter;
+    private const enInputMode DigitalInputMode = (enInputMode)0;
+    private const enInputMode ShutterInputMode = (enInputMode)2;
 
-    private const enOutputMode DirectOutputMode = enOutputMode.Direct;
-    private const enOutputMode UnknownOutputMode = enOutputMode.Unknown;
+    private const enOutputMode DirectOutputMode = (enOutputMode)1;
+    private const enOutputMode UnknownOutputMode = (enOutputMode)255;
 
     private bool updatingControls;
     private bool updatingData;

@@ -24,7 +24,7 @@ namespace JalvaNex
 	{
 		private const enUniFeature FEATURE_CONFIGURATION_READ = (enUniFeature)522;
 		private const enUniFeature FEATURE_PACKET_SIZE = (enUniFeature)555;
-		private const enUniFeatureState FEATURE_STATE_EXECUTE = enUniFeatureState.OnePush;
+		private const enUniFeatureState FEATURE_STATE_EXECUTE = (enUniFeatureState)2;
 
 		public event FormRequestHandler SettingsRequested;
 

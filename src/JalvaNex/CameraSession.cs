@@ -501,7 +501,7 @@ namespace JalvaNex
         {
             // A wrapper created here is temporary and disposed at the end; an existing one is left
             // open.
-            bool wrapperCreated = true;
+            bool wrapperHeld = true;
 
             if (this.m_ControlWrapper == null)
             {
@@ -509,7 +509,7 @@ namespace JalvaNex
                 {
                     throw new Exception(m_DialogResultErrorMessage);
                 }
-                wrapperCreated = false;
+                wrapperHeld = false;
             }
             string tempFileName = Path.GetTempFileName();
 
@@ -520,7 +520,7 @@ namespace JalvaNex
             m_DefSetFilename = File.ReadAllText(tempFileName);
             File.Delete(tempFileName);
 
-            if (!wrapperCreated)
+            if (!wrapperHeld)
             {
                 this.m_ControlWrapper.Dispose();
                 this.m_ControlWrapper = null;
@@ -529,7 +529,7 @@ namespace JalvaNex
 
         private void WriteCurrentCameraConfig()
         {
-            bool wrapperCreated = true;
+            bool wrapperHeld = true;
 
             if (this.m_ControlWrapper == null)
             {
@@ -537,7 +537,7 @@ namespace JalvaNex
                 {
                     throw new Exception(m_DialogResultErrorMessage);
                 }
-                wrapperCreated = false;
+                wrapperHeld = false;
             }
             string tempFileName = Path.GetTempFileName();
             File.WriteAllText(tempFileName, this.m_DefSetFilename);
@@ -545,7 +545,7 @@ namespace JalvaNex
             this.m_ControlWrapper.GetCamera().LoadSettings(tempFileName, enUniSaveSettingsMode.ESSM_NORMAL);
             File.Delete(tempFileName);
 
-            if (!wrapperCreated)
+            if (!wrapperHeld)
             {
                 this.m_ControlWrapper.Dispose();
                 this.m_ControlWrapper = null;

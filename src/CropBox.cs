@@ -261,11 +261,9 @@ public sealed partial class CropBox : Control
 	public void SetResizeMode(AutoSizeBehavior value)
 	{
 		this.resizeMode = value;
-		AutoSizeBehavior behavior = this.resizeMode;
-		AutoSizeBehavior behavior2 = behavior;
-		if (behavior2 != AutoSizeBehavior.GrowAndShrink)
+		if (this.resizeMode != AutoSizeBehavior.GrowAndShrink)
 		{
-			if (behavior2 != AutoSizeBehavior.ShrinkOnly)
+			if (this.resizeMode != AutoSizeBehavior.ShrinkOnly)
 			{
 				// Only GrowAndShrink and ShrinkOnly are accepted. ShrinkOnly caps the maximum at
 				// the current crop size, so the region can only get smaller from here on;

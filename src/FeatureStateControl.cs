@@ -541,33 +541,33 @@ internal sealed class RulerControl : RulerBaseControl {
 			// fixed content positions while scrolling. Example: X = 237, spacing 20 gives 220. The
 			// cast binds before the division.
 			int firstTick = (int)pointF.X / tickSpacing * tickSpacing;
-			Pen pen2 = new Pen(Color.Black);
+			Pen tickPen = new Pen(Color.Black);
 			try {
-				Brush brush2 = new SolidBrush(Color.Black);
+				Brush labelBrush = new SolidBrush(Color.Black);
 				try {
 					for (int i = firstTick; i < firstTick + tickCount * tickSpacing; i += tickSpacing) {
 						PointF point = ViewportHelper.DataToCanvasPoint(new PointF(i, 0f), ClientSize);
 						if (i % labelSpacing != 0) {
-							DrawTick(graphics, pen2, point, 10);
+							DrawTick(graphics, tickPen, point, 10);
 						} else {
-							DrawTick(graphics, pen2, point, 15);
-							string text2 = ViewportHelper.ToPlainString(i);
-							DrawTickLabel(graphics, brush2, text2, point);
+							DrawTick(graphics, tickPen, point, 15);
+							string label = ViewportHelper.ToPlainString(i);
+							DrawTickLabel(graphics, labelBrush, label, point);
 						}
 					}
-					PointF pointF2 = ViewportHelper.GetOrigin();
+					PointF origin = ViewportHelper.GetOrigin();
 					// The dotted marker is drawn only when MarkerPosition falls in the half-open range from
 					// the viewport's left edge to that edge plus the content width.
-					if (pointF2.X <= MarkerPosition && MarkerPosition < ViewportHelper.GetOrigin().X + ViewportHelper.GetViewSize().Width) {
-						PointF pointF3 = ViewportHelper.DataToCanvasPoint(new PointF(MarkerPosition, 0f), ClientSize);
-						pen2.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot;
-						graphics.DrawLine(pen2, pointF3.X, 0f, pointF3.X, ClientSize.Height);
+					if (origin.X <= MarkerPosition && MarkerPosition < ViewportHelper.GetOrigin().X + ViewportHelper.GetViewSize().Width) {
+						PointF markerPoint = ViewportHelper.DataToCanvasPoint(new PointF(MarkerPosition, 0f), ClientSize);
+						tickPen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot;
+						graphics.DrawLine(tickPen, markerPoint.X, 0f, markerPoint.X, ClientSize.Height);
 					}
 				} finally {
-					brush2.Dispose();
+					labelBrush.Dispose();
 				}
 			} finally {
-				pen2.Dispose();
+				tickPen.Dispose();
 			}
 		}
 		base.OnPaint(e);

@@ -107,12 +107,12 @@ namespace JalvaNex
 
         private static string GetApplicationName()
         {
-            string str1 = Application.CompanyName;
-            string str2 = Application.ProductName;
+            string companyName = Application.CompanyName;
+            string productName = Application.ProductName;
             // Company and product name are used only when both are non-empty; otherwise the entry
             // point's namespace, or its type name, serves as the name.
-            if (str1 != null && str1 != string.Empty && (str2 != null && str2 != string.Empty))
-                return str1 + ResourceStrings.DecodeString(-1422693738) + str2;
+            if (companyName != null && companyName != string.Empty && (productName != null && productName != string.Empty))
+                return companyName + ResourceStrings.DecodeString(-1422693738) + productName;
             Assembly assembly = Assembly.GetEntryAssembly();
             if (assembly == null)
                 assembly = Assembly.GetExecutingAssembly();

@@ -54,11 +54,10 @@ namespace JalvaNex
             // Runs before the condition is built, because it may rewrite both the hive and every
             // value name.
             this.MapCurrentUser(ref hive, ref valueNames);
-            string str1 = this.BuildCondition(valueNames);
-            string str2 = string.Format(str1, ResourceStrings.DecodeString(-1422696096));
-            string str3 = string.Format(ResourceStrings.DecodeString(-1422696026), hive, str2);
-            string str4 = str3.Replace(ResourceStrings.DecodeString(-1422658153), ResourceStrings.DecodeString(-1422659470));
-            return str4;
+            string conditionFormat = this.BuildCondition(valueNames);
+            string condition = string.Format(conditionFormat, ResourceStrings.DecodeString(-1422696096));
+            string query = string.Format(ResourceStrings.DecodeString(-1422696026), hive, condition);
+            return query.Replace(ResourceStrings.DecodeString(-1422658153), ResourceStrings.DecodeString(-1422659470));
         }
 
         private void MapCurrentUser(ref string hive, ref string[] valueNames)

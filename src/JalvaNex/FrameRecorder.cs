@@ -377,7 +377,7 @@ namespace JalvaNex
                             byte[] buffer = new byte[this.frameSize];
                             using (BinaryReader reader = new BinaryReader(new FileStream(this.tempFile, FileMode.Open, FileAccess.Read)))
                             {
-                                uint num = 0U;
+                                uint savedCount = 0U;
                                 // Reads one frame-sized record at a time until cancelled or the
                                 // reader returns 0 at end of file.
                                 while (!this.cancel)
@@ -403,10 +403,10 @@ namespace JalvaNex
                                         {
                                             sequenceWriter.AddFrame(bitmap);
                                         }
-                                        num = num + 1U;
+                                        savedCount = savedCount + 1U;
                                         // Progress runs from 0 to 100 in percent of recorded
                                         // frames; e.g. frame 50 of 200 gives 25.
-                                        this.progress = num * 100.0 / this.frameCount;
+                                        this.progress = savedCount * 100.0 / this.frameCount;
                                         continue;
                                     }
                                     break;

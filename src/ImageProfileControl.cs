@@ -324,7 +324,7 @@ public sealed partial class ImageProfileControl : UserControl, IImageProfileView
             {
                 File.WriteAllText(m_saveFileDialog.GetFileName(), text);
             }
-            catch (IOException ex)
+            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
             {
                 MessageBox.Show("Error saving to file: " + ex.Message, "GARVIDEX UniCam - Save", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
@@ -642,12 +642,15 @@ public sealed partial class ImageProfileControl : UserControl, IImageProfileView
             b.Append("X");
             for (int i = 0; i < m_infos.Length; i++)
             {
-                b.Append(delimiter);
-                b.Append(m_infos[i].GetLabel());
+                if (m_infos[i].IsVisible())
+                {
+                    b.Append(delimiter);
+                    b.Append(m_infos[i].GetLabel());
+                }
             }
         }
         // The number of output rows is taken from the first histogram. Only visible histograms add
-        // a value column to each row.
+        // a column, to the header and to each row.
         for (uint x = 0; x < m_infos[0].GetBinCount(); x++)
         {
             // A line break is written before every row except the first line of the text, which

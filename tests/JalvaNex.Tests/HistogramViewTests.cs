@@ -123,13 +123,19 @@ public class HistogramViewTests
             dialog.GetType().GetMethod("SetFilePath").Invoke(dialog, new object[] { path });
             System.Windows.Forms.Timer accept = new System.Windows.Forms.Timer();
             accept.Interval = 50;
+            bool told = false;
             accept.Tick += delegate
             {
                 foreach (Form open in Application.OpenForms)
                 {
+                    if (open.Modal && open.GetType().Name == "MessageBoxForm")
+                    {
+                        told = true;
+                        open.DialogResult = DialogResult.OK;
+                        break;
+                    }
                     if (open.Modal)
                     {
-                        accept.Stop();
                         ((Button)open.AcceptButton).PerformClick();
                         break;
                     }
@@ -138,6 +144,30 @@ public class HistogramViewTests
             accept.Start();
             ((Button)view.Controls.Find("m_buttonSave", true)[0]).PerformClick();
             Assert.StartsWith("XoptionA" + series.GetLabel() + "choice10optionA", System.IO.File.ReadAllText(path));
+
+            // A place that can't be written, such as a folder, is told in a message; the window stays.
+            dialog.GetType().GetMethod("SetFilePath").Invoke(dialog, new object[] { System.IO.Path.GetTempPath() });
+            ((Button)view.Controls.Find("m_buttonSave", true)[0]).PerformClick();
+            accept.Stop();
+            Assert.True(told);
+
+            // With colour channels, an unticked one leaves the header as it leaves the rows.
+            Histogram[] channels = new Histogram[3];
+            for (int i = 0; i < 3; i++)
+            {
+                channels[i] = new Histogram();
+                channels[i].SetBinCount(256);
+                channels[i].Reset();
+                channels[i].AddSample((uint)i);
+                channels[i].SetColor(new[] { Color.Red, Color.Green, Color.Blue }[i]);
+                channels[i].SetLabel("RGB".Substring(i, 1));
+            }
+            view.SetFormat(new UniTransportFormatInfo { ColorCode = enUniColorCode.enUCC_RGB8, BitDepth = 8 });
+            view.SetBuffer(channels, 1);
+            ((CheckBox)view.Controls.Find("m_checkBoxColorGreen", true)[0]).Checked = false;
+            ((Button)view.Controls.Find("m_buttonCopy", true)[0]).PerformClick();
+            rows = Clipboard.GetText().Split(new[] { "\r\n" }, StringSplitOptions.None);
+            Assert.Equal(new[] { "X\tR\tB", "0\t1\t0", "1\t0\t0" }, rows.Take(3));
         }
         finally
         {

@@ -210,6 +210,8 @@ internal class StatusFormBase : Form
             {
                 this.camera.RemoveAcquisitionStateHandler(
                     new CameraBase.AcquisitionStateHandler(callback_Updated));
+                this.camera.RemoveSettingsChangedHandler(
+                    new CameraBase.SettingsChangedHandler(callback_SettingsChanged));
             }
         }
         base.Dispose(disposing);

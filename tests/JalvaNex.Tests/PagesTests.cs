@@ -374,6 +374,8 @@ public class PagesTests : IDisposable
                 Assert.Equal(4, tabs.SelectedIndex());
                 settings.Close();
             }
+            // A closed settings form is no longer told of the camera's settings.
+            camera.LoadUserProfile(0);
             using (ImageSettingsForm settings = Show(new ImageSettingsForm(camera)))
                 Assert.Equal(4, Field<FormTabSwitcher>(settings, "_tabControl").SelectedIndex());
         }

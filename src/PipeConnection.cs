@@ -129,9 +129,10 @@ internal sealed class PipeConnection : IDisposable
      if (handle.IsInvalid)
       throw new Exception("Failed to create outbound pipe instance--" + Marshal.GetLastWin32Error() + "--.");
 
-     // This call blocks until a client process connects to the pipe
+     // This call blocks until a client process connects to the pipe; a client that came between
+     // the create and this call is already connected (ERROR_PIPE_CONNECTED).
      int result = ConnectNamedPipe(handle.DangerousGetHandle(), IntPtr.Zero);
-     if (result == 0)
+     if (result == 0 && Marshal.GetLastWin32Error() != 535)
       throw new Exception("Failed to create outbound pipe instance--" + GetLastError() + "--.");
 
      // A new client is accepted only when there is no live session or the current one has gone
@@ -232,11 +233,12 @@ internal sealed class PipeConnection : IDisposable
 
  /// <summary>
  /// Each message is written as a 32-bit length followed by the bytes. For example, 10 bytes go out
- /// as 14. Nothing is written when there is no session.
+ /// as 14. Nothing is written when there is no session or its client has gone.
  /// </summary>
  public void Send(byte[] bytes)
  {
-  if (idExtra != null)
+  Session session = idExtra;
+  if (session != null)
   {
    MemoryStream mStream = new MemoryStream(1024 * 4);
    try
@@ -251,8 +253,15 @@ internal sealed class PipeConnection : IDisposable
      bwStream.Flush();
 
      byte[] incomingBytes = mStream.ToArray();
-     idExtra.Stream.Write(incomingBytes, 0, incomingBytes.Length); // Write to pipe
-     idExtra.Stream.Flush(); // Flush the pipe
+     // The ping thread writes to the same stream, and the reader drops it when the client leaves.
+     lock (session)
+     {
+      if (session.Stream != null)
+      {
+       session.Stream.Write(incomingBytes, 0, incomingBytes.Length); // Write to pipe
+       session.Stream.Flush(); // Flush the pipe
+      }
+     }
     }
     finally
     {
@@ -316,11 +325,14 @@ internal sealed class PipeConnection : IDisposable
 
   // When reading ends, the stream and handle are closed; this also makes the ping thread exit when
   // it next checks the handle.
-  cIdentifyExtra.Stream.Close();
-  cIdentifyExtra.Stream = null;
-  if (cIdentifyExtra.Handle != null)
-   cIdentifyExtra.Handle.Close();
-  cIdentifyExtra.Handle = null;
+  lock (cIdentifyExtra)
+  {
+   cIdentifyExtra.Stream.Close();
+   cIdentifyExtra.Stream = null;
+   if (cIdentifyExtra.Handle != null)
+    cIdentifyExtra.Handle.Close();
+   cIdentifyExtra.Handle = null;
+  }
   if (ddOnStop != null)
    ddOnStop(this);
 
@@ -369,8 +381,12 @@ internal sealed class PipeConnection : IDisposable
      break;
 
     Trace.WriteLine("SENDING PING");
-    cIdentifyExtra.Stream.Write(lengthBytes, 0, lengthBytes.Length);
-    cIdentifyExtra.Stream.Flush();
+    // Send writes its messages to the same stream under the same lock.
+    lock (cIdentifyExtra)
+    {
+     cIdentifyExtra.Stream.Write(lengthBytes, 0, lengthBytes.Length);
+     cIdentifyExtra.Stream.Flush();
+    }
 
     Thread.Sleep(1000);
    }

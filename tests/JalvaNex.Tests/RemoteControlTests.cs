@@ -62,7 +62,10 @@ public class RemoteControlTests
         using (Socket second = Connect())
             Assert.Equal(0, second.Receive(new byte[4]));
 
+        // Once the client has gone, a reply is dropped.
         client.Close();
+        Thread.Sleep(500);
+        server.SendMessage(reply);
         Thread disposing = new Thread(server.Dispose);
         disposing.Start();
         Assert.True(disposing.Join(5000));
